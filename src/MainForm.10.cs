@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 using System.Collections;
-using ValnoNo.Classes;
 
 namespace ValnoNo
 {
@@ -25,23 +24,23 @@ namespace ValnoNo
 					// The frame's sequences and permutations raise the same properties and details
 					// events as the frame itself, so each needs its own subscription here.
 					Sequence s = (Sequence)frm.ListSequences[i];
-					s.PropertiesEvent += new PFrame.PropertiesClickEventHandler(ViewProperties_EventHandle);
-					s.ViewDetailsEvent += new PFrame.DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
+					s.PropertiesEvent += new PropertiesClickEventHandler(ViewProperties_EventHandle);
+					s.ViewDetailsEvent += new DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
 				}
 				
 				// Update permutations
 				for(int i = 0; i < frm.ListPermutations.Count; i ++)
 				{
 					Permuation p = (Permuation)frm.ListPermutations[i];
-					p.PropertiesEvent += new PFrame.PropertiesClickEventHandler(ViewProperties_EventHandle);
-					p.ViewDetailsEvent += new PFrame.DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
+					p.PropertiesEvent += new PropertiesClickEventHandler(ViewProperties_EventHandle);
+					p.ViewDetailsEvent += new DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
 				}
 
-				((PFrame)obj).ExportCSVEvent += new PFrame.ExportFrameCSVEventHandler(FrameExportCSV_EventHandle);
-				((PFrame)obj).DeleteEvent += new PFrame.DeleteFrameEventHandler(ucSlide_DeleteEvent);
-				obj.PropertiesEvent += new DrawingObject.PropertiesClickEventHandler(ViewProperties_EventHandle);
-				obj.ViewDetailsEvent += new DrawingObject.DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
-				obj.AssociateBackgroundControlsEvent += new DrawingObject.AssociateBackgroundControlsEventHandler(AssociateBackgroundControls_Handle);
+				((PFrame)obj).ExportCSVEvent += new ExportFrameCSVEventHandler(FrameExportCSV_EventHandle);
+				((PFrame)obj).DeleteEvent += new DeleteFrameEventHandler(ucSlide_DeleteEvent);
+				obj.PropertiesEvent += new PropertiesClickEventHandler(ViewProperties_EventHandle);
+				obj.ViewDetailsEvent += new DetailsClickEventHandler(ucSlide_ViewDetailsEvent);
+				obj.AssociateBackgroundControlsEvent += new AssociateBackgroundControlsEventHandler(AssociateBackgroundControls_Handle);
 				
 				this.ListObjects.Add((PFrame)obj);
 				PFrame frame = (PFrame)obj;
@@ -61,10 +60,10 @@ namespace ValnoNo
 
 			if(obj is Slide)
 			{
-				obj.PropertiesEvent += new DrawingObject.PropertiesClickEventHandler(ViewProperties_EventHandle);
-				((Slide)obj).Export += new Slide.ExportEventHandler(ucSlide_ExportGALFile);
-				((Slide)obj).ExportCSV += new Slide.ExportCSVEventHandler(ucSlide_ExportSlideCSVFile);
-				((Slide)obj).ImportBarcode += new Slide.ImportBarcodeEventHandler(MainForm_ImportBarcode);
+				obj.PropertiesEvent += new PropertiesClickEventHandler(ViewProperties_EventHandle);
+				((Slide)obj).Export += new ExportEventHandler(ucSlide_ExportGALFile);
+				((Slide)obj).ExportCSV += new ExportCSVEventHandler(ucSlide_ExportSlideCSVFile);
+				((Slide)obj).ImportBarcode += new ImportBarcodeEventHandler(MainForm_ImportBarcode);
 				this.ListObjects.ListSlides.Add((Slide)obj);				
 				Slide sl = (Slide)obj;
 
@@ -83,7 +82,7 @@ namespace ValnoNo
 			
 			if(obj is ControlSequence)
 			{
-				((ControlSequence)obj).SequenceResize += new ControlSequence.SequenceResizeEventHandler(conSequence_SequenceResize);
+				((ControlSequence)obj).SequenceResize += new SequenceResizeEventHandler(conSequence_SequenceResize);
 				this.ListObjects.ListSequences.Add((ControlSequence)obj);
 				ControlSequence sq = (ControlSequence)obj;
 
@@ -563,7 +562,7 @@ namespace ValnoNo
 			cs1.cBuffer = this.cellbuffer;
 			((ControlSequence)this.ListObjects.ListSequences[e.SequenceID - 1]).ClearData();
 			cs1.UpdateData();
-			cs1.SequenceResize += new ControlSequence.SequenceResizeEventHandler(conSequence_SequenceResize);
+			cs1.SequenceResize += new SequenceResizeEventHandler(conSequence_SequenceResize);
 			this.ucSlide.ClearCurrentObject();
 			this.ucSlide.ResetCurrentObject(cs1);
 

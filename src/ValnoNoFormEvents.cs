@@ -120,6 +120,9 @@ namespace ValnoNo
 
 	//Changing position has checked
 	public delegate void SlideEventHandler(object sender, SlideEventArgs e);
+
+	//Status text handed to the UI thread
+	public delegate void StringParameterDelegate(string value);
 	#endregion
 
 
@@ -143,6 +146,14 @@ namespace ValnoNo
 	{
 		UNDO_DELETE,
 		UNDO_CHANGE,
+		UNDO_ADD
+	}
+
+	//What a mouse or menu action on an object asked for (MyEventArgs.FunctionType)
+	public enum EnumFunction
+	{
+		DOUBLE_CLICK = 0,
+		SELECT = 2
 	}
 
 	//Type of an object category

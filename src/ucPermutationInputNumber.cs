@@ -8,8 +8,6 @@ using System.IO;
 
 namespace ValnoNo
 {
-    public delegate void PermutationFrameInputEventHandler(Object sender, EventArgs e);
-
     /// <summary>
     /// A panel that collects a permutation frame's name, count, width, two control sequences,
     /// border pattern and peptide length. The combo choices and length limits come from
