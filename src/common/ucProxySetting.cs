@@ -75,9 +75,6 @@ namespace ValnoNo.common
 				}
 				txtAddress.Text = address_;
 				txtPort.Text = port_;
-				txtAddress.Enabled = false;
-				txtPort.Enabled = false;
-				proxyType_ = ProxyType.USE_SYSTEM_SETTING;
 
 				bComponentInitialized_ = true;
 			}
