@@ -364,10 +364,10 @@ namespace ValnoNo
                     listSequences.Clear();
                     for (int i = 0; i < numSeqs; i++)
                     {
-                        // Entries are read at a 4-byte stride, which matches IntPtr.Size only in a
-                        // 32-bit process; sequence i sits at byte offset 4*i, so the third one is
-                        // read at offset 8.
-                        IntPtr seqPtr = Marshal.ReadIntPtr(arr_sequences, 4*i);
+                        // Entries are read at a stride of IntPtr.Size, the pointer size of the
+                        // process: sequence i sits at byte offset IntPtr.Size*i, so the third one
+                        // is read at offset 16 in a 64-bit process.
+                        IntPtr seqPtr = Marshal.ReadIntPtr(arr_sequences, IntPtr.Size*i);
 
                         string seqOut = Marshal.PtrToStringAnsi(seqPtr);
                         listSequences.Add(seqOut);

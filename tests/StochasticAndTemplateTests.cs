@@ -1,0 +1,253 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ValnoNo.Tests
+{
+    /// <summary>
+    /// The stochastic spot family wizard (with the native PSUtility generator) and the array
+    /// template dialog, driven as MainForm drives them: the same fields set, the pages filled and
+    /// the buttons' handlers called, and the results read where MainForm reads them.
+    /// </summary>
+    public class StochasticAndTemplateTests : IDisposable
+    {
+        private const string Configuration = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>" +
+            "<listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>" +
+            "<borderPattern><pattern>XY</pattern></borderPattern><dynamic_length minimum=\"5\" maximum=\"30\" /></configuration>";
+        private readonly string configFile = Path.Combine(Path.GetTempPath(), "valnono-h4-" + Guid.NewGuid().ToString("N") + ".xml");
+        // utilities, which the wizard creates, reads the installed configuration file.
+        private static readonly string installedFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName, Parameters.ConfigurationFileName);
+        private readonly bool installedHere;
+
+        public StochasticAndTemplateTests()
+        {
+            File.WriteAllText(configFile, Configuration);
+            if (!File.Exists(installedFile))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(installedFile));
+                File.WriteAllText(installedFile, Configuration);
+                installedHere = true;
+            }
+        }
+
+        public void Dispose()
+        {
+            File.Delete(configFile);
+            if (installedHere)
+                File.Delete(installedFile);
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { form, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs a handler that shows a message box, closing every other open form while it waits.
+        /// Returns how many windows were closed.
+        /// </summary>
+        private static int ClickExpectingMessage(Form form, string handler)
+        {
+            int closed = 0;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                {
+                    f.Close();
+                    closed++;
+                }
+            };
+            timer.Start();
+            try { Click(form, handler); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return closed;
+        }
+
+        private frmStochasticWizard ShowStochasticWizard()
+        {
+            // What MainForm.addStochasticPeptidesToolStripMenuItem_Click sets before ShowDialog.
+            const int rows = 60, columns = 40;
+            var grid = new char[rows, columns];
+            for (int i = 0; i < rows; i++)
+                for (int j = 0; j < columns; j++)
+                    grid[i, j] = ' ';
+            var wizard = new frmStochasticWizard
+            {
+                ConfigurationFile = configFile,
+                NumberFrame = 0,
+                ListFrames = new ArrayList(),
+                GridTable = grid,
+                ListSlides = new ArrayList(),
+                ArrayWidth = columns,
+                ArrayHeight = rows,
+            };
+            wizard.Show();
+            Application.DoEvents();
+            return wizard;
+        }
+
+        [Fact]
+        public void StochasticWizardGeneratesSequencesFromTheChosenAminoAcidsOnly()
+        {
+            var wizard = ShowStochasticWizard();
+            try
+            {
+                var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
+                Assert.Equal("Spot family 1", define.FrameName);
+                define.NumSequences = 12;
+                define.FrameWidth = 10;
+                define.PeptideLength = 9;
+                Click(wizard, "butNext_Click");
+
+                // The user gives A, K and W a share; every other letter keeps an empty cell.
+                var configure = (ucConfigureStochastic)Field(wizard, "ucConfigure");
+                Assert.True(configure.Visible);
+                var grid = (DataGridView)Field(configure, "dgGrid");
+                foreach (var share in new[] { Tuple.Create(0, "50"), Tuple.Create(8, "30"), Tuple.Create(18, "20") })
+                {
+                    grid.Rows[share.Item1].Cells[1].Value = true;
+                    grid.Rows[share.Item1].Cells[2].ReadOnly = false;
+                    grid.Rows[share.Item1].Cells[2].Value = share.Item2;
+                }
+                Assert.Equal(100f, configure.SumPercentage);
+                Click(wizard, "butNext_Click");
+                Click(wizard, "butNext_Click");
+
+                PFrame frame = wizard.frame;
+                Assert.Equal(1, frame.Number);
+                Assert.Equal(9, frame.PeptideLength);
+                Assert.Equal(12, frame.ListStochastics.Count);
+                var sequences = frame.ListStochastics.Cast<StochasticSequence>().Select(s => s.Sequence).ToList();
+                Assert.All(sequences, s => Assert.Equal(9, s.Length));
+                Assert.All(sequences, s => Assert.True(s.All(c => "AKW".IndexOf(c) >= 0), s));
+                // 108 draws at 50% each: A turning up nowhere would point at a broken draw.
+                Assert.Contains(sequences, s => s.Contains('A'));
+            }
+            finally
+            {
+                wizard.Dispose();
+            }
+        }
+
+        [Fact]
+        public void StochasticWizardStaysOnTheFirstPageWithoutSequences()
+        {
+            var wizard = ShowStochasticWizard();
+            try
+            {
+                var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
+                define.FrameWidth = 10;
+                define.NumSequences = 0;
+                Assert.Equal(1, ClickExpectingMessage(wizard, "butNext_Click"));
+
+                Assert.True(define.Visible);
+                Assert.False(((Control)Field(wizard, "ucConfigure")).Visible);
+                Assert.Equal(0, (int)Field(wizard, "countNext"));
+                Assert.Equal(0, wizard.frame.Number);
+            }
+            finally
+            {
+                wizard.Dispose();
+            }
+        }
+
+        private frmArrayTemplateConfiguration ShowTemplateDialog()
+        {
+            // What MainForm.ConfigurationArrayTemplate sets before ShowDialog.
+            var dialog = new frmArrayTemplateConfiguration { ConfigurationFile = configFile, ArrayWidth = 40, ArrayHeight = 60 };
+            dialog.Show();
+            Application.DoEvents();
+            return dialog;
+        }
+
+        private static void FillSpotTemplate(ucArrayTemplateSpot spot)
+        {
+            spot.ArrayName = "Slide 25x75";
+            spot.ArrayWidth = 25000;
+            spot.ArrayHeight = 75000;
+            spot.WorkingAreaX = 1000;
+            spot.WorkingAreaY = 2000;
+            spot.WorkingAreaWidth = 18000;
+            spot.WorkingAreaHeight = 60000;
+            spot.X0 = 1500;
+            spot.Y0 = 2500;
+            spot.DistantX = 1500;
+            spot.DistantY = 1200;
+            spot.SpotDiameter = 800;
+        }
+
+        [Fact]
+        public void SpotArrayTemplateIsSavedAndReadBackFromTheConfigurationFile()
+        {
+            var dialog = ShowTemplateDialog();
+            try
+            {
+                FillSpotTemplate((ucArrayTemplateSpot)Field(dialog, "ucSpotTemplate"));
+                Click(dialog, "butAdd_Click");
+                dialog.Close();
+            }
+            finally
+            {
+                dialog.Dispose();
+            }
+
+            var reopened = ShowTemplateDialog();
+            try
+            {
+                Assert.Single(reopened.ListArrayTemplate);
+                var list = (ListBox)Field(reopened, "listBox1");
+                Assert.Equal("Slide 25x75", list.Items[0]);
+                list.SelectedIndex = 0;
+                Application.DoEvents();
+
+                var spot = (ucArrayTemplateSpot)Field(reopened, "ucSpotTemplate");
+                Assert.Equal("Slide 25x75", spot.ArrayName);
+                Assert.Equal(new float[] { 25000, 75000, 1000, 2000, 18000, 60000, 1500, 2500, 1500, 1200, 800 },
+                    new[] { spot.ArrayWidth, spot.ArrayHeight, spot.WorkingAreaX, spot.WorkingAreaY, spot.WorkingAreaWidth,
+                        spot.WorkingAreaHeight, spot.X0, spot.Y0, spot.DistantX, spot.DistantY, spot.SpotDiameter });
+                Assert.Equal(12f, spot.WorkingAreaColumns);
+                Assert.Equal(50f, spot.WorkingAreaRows);
+                Assert.False(spot.checkChanged((ArrayTemplate)reopened.ListArrayTemplate[0]));
+            }
+            finally
+            {
+                reopened.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SpotArrayTemplateWithAnEmptyFieldIsNotAdded()
+        {
+            string before = File.ReadAllText(configFile);
+            var dialog = ShowTemplateDialog();
+            try
+            {
+                var spot = (ucArrayTemplateSpot)Field(dialog, "ucSpotTemplate");
+                FillSpotTemplate(spot);
+                ((TextBox)Field(spot, "numSpotDiameter")).Text = "";
+                Assert.Equal(1, ClickExpectingMessage(dialog, "butAdd_Click"));
+
+                Assert.Empty(dialog.ListArrayTemplate);
+                Assert.Equal(before, File.ReadAllText(configFile));
+                Assert.Equal("Slide 25x75", spot.ArrayName);
+            }
+            finally
+            {
+                dialog.Dispose();
+            }
+        }
+    }
+}
