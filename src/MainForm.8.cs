@@ -666,15 +666,15 @@ namespace ValnoNo
 		{
 			frmChooseSlide dlg = new frmChooseSlide();
 			dlg.ConfigurationFile = ((DesignerForm)this.parent).ConfigurationFile;
-			dlg.ShowDialog();
-			// The slide is created with the dialog's size whatever way the dialog was closed.
-			NewSlide(dlg.SlideWidth, dlg.SlideHeight);
+			// The slide is created with the chosen size only when the dialog is closed with OK.
+			if (dlg.ShowDialog() == DialogResult.OK)
+				NewSlide(dlg.SlideWidth, dlg.SlideHeight);
 		}
 		public void NewSlideClick() {
 			frmChooseSlide dlg = new frmChooseSlide();
 			dlg.ConfigurationFile = ((DesignerForm)this.parent).ConfigurationFile;
-			dlg.ShowDialog();
-			NewSlide(dlg.SlideWidth, dlg.SlideHeight);
+			if (dlg.ShowDialog() == DialogResult.OK)
+				NewSlide(dlg.SlideWidth, dlg.SlideHeight);
 		}
 		
 		void microscopeSlideToolStripMenuItem_Click(object sender, System.EventArgs e)
