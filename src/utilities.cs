@@ -75,7 +75,7 @@ namespace ValnoNo
 		public utilities()
 		{
 			//building the location of the configuration file
-			ConfigurationFile = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + Parameters.CompanyName + @"\" + Parameters.ProductName + @"\" + Parameters.ApplicationName + @"\" + Parameters.ConfigurationFileName;
+			ConfigurationFile = InstallConfigurationFile();
 
 			//Initializing a new array with amino_acids
 			ListAminoAcids = new ArrayList();
@@ -157,6 +157,22 @@ namespace ValnoNo
 			}
 		}
 
+
+		/// <summary>
+		/// Path of the configuration file, LocalApplicationData\CompanyName\ProductName\ApplicationName\
+		/// ConfigurationFileName. When none is there yet, the folder is made and the configuration
+		/// file shipped beside the program is copied into it.
+		/// </summary>
+		public static string InstallConfigurationFile()
+		{
+			string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName, Parameters.ConfigurationFileName);
+			if (!System.IO.File.Exists(path))
+			{
+				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+				System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Parameters.ConfigurationFileName), path);
+			}
+			return path;
+		}
 
 		/// <summary>
 		/// Encoding border pattern
