@@ -1103,6 +1103,10 @@ namespace ValnoNo
 		/// </summary>
 		private void ucSlideView_Resize(object sender, System.EventArgs e)
 		{
+			// Auto scaling can resize the control inside InitializeComponent, before the constructor
+			// has made the images; as in ucSlideView_Paint, nothing is laid out or drawn until then.
+			if (uOperator == null)
+				return;
 			button2.Location = new Point(0, 0);
 			// button2 fills the corner square; panel1 takes the ruler lengths so the ticks stay
 			// aligned with the view.
@@ -1121,7 +1125,8 @@ namespace ValnoNo
 		/// </summary>
 		private void panel1_Resize(object sender, System.EventArgs e)
 		{
-			DrawPaint();
+			if (uOperator != null)
+				DrawPaint();
 		}
 		/// <summary>
 		/// Process events when paint user control.
