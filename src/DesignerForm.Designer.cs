@@ -689,7 +689,7 @@ namespace ValnoNo
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(1200, 800);
+			this.ClientSize = new System.Drawing.Size(1000, 680);
 			this.Controls.Add(this.tabDesigns);
 			this.Controls.Add(this.statusStrip1);
 			this.Controls.Add(this.toolStripArrayView);

@@ -131,6 +131,7 @@ namespace ValnoNo
 			UpdateStatusLabel("Ready");
 			if (!opened && added)
 			{
+				ReleaseFocus();
 				form.TabPag.Dispose();
 				SubChildForm();
 			}
@@ -157,6 +158,16 @@ namespace ValnoNo
 			}
 		}
 
+		/// <summary>
+		/// Moves the focus from inside a design to the tab control before a design's tab page may
+		/// be disposed: when the removed page holds the focus, Mono's TabControl moves the focus on
+		/// while its selected index still points past the remaining pages.
+		/// </summary>
+		private void ReleaseFocus()
+		{
+			tabDesigns.Select();
+		}
+
 		private void tabDesigns_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			MainForm form = CurrentForm;
@@ -181,6 +192,7 @@ namespace ValnoNo
 		/// </summary>
 		private void DesignerForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			ReleaseFocus();
 			foreach (MainForm form in Forms)
 			{
 				form.parentClosing = true;
@@ -357,6 +369,7 @@ namespace ValnoNo
 
 		private void closeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
+			ReleaseFocus();
 			RunOnCurrent(form => form.CloseForm());
 		}
 
@@ -458,24 +471,26 @@ namespace ValnoNo
 
 		#region Insert menu
 
+		// The four wizards run through MainForm's public entries, which hand the wizard the
+		// configuration file and fill any sheet they insert from the frames already placed.
 		private void overlappingToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			RunOnCurrent(form => form.butOverlapping_Click(sender, e));
+			RunOnCurrent(form => form.OverlappingInput());
 		}
 
 		private void permutationToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			RunOnCurrent(form => form.butPermutation_Click(sender, e));
+			RunOnCurrent(form => form.PermutationInput());
 		}
 
 		private void importedToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			RunOnCurrent(form => form.butImported_Click(sender, e));
+			RunOnCurrent(form => form.ImportedInput());
 		}
 
 		private void stochasticToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			RunOnCurrent(form => form.butStochastic_Click(sender, e));
+			RunOnCurrent(form => form.StochasticInput());
 		}
 
 		private void controlSequenceToolStripMenuItem_Click(object sender, EventArgs e)

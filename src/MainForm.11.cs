@@ -519,7 +519,7 @@ namespace ValnoNo
 		{
 			int factor = 1;
 			
-			if(SlideWidth*2 < 210 && SlideHeight*2 < 297)
+			if(SlideWidth*2 < 210000 && SlideHeight*2 < 297000)
 			{
 				factor = 2;
 			}

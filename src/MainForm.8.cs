@@ -245,7 +245,7 @@ namespace ValnoNo
 			isSaved = false;
 			// Undo holds one step; every branch calls EnableUndo(false) so it cannot be repeated.
 			if(undoType == EnumUndoType.UNDO_FRAME) {
-				if(undoMethod == EnumUndoMethod.UNDO_ADD) {
+				if(undoMethod == EnumUndoMethod.UNDO_DELETE) {
 					// insert the frame to the list
 					ListObjects.ListFrames.Insert(undoIndex, undoObject);
 					PFrame tF = (PFrame) ListObjects.ListFrames[undoIndex];
@@ -313,7 +313,7 @@ namespace ValnoNo
 				ucSlide.DrawPaint();
 			}
 			if(undoType == EnumUndoType.UNDO_CONTROL_SEQUENCE) {
-				if(undoMethod == EnumUndoMethod.UNDO_ADD) {
+				if(undoMethod == EnumUndoMethod.UNDO_DELETE) {
 					ListObjects.ListSequences.Insert(undoIndex, undoObject);
 					ControlSequence tCon = (ControlSequence) ListObjects.ListSequences[undoIndex];
 					tCon.SequenceResize += new SequenceResizeEventHandler(this.conSequence_SequenceResize);
@@ -342,7 +342,7 @@ namespace ValnoNo
 				AddToTree();
 			}
 			if(undoType == EnumUndoType.UNDO_SLIDE) {
-				if(undoMethod == EnumUndoMethod.UNDO_ADD) {
+				if(undoMethod == EnumUndoMethod.UNDO_DELETE) {
 					ListObjects.ListSlides.Insert(undoIndex, undoObject);
 					Slide tS = (Slide) ListObjects.ListSlides[undoIndex];
 					tS.PropertiesEvent += new PropertiesClickEventHandler(this.ViewProperties_EventHandle);

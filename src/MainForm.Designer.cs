@@ -398,10 +398,10 @@ namespace ValnoNo
 			// 
 			// txtSlideName
 			// 
-			this.txtSlideName.Location = new System.Drawing.Point(100, 22);
+			this.txtSlideName.Location = new System.Drawing.Point(110, 22);
 			this.txtSlideName.Name = "txtSlideName";
 			this.txtSlideName.ReadOnly = true;
-			this.txtSlideName.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideName.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideName.TabIndex = 1;
 			// 
 			// label23
@@ -415,10 +415,10 @@ namespace ValnoNo
 			// 
 			// txtSlideRow
 			// 
-			this.txtSlideRow.Location = new System.Drawing.Point(100, 46);
+			this.txtSlideRow.Location = new System.Drawing.Point(110, 46);
 			this.txtSlideRow.Name = "txtSlideRow";
 			this.txtSlideRow.ReadOnly = true;
-			this.txtSlideRow.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideRow.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideRow.TabIndex = 3;
 			// 
 			// label17
@@ -432,10 +432,10 @@ namespace ValnoNo
 			// 
 			// txtSlideColumn
 			// 
-			this.txtSlideColumn.Location = new System.Drawing.Point(100, 70);
+			this.txtSlideColumn.Location = new System.Drawing.Point(110, 70);
 			this.txtSlideColumn.Name = "txtSlideColumn";
 			this.txtSlideColumn.ReadOnly = true;
-			this.txtSlideColumn.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideColumn.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideColumn.TabIndex = 5;
 			// 
 			// label14
@@ -449,10 +449,10 @@ namespace ValnoNo
 			// 
 			// txtSlideX0
 			// 
-			this.txtSlideX0.Location = new System.Drawing.Point(100, 94);
+			this.txtSlideX0.Location = new System.Drawing.Point(110, 94);
 			this.txtSlideX0.Name = "txtSlideX0";
 			this.txtSlideX0.ReadOnly = true;
-			this.txtSlideX0.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideX0.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideX0.TabIndex = 7;
 			// 
 			// label12
@@ -466,10 +466,10 @@ namespace ValnoNo
 			// 
 			// txtSlideY0
 			// 
-			this.txtSlideY0.Location = new System.Drawing.Point(100, 118);
+			this.txtSlideY0.Location = new System.Drawing.Point(110, 118);
 			this.txtSlideY0.Name = "txtSlideY0";
 			this.txtSlideY0.ReadOnly = true;
-			this.txtSlideY0.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideY0.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideY0.TabIndex = 9;
 			// 
 			// label16
@@ -483,10 +483,10 @@ namespace ValnoNo
 			// 
 			// txtSlideWidth
 			// 
-			this.txtSlideWidth.Location = new System.Drawing.Point(100, 142);
+			this.txtSlideWidth.Location = new System.Drawing.Point(110, 142);
 			this.txtSlideWidth.Name = "txtSlideWidth";
 			this.txtSlideWidth.ReadOnly = true;
-			this.txtSlideWidth.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideWidth.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideWidth.TabIndex = 11;
 			// 
 			// label18
@@ -500,10 +500,10 @@ namespace ValnoNo
 			// 
 			// txtSlideHeight
 			// 
-			this.txtSlideHeight.Location = new System.Drawing.Point(100, 166);
+			this.txtSlideHeight.Location = new System.Drawing.Point(110, 166);
 			this.txtSlideHeight.Name = "txtSlideHeight";
 			this.txtSlideHeight.ReadOnly = true;
-			this.txtSlideHeight.Size = new System.Drawing.Size(190, 20);
+			this.txtSlideHeight.Size = new System.Drawing.Size(180, 20);
 			this.txtSlideHeight.TabIndex = 13;
 			// 
 			// label6
@@ -517,10 +517,10 @@ namespace ValnoNo
 			// 
 			// txtFrameName
 			// 
-			this.txtFrameName.Location = new System.Drawing.Point(100, 22);
+			this.txtFrameName.Location = new System.Drawing.Point(110, 22);
 			this.txtFrameName.Name = "txtFrameName";
 			this.txtFrameName.ReadOnly = true;
-			this.txtFrameName.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameName.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameName.TabIndex = 1;
 			// 
 			// label19
@@ -534,10 +534,10 @@ namespace ValnoNo
 			// 
 			// txtFrameRow
 			// 
-			this.txtFrameRow.Location = new System.Drawing.Point(100, 46);
+			this.txtFrameRow.Location = new System.Drawing.Point(110, 46);
 			this.txtFrameRow.Name = "txtFrameRow";
 			this.txtFrameRow.ReadOnly = true;
-			this.txtFrameRow.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameRow.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameRow.TabIndex = 3;
 			// 
 			// label21
@@ -551,10 +551,10 @@ namespace ValnoNo
 			// 
 			// txtFrameColumn
 			// 
-			this.txtFrameColumn.Location = new System.Drawing.Point(100, 70);
+			this.txtFrameColumn.Location = new System.Drawing.Point(110, 70);
 			this.txtFrameColumn.Name = "txtFrameColumn";
 			this.txtFrameColumn.ReadOnly = true;
-			this.txtFrameColumn.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameColumn.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameColumn.TabIndex = 5;
 			// 
 			// label5
@@ -568,10 +568,10 @@ namespace ValnoNo
 			// 
 			// txtFrameX0
 			// 
-			this.txtFrameX0.Location = new System.Drawing.Point(100, 94);
+			this.txtFrameX0.Location = new System.Drawing.Point(110, 94);
 			this.txtFrameX0.Name = "txtFrameX0";
 			this.txtFrameX0.ReadOnly = true;
-			this.txtFrameX0.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameX0.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameX0.TabIndex = 7;
 			// 
 			// label4
@@ -585,10 +585,10 @@ namespace ValnoNo
 			// 
 			// txtFrameY0
 			// 
-			this.txtFrameY0.Location = new System.Drawing.Point(100, 118);
+			this.txtFrameY0.Location = new System.Drawing.Point(110, 118);
 			this.txtFrameY0.Name = "txtFrameY0";
 			this.txtFrameY0.ReadOnly = true;
-			this.txtFrameY0.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameY0.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameY0.TabIndex = 9;
 			// 
 			// label20
@@ -602,10 +602,10 @@ namespace ValnoNo
 			// 
 			// txtFrameWidth
 			// 
-			this.txtFrameWidth.Location = new System.Drawing.Point(100, 142);
+			this.txtFrameWidth.Location = new System.Drawing.Point(110, 142);
 			this.txtFrameWidth.Name = "txtFrameWidth";
 			this.txtFrameWidth.ReadOnly = true;
-			this.txtFrameWidth.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameWidth.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameWidth.TabIndex = 11;
 			// 
 			// label22
@@ -619,10 +619,10 @@ namespace ValnoNo
 			// 
 			// txtFrameHeight
 			// 
-			this.txtFrameHeight.Location = new System.Drawing.Point(100, 166);
+			this.txtFrameHeight.Location = new System.Drawing.Point(110, 166);
 			this.txtFrameHeight.Name = "txtFrameHeight";
 			this.txtFrameHeight.ReadOnly = true;
-			this.txtFrameHeight.Size = new System.Drawing.Size(190, 20);
+			this.txtFrameHeight.Size = new System.Drawing.Size(180, 20);
 			this.txtFrameHeight.TabIndex = 13;
 			// 
 			// label25
@@ -636,10 +636,10 @@ namespace ValnoNo
 			// 
 			// txtSpotSequence
 			// 
-			this.txtSpotSequence.Location = new System.Drawing.Point(100, 22);
+			this.txtSpotSequence.Location = new System.Drawing.Point(110, 22);
 			this.txtSpotSequence.Name = "txtSpotSequence";
 			this.txtSpotSequence.ReadOnly = true;
-			this.txtSpotSequence.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotSequence.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotSequence.TabIndex = 1;
 			// 
 			// label7
@@ -653,10 +653,10 @@ namespace ValnoNo
 			// 
 			// txtSpotRow
 			// 
-			this.txtSpotRow.Location = new System.Drawing.Point(100, 46);
+			this.txtSpotRow.Location = new System.Drawing.Point(110, 46);
 			this.txtSpotRow.Name = "txtSpotRow";
 			this.txtSpotRow.ReadOnly = true;
-			this.txtSpotRow.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotRow.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotRow.TabIndex = 3;
 			// 
 			// label8
@@ -670,10 +670,10 @@ namespace ValnoNo
 			// 
 			// txtSpotColumn
 			// 
-			this.txtSpotColumn.Location = new System.Drawing.Point(100, 70);
+			this.txtSpotColumn.Location = new System.Drawing.Point(110, 70);
 			this.txtSpotColumn.Name = "txtSpotColumn";
 			this.txtSpotColumn.ReadOnly = true;
-			this.txtSpotColumn.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotColumn.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotColumn.TabIndex = 5;
 			// 
 			// label9
@@ -687,10 +687,10 @@ namespace ValnoNo
 			// 
 			// txtSpotX
 			// 
-			this.txtSpotX.Location = new System.Drawing.Point(100, 94);
+			this.txtSpotX.Location = new System.Drawing.Point(110, 94);
 			this.txtSpotX.Name = "txtSpotX";
 			this.txtSpotX.ReadOnly = true;
-			this.txtSpotX.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotX.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotX.TabIndex = 7;
 			// 
 			// label10
@@ -704,10 +704,10 @@ namespace ValnoNo
 			// 
 			// txtSpotY
 			// 
-			this.txtSpotY.Location = new System.Drawing.Point(100, 118);
+			this.txtSpotY.Location = new System.Drawing.Point(110, 118);
 			this.txtSpotY.Name = "txtSpotY";
 			this.txtSpotY.ReadOnly = true;
-			this.txtSpotY.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotY.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotY.TabIndex = 9;
 			// 
 			// label11
@@ -721,10 +721,10 @@ namespace ValnoNo
 			// 
 			// txtSpotMotherName
 			// 
-			this.txtSpotMotherName.Location = new System.Drawing.Point(100, 22);
+			this.txtSpotMotherName.Location = new System.Drawing.Point(110, 22);
 			this.txtSpotMotherName.Name = "txtSpotMotherName";
 			this.txtSpotMotherName.ReadOnly = true;
-			this.txtSpotMotherName.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotMotherName.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotMotherName.TabIndex = 1;
 			// 
 			// label15
@@ -738,10 +738,10 @@ namespace ValnoNo
 			// 
 			// txtSpotDaughterName
 			// 
-			this.txtSpotDaughterName.Location = new System.Drawing.Point(100, 46);
+			this.txtSpotDaughterName.Location = new System.Drawing.Point(110, 46);
 			this.txtSpotDaughterName.Name = "txtSpotDaughterName";
 			this.txtSpotDaughterName.ReadOnly = true;
-			this.txtSpotDaughterName.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotDaughterName.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotDaughterName.TabIndex = 3;
 			// 
 			// label24
@@ -755,10 +755,10 @@ namespace ValnoNo
 			// 
 			// txtSpotBarcode
 			// 
-			this.txtSpotBarcode.Location = new System.Drawing.Point(100, 70);
+			this.txtSpotBarcode.Location = new System.Drawing.Point(110, 70);
 			this.txtSpotBarcode.Name = "txtSpotBarcode";
 			this.txtSpotBarcode.ReadOnly = true;
-			this.txtSpotBarcode.Size = new System.Drawing.Size(190, 20);
+			this.txtSpotBarcode.Size = new System.Drawing.Size(180, 20);
 			this.txtSpotBarcode.TabIndex = 5;
 			// 
 			// label2
