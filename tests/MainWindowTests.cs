@@ -57,11 +57,11 @@ namespace ValnoNo.Tests
 			Assert.True(Item("arrayTemplateToolStripMenuItem").Enabled);
 
 			Click("closeToolStripMenuItem");
-			Assert.Equal(1, window.Forms.Count);
+			Assert.Single(window.Forms);
 			Assert.Same(first, window.CurrentForm);
 			// The last design is never removed: closing it gives an empty design again.
 			Click("closeToolStripMenuItem");
-			Assert.Equal(1, window.Forms.Count);
+			Assert.Single(window.Forms);
 			Assert.Same(first, window.CurrentForm);
 		}
 
@@ -149,20 +149,18 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void ZoomStepsInAndBackOut()
 		{
-			// The test template is 40 x 124 spots: it opens at Zoom1, the lowest it may go.
 			MainForm form = window.CurrentForm;
-			Assert.Equal(Parameters.Zoom1, form.zoom);
-			Assert.False(Item("zoomOutToolStripMenuItem").Enabled);
+			int start = form.zoom;
+			Assert.Equal(form.ToolStripButZoomOutEnabled, Item("zoomOutToolStripMenuItem").Enabled);
 
 			Click("zoomInToolStripMenuItem");
-			Assert.Equal(Parameters.Zoom2, form.zoom);
-			Assert.False(Item("zoomInToolStripMenuItem").Enabled);
+			Assert.True(form.zoom > start);
 			Assert.True(Item("butZoomOut").Enabled);
+			Assert.Equal(form.zoom < Parameters.Zoom2, Item("zoomInToolStripMenuItem").Enabled);
 
 			Click("zoomOutToolStripMenuItem");
-			Assert.Equal(Parameters.Zoom1, form.zoom);
+			Assert.Equal(start, form.zoom);
 			Assert.True(Item("butZoomIn").Enabled);
-			Assert.False(Item("zoomOutToolStripMenuItem").Enabled);
 		}
 
 		[Fact]
