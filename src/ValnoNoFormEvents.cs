@@ -146,7 +146,6 @@ namespace ValnoNo
 	{
 		UNDO_DELETE,
 		UNDO_CHANGE,
-		UNDO_ADD
 	}
 
 	//What a mouse or menu action on an object asked for (MyEventArgs.FunctionType)
