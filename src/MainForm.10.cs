@@ -1005,6 +1005,7 @@ namespace ValnoNo
 			// leaves the array unchanged.
 			if(frmT.ArrayHeight != 0 && frmT.ArrayWidth != 0)
 			{
+				SaveCurrentArrayTemplate(frmT.Template);
 				SetArrayTemplate(frmT.ArrayWidth, frmT.ArrayHeight);
 			}
 		}
