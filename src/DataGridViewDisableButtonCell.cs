@@ -10,8 +10,8 @@ using System.Drawing;
 namespace ValnoNo
 {
     /// <summary>
-    /// Button cell that draws a greyed button and is not pushed by the mouse or the space key when
-    /// Enabled is false. The grid still raises CellContentClick, so handlers check Enabled.
+    /// Button cell that draws a greyed button when Enabled is false; Enabled only changes painting,
+    /// the grid still raises CellContentClick, so handlers check Enabled.
     /// </summary>
     public class DataGridViewDisableButtonCell : DataGridViewButtonCell
     {
@@ -43,19 +43,6 @@ namespace ValnoNo
         public DataGridViewDisableButtonCell()
         {
             this.enabledValue = true;
-        }
-
-        // A disabled button is not pushed down.
-        protected override void OnMouseDown(DataGridViewCellMouseEventArgs e)
-        {
-            if (this.enabledValue)
-                base.OnMouseDown(e);
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e, int rowIndex)
-        {
-            if (this.enabledValue)
-                base.OnKeyDown(e, rowIndex);
         }
 
         /// <summary>

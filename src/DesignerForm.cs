@@ -35,6 +35,10 @@ namespace ValnoNo
 		// The file named on the command line, opened once the window loads.
 		private string startFile;
 
+		// The licence object that SingleInstanceController set up and checked before the window
+		// opened.
+		public callarel.LicenseCSharp psLicense_;
+
 		public DesignerForm(string file)
 		{
 			InitializeComponent();
@@ -590,12 +594,9 @@ namespace ValnoNo
 			about.ShowDialog(this);
 		}
 
-		// Implemented in DesignerForm.License.cs, which holds the licence object.
-		partial void ShowLicenseInformation();
-
 		private void licenseToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			ShowLicenseInformation();
+			psLicense_.showLicenseInformation("PSM002");
 		}
 
 		#endregion

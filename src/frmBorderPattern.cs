@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -44,25 +45,10 @@ namespace ValnoNo
 		private void frmBorderPattern_Load(object sender, EventArgs e)
 		{
 			lstPatterns.Items.Clear();
-			if (File.Exists(ConfigurationFile))
+			ArrayList patterns = frmConfigureControlSequence.ReadItems(ConfigurationFile, "borderPattern", "pattern");
+			for (int i = 0; i < patterns.Count; i++)
 			{
-				XmlDocument document = new XmlDocument();
-				document.Load(ConfigurationFile);
-				XmlNode root = document.DocumentElement;
-				for (int i = 0; i < root.ChildNodes.Count; i++)
-				{
-					if (root.ChildNodes[i].Name.CompareTo("borderPattern") == 0)
-					{
-						XmlNode borders = root.ChildNodes[i];
-						for (int j = 0; j < borders.ChildNodes.Count; j++)
-						{
-							if (borders.ChildNodes[j].Name.CompareTo("pattern") == 0)
-							{
-								lstPatterns.Items.Add(borders.ChildNodes[j].InnerText);
-							}
-						}
-					}
-				}
+				lstPatterns.Items.Add(((XmlNode)patterns[i]).InnerText);
 			}
 			// The other readers of the file fall back to XY when it lists no pattern.
 			if (lstPatterns.Items.Count == 0)

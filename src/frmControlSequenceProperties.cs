@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -100,44 +99,20 @@ namespace ValnoNo
 		private void frmControlSequenceProperties_Load(object sender, EventArgs e)
 		{
 			ComboBox[] peptides = new ComboBox[] { cboControlSequence1, cboControlSequence2, cboControlSequence3, cboControlSequence4, cboControlSequence5, cboControlSequence6 };
-			for (int i = 0; i < peptides.Length; i++)
+			ArrayList sequences = frmConfigureControlSequence.ReadItems(ConfigurationFile, "listControlSequence", "controlSequence");
+			for (int k = 0; k < peptides.Length; k++)
 			{
-				peptides[i].Items.Clear();
-			}
-			cboBorderPattern.Items.Clear();
-			if (File.Exists(ConfigurationFile))
-			{
-				XmlDocument document = new XmlDocument();
-				document.Load(ConfigurationFile);
-				XmlNode root = document.DocumentElement;
-				for (int i = 0; i < root.ChildNodes.Count; i++)
+				peptides[k].Items.Clear();
+				for (int j = 0; j < sequences.Count; j++)
 				{
-					if (root.ChildNodes[i].Name.CompareTo("listControlSequence") == 0)
-					{
-						XmlNode child = root.ChildNodes[i];
-						for (int j = 0; j < child.ChildNodes.Count; j++)
-						{
-							if (child.ChildNodes[j].Name.CompareTo("controlSequence") == 0)
-							{
-								for (int k = 0; k < peptides.Length; k++)
-								{
-									peptides[k].Items.Add(child.ChildNodes[j].InnerText);
-								}
-							}
-						}
-					}
-					if (root.ChildNodes[i].Name.CompareTo("borderPattern") == 0)
-					{
-						XmlNode child = root.ChildNodes[i];
-						for (int j = 0; j < child.ChildNodes.Count; j++)
-						{
-							if (child.ChildNodes[j].Name.CompareTo("pattern") == 0)
-							{
-								cboBorderPattern.Items.Add(child.ChildNodes[j].InnerText);
-							}
-						}
-					}
+					peptides[k].Items.Add(((XmlNode)sequences[j]).InnerText);
 				}
+			}
+			ArrayList patterns = frmConfigureControlSequence.ReadItems(ConfigurationFile, "borderPattern", "pattern");
+			cboBorderPattern.Items.Clear();
+			for (int j = 0; j < patterns.Count; j++)
+			{
+				cboBorderPattern.Items.Add(((XmlNode)patterns[j]).InnerText);
 			}
 
 			// The control's own peptides and pattern stay selectable even when the configuration

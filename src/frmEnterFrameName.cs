@@ -101,27 +101,21 @@ namespace ValnoNo
 		{
 			if (Type == 1)
 			{
-				if (ListSlides != null)
+				for (int i = 0; i < ListSlides.Count; i++)
 				{
-					for (int i = 0; i < ListSlides.Count; i++)
+					if (name.CompareTo(((Slide)ListSlides[i]).Name) == 0)
 					{
-						if (name.CompareTo(((Slide)ListSlides[i]).Name) == 0)
-						{
-							return false;
-						}
+						return false;
 					}
 				}
 			}
 			else
 			{
-				if (ListFrames != null)
+				for (int i = 0; i < ListFrames.Count; i++)
 				{
-					for (int i = 0; i < ListFrames.Count; i++)
+					if (name.CompareTo(((PFrame)ListFrames[i]).Name) == 0)
 					{
-						if (name.CompareTo(((PFrame)ListFrames[i]).Name) == 0)
-						{
-							return false;
-						}
+						return false;
 					}
 				}
 			}

@@ -56,13 +56,11 @@ namespace ValnoNo
         public string ControlSequence1
         {
             get { return ucNumber.ControlSequence1; }
-            set { ucNumber.ControlSequence1 = value; }
         }
 
         public string ControlSequence2
         {
             get { return ucNumber.ControlSequence2; }
-            set { ucNumber.ControlSequence2 = value; }
         }
 
         public string BorderPattern
@@ -88,7 +86,6 @@ namespace ValnoNo
                     return 2;
                 return cboReplicationMode.SelectedIndex + 1;
             }
-            set { cboReplicationMode.SelectedIndex = value - 1; }
         }
 
         public bool isApplyGrid

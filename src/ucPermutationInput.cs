@@ -107,7 +107,6 @@ namespace ValnoNo
                     numPeptideLength.Text = "15";
                 return int.Parse(numPeptideLength.Text.Trim());
             }
-            set { numPeptideLength.Text = value.ToString(); }
         }
 
         public int NumReplicas
@@ -118,7 +117,6 @@ namespace ValnoNo
                     return 2;
                 return cboReplicationMode.SelectedIndex + 1;
             }
-            set { cboReplicationMode.SelectedIndex = value - 1; }
         }
 
         /// <summary>
@@ -133,7 +131,6 @@ namespace ValnoNo
                     numPermuWidth.Text = "0";
                 return int.Parse(numPermuWidth.Text.Trim());
             }
-            set { numPermuWidth.Text = value.ToString(); }
         }
 
         /// <summary>
@@ -148,7 +145,6 @@ namespace ValnoNo
                     numFlexibleWidth.Text = util.getNumberOfAminoAcids().ToString();
                 return int.Parse(numFlexibleWidth.Text.Trim());
             }
-            set { numFlexibleWidth.Text = value.ToString(); }
         }
 
         /// <summary>
@@ -157,7 +153,6 @@ namespace ValnoNo
         public int Order
         {
             get { return cboOrder.SelectedIndex == 1 ? 2 : 1; }
-            set { cboOrder.SelectedIndex = (value == 2) ? 1 : 0; }
         }
 
         /// <summary>
@@ -166,7 +161,6 @@ namespace ValnoNo
         public int FillEmptySpot
         {
             get { return chkFillEmptySpot.Checked ? 1 : 0; }
-            set { chkFillEmptySpot.Checked = (value == 1); }
         }
 
         public bool isPartialPermutation

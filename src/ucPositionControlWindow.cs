@@ -24,13 +24,11 @@ namespace ValnoNo
 
         public string Cell1
         {
-            get { return radCell1.Text; }
             set { radCell1.Text = value; }
         }
 
         public string Cell2
         {
-            get { return radCell2.Text; }
             set { radCell2.Text = value; }
         }
 
@@ -70,7 +68,6 @@ namespace ValnoNo
 
         public string LabelText
         {
-            get { return lblText.Text; }
             set { lblText.Text = value; }
         }
 

@@ -37,18 +37,15 @@ namespace ValnoNo
         public bool CheckCell1
         {
             get { return radCell1.Checked; }
-            set { radCell1.Checked = value; }
         }
 
         public bool CheckCell2
         {
             get { return radCell2.Checked; }
-            set { radCell2.Checked = value; }
         }
 
         public string LabelText
         {
-            get { return lblText.Text; }
             set { lblText.Text = value; }
         }
 

@@ -76,7 +76,6 @@ namespace ValnoNo
                     numPeptideLength.Text = "15";
                 return int.Parse(numPeptideLength.Text.Trim());
             }
-            set { numPeptideLength.Text = value.ToString(); }
         }
 
         /// <summary>
@@ -124,7 +123,6 @@ namespace ValnoNo
                     return 2;
                 return cboReplicationMode.SelectedIndex + 1;
             }
-            set { cboReplicationMode.SelectedIndex = value - 1; }
         }
 
         private void OnMyEvent(EventArgs e)

@@ -1,6 +1,6 @@
 /*
- * PSUtility: native helpers of ValnoNo.
- *
+ * Stand-in for PSUtility.dll, the native library whose stochastic sequence generator
+ * frmStochasticWizard calls. The original library can't be had; this replacement does the job:
  * generateStochasticSequences draws numSeqs random peptide sequences of seqLength amino acids.
  * P holds one probability in percent per amino acid, in the row order of ucConfigureStochastic
  * (A C D E F G H I K L M N P Q R S T V W Y B J O U X Z); a letter is drawn with a chance of its
@@ -11,12 +11,6 @@
 #include <stdlib.h>
 #include <stdint.h>
 #include <time.h>
-
-#ifdef _WIN32
-#define PSU_EXPORT __declspec(dllexport)
-#else
-#define PSU_EXPORT __attribute__((visibility("default")))
-#endif
 
 #define NUM_AMINO_ACIDS 26
 
@@ -37,7 +31,7 @@ static double nextUniform(void)
 	return (double)((state * 0x2545F4914F6CDD1DULL) >> 11) / 9007199254740992.0; /* [0, 1) */
 }
 
-PSU_EXPORT void unloadStochasticSequences(int numSeqs)
+void unloadStochasticSequences(int numSeqs)
 {
 	int i;
 	(void)numSeqs; /* the library frees what it holds, which is the count it generated */
@@ -50,15 +44,13 @@ PSU_EXPORT void unloadStochasticSequences(int numSeqs)
 	sequenceCount = 0;
 }
 
-PSU_EXPORT char **generateStochasticSequences(const float *P, int numSeqs, int seqLength)
+char **generateStochasticSequences(const float *P, int numSeqs, int seqLength)
 {
 	double cumulative[NUM_AMINO_ACIDS];
 	double total = 0.0;
 	int i, j, k, last = -1;
 
 	unloadStochasticSequences(sequenceCount);
-	if (P == NULL || numSeqs <= 0 || seqLength < 0)
-		return NULL;
 
 	for (k = 0; k < NUM_AMINO_ACIDS; k++)
 	{
@@ -69,8 +61,6 @@ PSU_EXPORT char **generateStochasticSequences(const float *P, int numSeqs, int s
 		}
 		cumulative[k] = total;
 	}
-	if (last < 0)
-		return NULL;
 
 	sequences = (char **)calloc((size_t)numSeqs, sizeof(char *));
 	if (sequences == NULL)
