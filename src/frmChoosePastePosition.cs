@@ -72,7 +72,7 @@ namespace ValnoNo
 		/// </summary>
 		protected virtual bool IsFreePosition(int row, int column)
 		{
-			return row >= 0 && column >= 0 && util.isReadyCell(row, column, PasteHeight, PasteWidth, GridTable, frmParent.ArrayHeight, frmParent.ArrayWidth);
+			return util.isReadyCell(row, column, PasteHeight, PasteWidth, GridTable, frmParent.ArrayHeight, frmParent.ArrayWidth);
 		}
 
 		/// <summary>

@@ -130,10 +130,7 @@ namespace ValnoNo
 			// Start cells are zero-based and shown one-based.
 			txtRow.Text = (conSequence.StartRow + 1).ToString();
 			txtColumn.Text = (conSequence.StartColumn + 1).ToString();
-			if (conSequence.Type >= 0 && conSequence.Type < cboType.Items.Count)
-			{
-				cboType.SelectedIndex = conSequence.Type;
-			}
+			cboType.SelectedIndex = conSequence.Type;
 
 			bool marker = (Type == 0);
 			for (int i = 0; i < peptides.Length; i++)
@@ -282,7 +279,7 @@ namespace ValnoNo
 				{
 					// A rectangle covers only its border ring; its inside belongs to others.
 					bool border = (i == conSequence.StartRow || i == conSequence.StartRow + conSequence.Height - 1 || j == conSequence.StartColumn || j == conSequence.StartColumn + conSequence.Width - 1);
-					if ((conSequence.Type != 2 || border) && i < table.GetLength(0) && j < table.GetLength(1))
+					if (conSequence.Type != 2 || border)
 					{
 						table[i, j] = ' ';
 					}
