@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -100,44 +99,20 @@ namespace ValnoNo
 		private void frmControlSequenceProperties_Load(object sender, EventArgs e)
 		{
 			ComboBox[] peptides = new ComboBox[] { cboControlSequence1, cboControlSequence2, cboControlSequence3, cboControlSequence4, cboControlSequence5, cboControlSequence6 };
-			for (int i = 0; i < peptides.Length; i++)
+			ArrayList sequences = frmConfigureControlSequence.ReadItems(ConfigurationFile, "listControlSequence", "controlSequence");
+			for (int k = 0; k < peptides.Length; k++)
 			{
-				peptides[i].Items.Clear();
-			}
-			cboBorderPattern.Items.Clear();
-			if (File.Exists(ConfigurationFile))
-			{
-				XmlDocument document = new XmlDocument();
-				document.Load(ConfigurationFile);
-				XmlNode root = document.DocumentElement;
-				for (int i = 0; i < root.ChildNodes.Count; i++)
+				peptides[k].Items.Clear();
+				for (int j = 0; j < sequences.Count; j++)
 				{
-					if (root.ChildNodes[i].Name.CompareTo("listControlSequence") == 0)
-					{
-						XmlNode child = root.ChildNodes[i];
-						for (int j = 0; j < child.ChildNodes.Count; j++)
-						{
-							if (child.ChildNodes[j].Name.CompareTo("controlSequence") == 0)
-							{
-								for (int k = 0; k < peptides.Length; k++)
-								{
-									peptides[k].Items.Add(child.ChildNodes[j].InnerText);
-								}
-							}
-						}
-					}
-					if (root.ChildNodes[i].Name.CompareTo("borderPattern") == 0)
-					{
-						XmlNode child = root.ChildNodes[i];
-						for (int j = 0; j < child.ChildNodes.Count; j++)
-						{
-							if (child.ChildNodes[j].Name.CompareTo("pattern") == 0)
-							{
-								cboBorderPattern.Items.Add(child.ChildNodes[j].InnerText);
-							}
-						}
-					}
+					peptides[k].Items.Add(((XmlNode)sequences[j]).InnerText);
 				}
+			}
+			ArrayList patterns = frmConfigureControlSequence.ReadItems(ConfigurationFile, "borderPattern", "pattern");
+			cboBorderPattern.Items.Clear();
+			for (int j = 0; j < patterns.Count; j++)
+			{
+				cboBorderPattern.Items.Add(((XmlNode)patterns[j]).InnerText);
 			}
 
 			// The control's own peptides and pattern stay selectable even when the configuration
@@ -155,10 +130,7 @@ namespace ValnoNo
 			// Start cells are zero-based and shown one-based.
 			txtRow.Text = (conSequence.StartRow + 1).ToString();
 			txtColumn.Text = (conSequence.StartColumn + 1).ToString();
-			if (conSequence.Type >= 0 && conSequence.Type < cboType.Items.Count)
-			{
-				cboType.SelectedIndex = conSequence.Type;
-			}
+			cboType.SelectedIndex = conSequence.Type;
 
 			bool marker = (Type == 0);
 			for (int i = 0; i < peptides.Length; i++)
@@ -307,7 +279,7 @@ namespace ValnoNo
 				{
 					// A rectangle covers only its border ring; its inside belongs to others.
 					bool border = (i == conSequence.StartRow || i == conSequence.StartRow + conSequence.Height - 1 || j == conSequence.StartColumn || j == conSequence.StartColumn + conSequence.Width - 1);
-					if ((conSequence.Type != 2 || border) && i < table.GetLength(0) && j < table.GetLength(1))
+					if (conSequence.Type != 2 || border)
 					{
 						table[i, j] = ' ';
 					}
