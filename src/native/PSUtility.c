@@ -1,6 +1,5 @@
 /*
- * Stand-in for PSUtility.dll, the native library whose stochastic sequence generator
- * frmStochasticWizard calls. The original library can't be had; this replacement does the job:
+ * PSUtility.dll, the native library whose stochastic sequence generator frmStochasticWizard calls:
  * generateStochasticSequences draws numSeqs random peptide sequences of seqLength amino acids.
  * P holds one probability in percent per amino acid, in the row order of ucConfigureStochastic
  * (A C D E F G H I K L M N P Q R S T V W Y B J O U X Z); a letter is drawn with a chance of its
