@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,14 +17,10 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
-		public void ShippedConfigurationIsInstalledAndReadIntoAminoAcidsAndTemplates()
+		public void ShippedConfigurationIsReadIntoAminoAcidsAndTemplates()
 		{
-			string path = utilities.InstallConfigurationFile();
-			Assert.True(File.Exists(path));
-
 			// The program's global reader: amino acids in file order, and the peptide lengths.
 			utilities util = new utilities();
-			Assert.Equal(path, util.ConfigurationFile);
 			Assert.Equal("ACDEFGHIKLMNPQRSTVWY", util.getStringAminoAcids());
 			Assert.Equal(19, util.getAminoAcideIndex('Y'));
 			Assert.Equal('W', util.getAminoAcid(18));
@@ -36,7 +31,7 @@ namespace ValnoNo.Tests
 			// buffer, and the laser template brings its printing unit.
 			frmArrayTemplateConfiguration dlg = new frmArrayTemplateConfiguration();
 			dlg.ListArrayTemplate = new ArrayList();
-			Call(dlg, "GetListArrayTemplate", path);
+			Call(dlg, "GetListArrayTemplate", utilities.InstallConfigurationFile());
 			ArrayTemplate spot = dlg.ListArrayTemplate.Cast<ArrayTemplate>().Single(t => t.Default == 1);
 			Assert.Equal(0, spot.Type);
 			Assert.Equal(Parameters.NUM_COLUMNS, Convert.ToInt32(spot.WorkingAreaWidth / spot.DistantX));
@@ -50,7 +45,6 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void FrameOfSequencesIsPlacedInTheCellBuffer()
 		{
-			utilities.InstallConfigurationFile();
 			CellBuffer buffer = new CellBuffer(40, 30);
 			Bitmap image = new Bitmap(1000, 1000), image0 = new Bitmap(400, 400);
 			buffer.Image = Graphics.FromImage(image);
@@ -100,7 +94,6 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void SpotHitTestMatchesTheDrawnSpotAtEachZoom()
 		{
-			utilities.InstallConfigurationFile();
 			Spot spot = new Spot(2, 3);
 
 			// In the slide view (Zoom1, and Zoom2 which enlarges the same image) every pixel
@@ -140,7 +133,6 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void PermutationButtonIgnoresClicksUntilThePositionIsPermutable()
 		{
-			utilities.InstallConfigurationFile();
 			ucPartialPermutationGrid grid = new ucPartialPermutationGrid();
 			grid.peptideLength = 3;
 			grid.PermutationConstant = "ACD";
@@ -149,32 +141,16 @@ namespace ValnoNo.Tests
 			DataGridView dg = (DataGridView)typeof(ucPartialPermutationGrid).GetField("dgGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
 			Assert.IsType<DataGridViewDisableButtonCell>(dg.Rows[0].Cells[3]);
 
-			// Closes the amino acid dialog whenever a click opens it.
-			int opened = 0;
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-					if (f is frmPermutatedAminoAcid) { opened++; f.Close(); }
-			};
-			timer.Start();
-			try
-			{
-				Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(3, 0));
-				Assert.Equal(0, opened);
+			// A click on the disabled button opens no amino acid dialog.
+			Assert.Empty(TestHelpers.WithModals(() => Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(3, 0))));
 
-				// Ticking Permutable enables the row's button, and its click opens the dialog.
-				Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(2, 0));
-				Assert.True(((DataGridViewDisableButtonCell)dg.Rows[0].Cells[3]).Enabled);
-				Assert.True(grid.Permutable[0]);
-				Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(3, 0));
-				Assert.Equal(1, opened);
-				Assert.Equal("AC", grid.listPermutatedAminoAcids[0]);
-			}
-			finally
-			{
-				timer.Stop();
-			}
+			// Ticking Permutable enables the row's button, and its click opens the dialog.
+			Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(2, 0));
+			Assert.True(((DataGridViewDisableButtonCell)dg.Rows[0].Cells[3]).Enabled);
+			Assert.True(grid.Permutable[0]);
+			// The dialog that opens is closed; its caption comes back.
+			Assert.Equal(new[] { "Permissible amino acids" }, TestHelpers.WithModals(() => Call(grid, "dgGrid_CellContentClick", dg, new DataGridViewCellEventArgs(3, 0))));
+			Assert.Equal("AC", grid.listPermutatedAminoAcids[0]);
 		}
 	}
 }

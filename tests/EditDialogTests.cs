@@ -27,76 +27,6 @@ namespace ValnoNo.Tests
 			return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 		}
 
-		/// <summary>
-		/// Runs a handler that may show a MessageBox; a timer closes every other open window, and
-		/// the number of windows it closed is returned.
-		/// </summary>
-		private static int CallClosingMessages(Form form, string handler)
-		{
-			int closed = 0;
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form open in new ArrayList(Application.OpenForms))
-				{
-					if (open != form)
-					{
-						open.Close();
-						closed++;
-					}
-				}
-			};
-			timer.Start();
-			try
-			{
-				Call(form, handler);
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-			return closed;
-		}
-
-		/// <summary>
-		/// The dialogs' utilities read the installed configuration file; a bare one is put in
-		/// place for the test when none is installed, and removed afterwards.
-		/// </summary>
-		private sealed class InstalledConfiguration : IDisposable
-		{
-			private readonly string path;
-
-			public InstalledConfiguration()
-			{
-				string file = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + Parameters.CompanyName + @"\" + Parameters.ProductName + @"\" + Parameters.ApplicationName + @"\" + Parameters.ConfigurationFileName;
-				if (!File.Exists(file))
-				{
-					path = file.Replace('\\', Path.DirectorySeparatorChar);
-					Directory.CreateDirectory(Path.GetDirectoryName(path));
-					File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration />\n");
-				}
-			}
-
-			public void Dispose()
-			{
-				if (path != null)
-				{
-					File.Delete(path);
-				}
-			}
-		}
-
-		private static string WriteConfiguration(string patterns)
-		{
-			string file = Path.GetTempFileName();
-			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n"
-				+ "  <listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>\n"
-				+ "  <borderPattern>" + patterns + "</borderPattern>\n</configuration>\n");
-			return file;
-		}
-
 		private static ArrayList PatternsOf(string file)
 		{
 			XmlDocument document = new XmlDocument();
@@ -125,9 +55,9 @@ namespace ValnoNo.Tests
 			TextBox name = Get<TextBox>(dlg, "txtName");
 
 			name.Text = "  ";
-			Assert.Equal(1, CallClosingMessages(dlg, "butOK_Click"));
+			Assert.Single(TestHelpers.WithModals(() => Call(dlg, "butOK_Click")));
 			name.Text = "Frame 1";
-			Assert.Equal(1, CallClosingMessages(dlg, "butOK_Click"));
+			Assert.Single(TestHelpers.WithModals(() => Call(dlg, "butOK_Click")));
 			Assert.Equal("", dlg.ObjectName);
 			Assert.Equal(DialogResult.None, dlg.DialogResult);
 
@@ -143,7 +73,7 @@ namespace ValnoNo.Tests
 			Call(slideDlg, "frmEnterFrameName_Load");
 			name = Get<TextBox>(slideDlg, "txtName");
 			name.Text = "Slide 1";
-			Assert.Equal(1, CallClosingMessages(slideDlg, "butOK_Click"));
+			Assert.Single(TestHelpers.WithModals(() => Call(slideDlg, "butOK_Click")));
 			name.Text = "Frame 1";
 			Call(slideDlg, "butOK_Click");
 			Assert.Equal("Frame 1", slideDlg.ObjectName);
@@ -187,7 +117,7 @@ namespace ValnoNo.Tests
 
 			TextBox name = Get<TextBox>(dlg, "txtName");
 			name.Text = "";
-			Assert.Equal(1, CallClosingMessages(dlg, "butOK_Click"));
+			Assert.Single(TestHelpers.WithModals(() => Call(dlg, "butOK_Click")));
 			Assert.Equal("Seq A", first.Name);
 
 			name.Text = " Seq C ";
@@ -211,32 +141,28 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void EditPermutation_ShowsThePermutedPositions_AndRenames()
 		{
-			// Permuation reads the installed configuration.
-			using (new InstalledConfiguration())
-			{
-				PFrame frame = new PFrame();
-				frame.Name = "Perm A";
-				Permuation perm = new Permuation();
-				perm.Name = "Perm A";
-				perm.Sequence = "ACDE";
-				perm.isPartialPermutation = true;
-				perm.Permutable.AddRange(new object[] { false, true, false, true });
-				perm.listPermutatedAminoAcids.AddRange(new object[] { "ACDEFGHIKLMNPQRSTVWY", "KR", "ACDEFGHIKLMNPQRSTVWY", "DE" });
-				frame.ListPermutations.Add(perm);
+			PFrame frame = new PFrame();
+			frame.Name = "Perm A";
+			Permuation perm = new Permuation();
+			perm.Name = "Perm A";
+			perm.Sequence = "ACDE";
+			perm.isPartialPermutation = true;
+			perm.Permutable.AddRange(new object[] { false, true, false, true });
+			perm.listPermutatedAminoAcids.AddRange(new object[] { "ACDEFGHIKLMNPQRSTVWY", "KR", "ACDEFGHIKLMNPQRSTVWY", "DE" });
+			frame.ListPermutations.Add(perm);
 
-				frmEditPermutation dlg = new frmEditPermutation();
-				dlg.CurrentPermutation = perm;
-				dlg.PermutationIndex = 0;
-				dlg.CurrentFrame = frame;
-				Call(dlg, "frmEditPermutation_Load");
-				ListBox positions = Get<ListBox>(dlg, "lstPositions");
-				Assert.Equal(new object[] { "Position 2: KR", "Position 4: DE" }, new ArrayList(positions.Items).ToArray());
+			frmEditPermutation dlg = new frmEditPermutation();
+			dlg.CurrentPermutation = perm;
+			dlg.PermutationIndex = 0;
+			dlg.CurrentFrame = frame;
+			Call(dlg, "frmEditPermutation_Load");
+			ListBox positions = Get<ListBox>(dlg, "lstPositions");
+			Assert.Equal(new object[] { "Position 2: KR", "Position 4: DE" }, new ArrayList(positions.Items).ToArray());
 
-				Get<TextBox>(dlg, "txtName").Text = "Perm B";
-				Call(dlg, "butOK_Click");
-				Assert.Equal("Perm B", perm.Name);
-				Assert.Equal("Perm B", frame.Name);
-			}
+			Get<TextBox>(dlg, "txtName").Text = "Perm B";
+			Call(dlg, "butOK_Click");
+			Assert.Equal("Perm B", perm.Name);
+			Assert.Equal("Perm B", frame.Name);
 		}
 
 		[Fact]
@@ -271,7 +197,9 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void BorderPattern_KeepsValidPatterns_InTheFileTheOtherDialogsRead()
 		{
-			string file = WriteConfiguration("<pattern>XY</pattern>");
+			// The dialog writes the file: it gets its own copy of the shipped one.
+			string file = Path.GetTempFileName();
+			File.Copy(utilities.InstallConfigurationFile(), file, true);
 			try
 			{
 				frmBorderPattern dlg = new frmBorderPattern();
@@ -285,7 +213,7 @@ namespace ValnoNo.Tests
 				foreach (string refused in new string[] { "", "XY", "XA" })
 				{
 					pattern.Text = refused;
-					Assert.Equal(1, CallClosingMessages(dlg, "butAdd_Click"));
+					Assert.Single(TestHelpers.WithModals(() => Call(dlg, "butAdd_Click")));
 				}
 				list.SelectedIndex = 0;
 				Call(dlg, "butDelete_Click");
@@ -297,14 +225,11 @@ namespace ValnoNo.Tests
 				Call(dlg, "butOK_Click");
 				Assert.Equal(new object[] { "XYZO" }, PatternsOf(file).ToArray());
 
-				using (new InstalledConfiguration())
-				{
-					frmControlSequence marker = new frmControlSequence();
-					marker.ConfigurationFile = file;
-					Call(marker, "frmControlSequence_Load");
-					Assert.Equal(new object[] { "XYZO" }, new ArrayList(Get<ComboBox>(marker, "cboBorderPattern").Items).ToArray());
-					Assert.Equal(2, Get<ComboBox>(marker, "cboControlSequence1").Items.Count);
-				}
+				frmControlSequence marker = new frmControlSequence();
+				marker.ConfigurationFile = file;
+				Call(marker, "frmControlSequence_Load");
+				Assert.Equal(new object[] { "XYZO" }, new ArrayList(Get<ComboBox>(marker, "cboBorderPattern").Items).ToArray());
+				Assert.Equal(2, Get<ComboBox>(marker, "cboControlSequence1").Items.Count);
 			}
 			finally
 			{
@@ -352,52 +277,53 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void ControlSequenceProperties_HandsBackAnEditedCopy_FromTheConfiguredLists()
 		{
-			string file = WriteConfiguration("<pattern>XY</pattern><pattern>XYZ</pattern>");
+			// Two border patterns to choose from.
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n"
+				+ "  <listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>\n"
+				+ "  <borderPattern><pattern>XY</pattern><pattern>XYZ</pattern></borderPattern>\n</configuration>\n");
 			try
 			{
-				using (new InstalledConfiguration())
-				{
-					ControlSequence live = Marker();
-					frmControlSequenceProperties dlg = new frmControlSequenceProperties();
-					dlg.ConfigurationFile = file;
-					dlg.GridTable = new char[10, 10];
-					dlg.ListSlides = new ArrayList();
-					dlg.conSequence = live;
-					dlg.Type = live.ControlType;
-					dlg.ArrayWidth = 10;
-					dlg.ArrayHeight = 10;
-					dlg.DisableWidthHeight();
-					Call(dlg, "frmControlSequenceProperties_Load");
-					Assert.False(Get<TextBox>(dlg, "numWidth").Enabled);
-					ComboBox pattern = Get<ComboBox>(dlg, "cboBorderPattern");
-					Assert.Equal(new object[] { "XY", "XYZ" }, new ArrayList(pattern.Items).ToArray());
+				ControlSequence live = Marker();
+				frmControlSequenceProperties dlg = new frmControlSequenceProperties();
+				dlg.ConfigurationFile = file;
+				dlg.GridTable = new char[10, 10];
+				dlg.ListSlides = new ArrayList();
+				dlg.conSequence = live;
+				dlg.Type = live.ControlType;
+				dlg.ArrayWidth = 10;
+				dlg.ArrayHeight = 10;
+				dlg.DisableWidthHeight();
+				Call(dlg, "frmControlSequenceProperties_Load");
+				Assert.False(Get<TextBox>(dlg, "numWidth").Enabled);
+				ComboBox pattern = Get<ComboBox>(dlg, "cboBorderPattern");
+				Assert.Equal(new object[] { "XY", "XYZ" }, new ArrayList(pattern.Items).ToArray());
 
-					Get<TextBox>(dlg, "txtName").Text = "Marker 2";
-					Get<ComboBox>(dlg, "cboControlSequence1").SelectedIndex = 1;
-					pattern.SelectedIndex = 1;
-					Call(dlg, "butOK_Click");
+				Get<TextBox>(dlg, "txtName").Text = "Marker 2";
+				Get<ComboBox>(dlg, "cboControlSequence1").SelectedIndex = 1;
+				pattern.SelectedIndex = 1;
+				Call(dlg, "butOK_Click");
 
-					// MainForm clears the live control from its cells after the dialog, so the
-					// edits come back on a copy.
-					Assert.NotSame(live, dlg.conSequence);
-					Assert.Equal("Marker 1", live.Name);
-					Assert.Equal("Marker 2", dlg.conSequence.Name);
-					Assert.Equal("00000YPYDVPDYAG", dlg.conSequence.Sequence1);
-					Assert.Equal("XYZ", dlg.conSequence.BorderPattern);
-					Assert.Equal(1, dlg.conSequence.ID);
+				// MainForm clears the live control from its cells after the dialog, so the
+				// edits come back on a copy.
+				Assert.NotSame(live, dlg.conSequence);
+				Assert.Equal("Marker 1", live.Name);
+				Assert.Equal("Marker 2", dlg.conSequence.Name);
+				Assert.Equal("00000YPYDVPDYAG", dlg.conSequence.Sequence1);
+				Assert.Equal("XYZ", dlg.conSequence.BorderPattern);
+				Assert.Equal(1, dlg.conSequence.ID);
 
-					// Cancel hands back the control it was given.
-					frmControlSequenceProperties cancelled = new frmControlSequenceProperties();
-					cancelled.ConfigurationFile = file;
-					cancelled.GridTable = new char[10, 10];
-					cancelled.ListSlides = new ArrayList();
-					cancelled.conSequence = live;
-					cancelled.DisableWidthHeight();
-					Call(cancelled, "frmControlSequenceProperties_Load");
-					Get<TextBox>(cancelled, "txtName").Text = "Marker 3";
-					Call(cancelled, "butCancel_Click");
-					Assert.Same(live, cancelled.conSequence);
-				}
+				// Cancel hands back the control it was given.
+				frmControlSequenceProperties cancelled = new frmControlSequenceProperties();
+				cancelled.ConfigurationFile = file;
+				cancelled.GridTable = new char[10, 10];
+				cancelled.ListSlides = new ArrayList();
+				cancelled.conSequence = live;
+				cancelled.DisableWidthHeight();
+				Call(cancelled, "frmControlSequenceProperties_Load");
+				Get<TextBox>(cancelled, "txtName").Text = "Marker 3";
+				Call(cancelled, "butCancel_Click");
+				Assert.Same(live, cancelled.conSequence);
 			}
 			finally
 			{
@@ -408,70 +334,59 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void ControlSequenceResize_RefusesOccupiedCellsTheArrayEdgeAndSlideEdges()
 		{
-			string file = WriteConfiguration("<pattern>XY</pattern>");
-			try
+			// A 10 x 10 array: the control's own cells (0,0)-(0,2) and one other taken cell
+			// at (0,5); a slide covers rows 2-4, columns 0-4.
+			char[,] grid = new char[10, 10];
+			for (int i = 0; i < 10; i++)
+				for (int j = 0; j < 10; j++)
+					grid[i, j] = ' ';
+			grid[0, 0] = grid[0, 1] = grid[0, 2] = 'B';
+			grid[0, 5] = 'A';
+			Slide slide = new Slide(0, 2, 5, 3);
+
+			ControlSequence live = Marker();
+			frmControlSequenceProperties dlg = new frmControlSequenceProperties();
+			dlg.ConfigurationFile = utilities.InstallConfigurationFile();
+			dlg.GridTable = grid;
+			dlg.ListSlides = new ArrayList { slide };
+			dlg.conSequence = live;
+			dlg.Type = live.ControlType;
+			dlg.ArrayWidth = 10;
+			dlg.ArrayHeight = 10;
+			Call(dlg, "frmControlSequenceProperties_Load");
+			TextBox width = Get<TextBox>(dlg, "numWidth");
+			TextBox row = Get<TextBox>(dlg, "txtRow");
+			TextBox column = Get<TextBox>(dlg, "txtColumn");
+			Button ok = Get<Button>(dlg, "butOK");
+
+			// Larger over its own cells fits; over the taken cell, past the edge of the
+			// array, or partly on the slide it does not.
+			width.Text = "5";
+			Call(dlg, "numWidth_Leave");
+			Assert.True(ok.Enabled);
+			foreach (string[] refused in new string[][] { new[] { "6", "1", "1" }, new[] { "4", "1", "8" }, new[] { "3", "4", "4" } })
 			{
-				using (new InstalledConfiguration())
-				{
-					// A 10 x 10 array: the control's own cells (0,0)-(0,2) and one other taken cell
-					// at (0,5); a slide covers rows 2-4, columns 0-4.
-					char[,] grid = new char[10, 10];
-					for (int i = 0; i < 10; i++)
-						for (int j = 0; j < 10; j++)
-							grid[i, j] = ' ';
-					grid[0, 0] = grid[0, 1] = grid[0, 2] = 'B';
-					grid[0, 5] = 'A';
-					Slide slide = new Slide(0, 2, 5, 3);
-
-					ControlSequence live = Marker();
-					frmControlSequenceProperties dlg = new frmControlSequenceProperties();
-					dlg.ConfigurationFile = file;
-					dlg.GridTable = grid;
-					dlg.ListSlides = new ArrayList { slide };
-					dlg.conSequence = live;
-					dlg.Type = live.ControlType;
-					dlg.ArrayWidth = 10;
-					dlg.ArrayHeight = 10;
-					Call(dlg, "frmControlSequenceProperties_Load");
-					TextBox width = Get<TextBox>(dlg, "numWidth");
-					TextBox row = Get<TextBox>(dlg, "txtRow");
-					TextBox column = Get<TextBox>(dlg, "txtColumn");
-					Button ok = Get<Button>(dlg, "butOK");
-
-					// Larger over its own cells fits; over the taken cell, past the edge of the
-					// array, or partly on the slide it does not.
-					width.Text = "5";
-					Call(dlg, "numWidth_Leave");
-					Assert.True(ok.Enabled);
-					foreach (string[] refused in new string[][] { new[] { "6", "1", "1" }, new[] { "4", "1", "8" }, new[] { "3", "4", "4" } })
-					{
-						width.Text = refused[0];
-						row.Text = refused[1];
-						column.Text = refused[2];
-						Call(dlg, "numWidth_Leave");
-						Assert.False(ok.Enabled);
-						Call(dlg, "butOK_Click");
-						Assert.Same(live, dlg.conSequence);
-					}
-
-					// Wholly inside the slide is allowed.
-					width.Text = "4";
-					row.Text = "4";
-					column.Text = "1";
-					Call(dlg, "numWidth_Leave");
-					Call(dlg, "butOK_Click");
-					Assert.Equal(DialogResult.OK, dlg.DialogResult);
-					Assert.Equal(4, dlg.conSequence.Width);
-					Assert.Equal(1, dlg.conSequence.Height);
-					Assert.Equal(3, dlg.conSequence.StartRow);
-					Assert.Equal(0, dlg.conSequence.StartColumn);
-					Assert.Equal(3, live.Width);
-				}
+				width.Text = refused[0];
+				row.Text = refused[1];
+				column.Text = refused[2];
+				Call(dlg, "numWidth_Leave");
+				Assert.False(ok.Enabled);
+				Call(dlg, "butOK_Click");
+				Assert.Same(live, dlg.conSequence);
 			}
-			finally
-			{
-				File.Delete(file);
-			}
+
+			// Wholly inside the slide is allowed.
+			width.Text = "4";
+			row.Text = "4";
+			column.Text = "1";
+			Call(dlg, "numWidth_Leave");
+			Call(dlg, "butOK_Click");
+			Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			Assert.Equal(4, dlg.conSequence.Width);
+			Assert.Equal(1, dlg.conSequence.Height);
+			Assert.Equal(3, dlg.conSequence.StartRow);
+			Assert.Equal(0, dlg.conSequence.StartColumn);
+			Assert.Equal(3, live.Width);
 		}
 	}
 }

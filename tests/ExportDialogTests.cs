@@ -13,43 +13,36 @@ namespace ValnoNo.Tests
 {
 	/// <summary>
 	/// The import, export and configuration dialogs, driven through their handlers as a user
-	/// would, with the configuration file that utilities reads placed in a temporary
-	/// LocalApplicationData (XDG_DATA_HOME) for the time of each test.
+	/// would. Exports go to a temporary folder; the template dialogs get a configuration file of
+	/// their own there with two templates of known sizes.
 	/// </summary>
 	public class ExportDialogTests : IDisposable
 	{
-		private const string Config = @"<?xml version=""1.0"" encoding=""utf-8""?>
+		private const string Templates = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <configuration>
-  <amino_acid_codes>
-    <amino_acid priority=""1"" olc=""A"" weight=""89.09"" deriv_weight=""71.08"" name=""Alanine"" synthesizer_code=""1"" />
-    <amino_acid priority=""2"" olc=""C"" weight=""121.16"" deriv_weight=""103.14"" name=""Cysteine"" synthesizer_code=""2"" />
-    <amino_acid priority=""3"" olc=""D"" weight=""133.10"" deriv_weight=""115.09"" name=""Aspartic acid"" synthesizer_code=""3"" />
-  </amino_acid_codes>
   <template default_type=""1"">
     <array name=""Spot slide"" type=""0"" default=""0"" unit=""1"" width=""76000"" height=""26000"" work_x=""1000"" work_y=""1000"" work_width=""72000"" work_height=""24000"" spot_x=""1500"" spot_y=""1500"" distant_x=""300"" distant_y=""300"" spot_diameter=""250"" />
     <array name=""Laser slide"" type=""1"" default=""1"" unit=""1"" width=""20000"" height=""10000"" work_x=""0"" work_y=""0"" work_width=""10000"" work_height=""6000"" work_width_pixel=""1000"" work_height_pixel=""600"" pixel_width=""10"" pixel_height=""10"" spot_shape=""0"" spot_width=""10"" spot_height=""12"" spot_horizontal_start=""2"" spot_horizontal_pixels=""6"" spot_vertical_start=""3"" spot_vertical_pixels=""8"" />
   </template>
 </configuration>";
 
-		private readonly string dir;
-		private readonly string configFile;
-		private readonly string oldDataHome;
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "valnono-export-" + Guid.NewGuid().ToString("N"));
 
 		public ExportDialogTests()
 		{
-			dir = Path.Combine(Path.GetTempPath(), "valnono-export-" + Guid.NewGuid().ToString("N"));
-			string configDir = Path.Combine(dir, "data", Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName);
-			Directory.CreateDirectory(configDir);
-			configFile = Path.Combine(configDir, Parameters.ConfigurationFileName);
-			File.WriteAllText(configFile, Config);
-			oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(dir, "data"));
+			Directory.CreateDirectory(dir);
 		}
 
 		public void Dispose()
 		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
 			Directory.Delete(dir, true);
+		}
+
+		private string TemplatesFile()
+		{
+			string file = Path.Combine(dir, Parameters.ConfigurationFileName);
+			File.WriteAllText(file, Templates);
+			return file;
 		}
 
 		// ---- helpers ----
@@ -62,39 +55,6 @@ namespace ValnoNo.Tests
 		private static void Click(object o, string handler)
 		{
 			o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-		}
-
-		/// <summary>
-		/// Runs act while a timer takes every window that opens: a form of type T goes to drive,
-		/// any other (a message box) is closed and its text recorded.
-		/// </summary>
-		private static List<string> WithModals(Action act, Action<Form> drive = null)
-		{
-			var messages = new List<string>();
-			var known = Application.OpenForms.Cast<Form>().ToList();
-			var timer = new Timer { Interval = 100 };
-			timer.Tick += (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-				{
-					if (known.Contains(f) || !f.Visible) continue;
-					known.Add(f);
-					if (drive != null && f.GetType().Assembly == typeof(Slide).Assembly)
-					{
-						// Driven after this tick returns, so the timer ticks on while drive waits
-						// in a message box.
-						f.BeginInvoke((Action)(() => drive(f)));
-						continue;
-					}
-					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-					messages.Add(text != null ? (string)text.GetValue(f) : f.Text);
-					f.Close();
-				}
-			};
-			timer.Start();
-			try { act(); }
-			finally { timer.Stop(); timer.Dispose(); }
-			return messages;
 		}
 
 		/// <summary>
@@ -132,7 +92,7 @@ namespace ValnoNo.Tests
 		// ---- GAL ----
 
 		[Fact]
-		public void GalExportWritesTheChosenSlide()
+		public void GalExportAsksForASlide_ThenWritesTheChosenOne()
 		{
 			var buffer = new CellBuffer(6, 2);
 			buffer.celldata[0, 3].CellValue = "ACD";
@@ -144,6 +104,11 @@ namespace ValnoNo.Tests
 			var dlg = new frmExportGALFile();
 			dlg.ListSlides = slides;
 			dlg.Show();
+			var messages = TestHelpers.WithModals(() => Click(dlg, "butOK_Click"));
+			Assert.Equal(new[] { "Please choose a slide to export!" }, messages);
+			Assert.True(dlg.Visible);
+			Assert.Equal(-1, dlg.SelectedIndex);
+
 			((ListBox)Get(dlg, "listSlides")).SelectedIndex = 1;
 			Click(dlg, "butOK_Click");
 			Assert.Equal(1, dlg.SelectedIndex);
@@ -165,29 +130,20 @@ namespace ValnoNo.Tests
 			Assert.Contains("1\t1\t2\t\"\"\t'empty'", lines);
 		}
 
-		[Fact]
-		public void GalDialogWithoutAChoiceKeepsMinusOne()
-		{
-			var dlg = new frmExportGALFile();
-			dlg.ListSlides = new ArrayList { new Slide(0, 0, 3, 2), new Slide(3, 0, 3, 2) };
-			dlg.Show();
-			var messages = WithModals(() => Click(dlg, "butOK_Click"));
-			Assert.Equal(new[] { "Please choose a slide to export!" }, messages);
-			Assert.True(dlg.Visible);
-			Click(dlg, "butCancel_Click");
-			Assert.Equal(-1, dlg.SelectedIndex);
-		}
-
 		// ---- printer files ----
 
 		[Fact]
-		public void PrinterExportWritesOneCodeFilePerLayer()
+		public void PrinterExportAsksForAFolder_ThenWritesOneCodeFilePerLayer()
 		{
 			var buffer = new CellBuffer(3, 2);
 			buffer.celldata[0, 0].CellValue = "AC";
 			buffer.celldata[1, 2].CellValue = "DA";
 			var dlg = new frmExportToPrinter { MySheets = Sheets(buffer, 3, 2, 2), ArrayWidth = 3, ArrayHeight = 2 };
 			dlg.Show();
+			var messages = TestHelpers.WithModals(() => Click(dlg, "butOK_Click"));
+			Assert.Equal(new[] { "Please choose folder to save files!" }, messages);
+			Assert.False(dlg.ExportSuccess);
+
 			((TextBox)Get(dlg, "txtFolder")).Text = dir;
 			Click(dlg, "butOK_Click");
 
@@ -197,21 +153,10 @@ namespace ValnoNo.Tests
 			Assert.Equal(new[] { "1,0,0", "0,0,3" }, File.ReadAllLines(Path.Combine(dir, "layer2.txt")));
 		}
 
-		[Fact]
-		public void PrinterExportWithoutAFolderWritesNothing()
-		{
-			var buffer = new CellBuffer(3, 2);
-			var dlg = new frmExportToPrinter { MySheets = Sheets(buffer, 3, 2, 2), ArrayWidth = 3, ArrayHeight = 2 };
-			dlg.Show();
-			var messages = WithModals(() => Click(dlg, "butOK_Click"));
-			Assert.Equal(new[] { "Please choose folder to save files!" }, messages);
-			Assert.False(dlg.ExportSuccess);
-			dlg.Close();
-		}
-
 		// ---- peptide printer dataset ----
 
-		private frmExportToPrinter2 Printer2Dialog()
+		[Fact]
+		public void PeptidePrinterExportAsksForADatasetName_ThenWritesCompressedBitmapsAndDataset()
 		{
 			var buffer = new CellBuffer(3, 2);
 			buffer.celldata[0, 0].CellValue = "AC";
@@ -228,20 +173,19 @@ namespace ValnoNo.Tests
 			};
 			dlg.Show();
 			((TextBox)Get(dlg, "txtFolder")).Text = dir;
-			return dlg;
-		}
+			var messages = TestHelpers.WithModals(() => Click(dlg, "butOK_Click"));
+			Assert.Equal(new[] { "Please input dataset name!" }, messages);
+			Assert.False(dlg.ExportSuccess);
+			Assert.Empty(Directory.GetFiles(dir));
 
-		[Fact]
-		public void PeptidePrinterExportWritesCompressedBitmapsAndDataset()
-		{
-			var dlg = Printer2Dialog();
 			((TextBox)Get(dlg, "txtDatasetName")).Text = "run";
 			((TextBox)Get(dlg, "txtDescription")).Text = "two layers";
 			((CheckBox)Get(dlg, "chkCompressed")).Checked = true;
 			Click(dlg, "butOK_Click");
 
 			Assert.True(dlg.ExportSuccess);
-			Assert.Equal(6, Directory.GetFiles(dir, "DSrunL0?P0?.CPHD").Length);
+			// One bitmap per layer and synthesizer code (1 to 20).
+			Assert.Equal(40, Directory.GetFiles(dir, "DSrunL0?P??.CPHD").Length);
 			Assert.Empty(Directory.GetFiles(dir, "*.PHD"));
 
 			// Bytes run row by row over the 6 x 4 pixels. Layer 1 holds A only at spot (row 1,
@@ -262,21 +206,9 @@ namespace ValnoNo.Tests
 			Assert.Contains("Cols_Nr=6", dataset);
 			Assert.Contains("Rows_Nr=4", dataset);
 			Assert.Contains("Layers=2", dataset);
-			// One print head per synthesizer code (1 to 3).
-			Assert.Contains("PrintHeads=3", dataset);
+			Assert.Contains("PrintHeads=20", dataset);
 			Assert.Contains("PHDataFileNameFormat=DS%sL%02dP%02d.CPHD", dataset);
 			Assert.Contains("PH03DataFileIsCompressed=1", dataset);
-		}
-
-		[Fact]
-		public void PeptidePrinterExportWithoutADatasetNameWritesNothing()
-		{
-			var dlg = Printer2Dialog();
-			var messages = WithModals(() => Click(dlg, "butOK_Click"));
-			Assert.Equal(new[] { "Please input dataset name!" }, messages);
-			Assert.False(dlg.ExportSuccess);
-			Assert.Empty(Directory.GetFiles(dir));
-			dlg.Close();
 		}
 
 		// ---- barcode racks ----
@@ -292,7 +224,7 @@ namespace ValnoNo.Tests
 			boxes[0].Text = racks[0];
 			boxes[1].Text = racks[1];
 			boxes[3].Text = racks[3];
-			var messages = WithModals(() => Click(dlg, "butOK_Click"));
+			var messages = TestHelpers.WithModals(() => Click(dlg, "butOK_Click"));
 			Assert.Equal(new[] { "Please choose an existing file for rack 3!" }, messages);
 			Assert.Empty(dlg.ListRacks);
 
@@ -306,14 +238,15 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void ChooseArrayTemplateGivesTheSpotCountsOfTheChosenTemplate()
 		{
-			var dlg = new frmChooseArrayTemplate { ConfigurationFile = configFile };
+			string file = TemplatesFile();
+			var dlg = new frmChooseArrayTemplate { ConfigurationFile = file };
 			dlg.Show();
 			var list = (ListBox)Get(dlg, "listBox1");
 			Assert.Equal(new[] { "Spot slide", "Laser slide - Default" }, list.Items.Cast<string>().ToArray());
 			Assert.Equal(1, list.SelectedIndex);
 
 			list.SelectedIndex = -1;
-			var messages = WithModals(() => Click(dlg, "butOK_Click"));
+			var messages = TestHelpers.WithModals(() => Click(dlg, "butOK_Click"));
 			Assert.Equal(new[] { "Please choose an array template!" }, messages);
 			Assert.Equal(0, dlg.ArrayWidth);
 
@@ -328,10 +261,11 @@ namespace ValnoNo.Tests
 		[Fact]
 		public void PrintingUnitIsSavedToTheConfigurationFile()
 		{
-			var conf = new frmArrayTemplateConfiguration { ConfigurationFile = configFile };
+			string file = TemplatesFile();
+			var conf = new frmArrayTemplateConfiguration { ConfigurationFile = file };
 			conf.Show();
 			((ListBox)Get(conf, "listBox1")).SelectedIndex = 1;
-			var messages = WithModals(() => Click(conf, "butPrintingUnits_Click"), f =>
+			var messages = TestHelpers.WithModals(() => Click(conf, "butPrintingUnits_Click"), f =>
 			{
 				var units = (frmPrintingUnitsConfiguration)f;
 				// Adding without choosing the amino acid is refused.
@@ -345,16 +279,16 @@ namespace ValnoNo.Tests
 				Click(units, "butOK_Click");
 			});
 			Assert.Equal(new[] { "Please choose the amino acid of the printing unit!" }, messages);
-			WithModals(() => conf.Dispose());
+			TestHelpers.WithModals(() => conf.Dispose());
 
-			var reread = new frmArrayTemplateConfiguration { ConfigurationFile = configFile };
+			var reread = new frmArrayTemplateConfiguration { ConfigurationFile = file };
 			reread.Show();
 			var laser = (ArrayTemplate)reread.ListArrayTemplate[1];
 			var unit = (PrintingUnit)Assert.Single(laser.ListPrintingUnits);
 			Assert.Equal(new object[] { "D", 4, 5, 2, 9 },
 				new object[] { unit.Name, unit.SpotHorizontalStart, unit.SpotHorizontalPixels, unit.SpotVerticalStart, unit.SpotVerticalPixels });
 			Assert.Equal(10, laser.SpotWidth);
-			WithModals(() => reread.Dispose());
+			TestHelpers.WithModals(() => reread.Dispose());
 		}
 	}
 }

@@ -3,9 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Serialization;
-using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using ValnoNo;
 using Xunit;
 
@@ -13,40 +12,29 @@ namespace ValnoNo.Tests
 {
 	/// <summary>
 	/// The slide and control-sequence dialogs that MainForm opens, driven as MainForm drives them.
-	/// utilities reads the configuration file under LocalApplicationData, which these tests point
-	/// at a temporary folder holding a small configuration file.
 	/// </summary>
 	public class SlideDialogTests : IDisposable
 	{
-		private readonly string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-		private readonly string dataHome = Path.Combine(Path.GetTempPath(), "slidedlg" + Guid.NewGuid().ToString("N"));
-		private readonly string configurationFile;
-		private readonly List<Form> forms = new List<Form>();
-
-		public SlideDialogTests()
-		{
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
-			string folder = Path.Combine(dataHome, Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName);
-			Directory.CreateDirectory(folder);
-			configurationFile = Path.Combine(folder, Parameters.ConfigurationFileName);
-			StringBuilder acids = new StringBuilder();
-			string olc = "ACDEFGHIKLMNPQRSTVWY";
-			for (int i = 0; i < olc.Length; i++)
-				acids.AppendFormat("<amino_acid priority=\"{0}\" olc=\"{1}\" weight=\"0\" deriv_weight=\"0\" name=\"{1}\" synthesizer_code=\"{0}\" />", i + 1, olc[i]);
-			File.WriteAllText(configurationFile, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>"
-				+ "<amino_acid_codes>" + acids + "</amino_acid_codes>"
-				+ "<listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>"
-				+ "<borderPattern><pattern>XY</pattern></borderPattern>"
-				+ "<listMicroscopeSlide><microscopeSlide name=\"Standard slide\" width=\"20\" height=\"60\" /></listMicroscopeSlide>"
-				+ "</configuration>");
-		}
+		private readonly List<Control> forms = new List<Control>();
+		private readonly List<string> files = new List<string>();
 
 		public void Dispose()
 		{
-			foreach (Form form in forms)
+			foreach (Control form in forms)
 				form.Dispose();
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
-			Directory.Delete(dataHome, true);
+			foreach (string file in files)
+				File.Delete(file);
+		}
+
+		/// <summary>
+		/// A dialog that writes the configuration gets its own copy of the shipped file.
+		/// </summary>
+		private string ConfigurationCopy()
+		{
+			string file = Path.GetTempFileName();
+			files.Add(file);
+			File.Copy(utilities.InstallConfigurationFile(), file, true);
+			return file;
 		}
 
 		private T Show<T>(T form) where T : Form
@@ -74,45 +62,23 @@ namespace ValnoNo.Tests
 		}
 
 		/// <summary>
-		/// Calls a handler as its control would. Message boxes it opens are closed by a timer;
-		/// returns how many were closed.
+		/// Calls a handler as its control would, and returns the messages it showed.
 		/// </summary>
-		private static int Click(Form form, string handler)
+		private static List<string> Click(Form form, string handler)
 		{
-			int closed = 0;
-			Timer timer = new Timer();
-			timer.Interval = 200;
-			timer.Tick += delegate
-			{
-				foreach (Form open in new ArrayList(Application.OpenForms))
-				{
-					if (open != form && open.Modal) { open.Close(); closed++; }
-				}
-			};
-			timer.Start();
-			try
-			{
-				MethodInfo method = null;
-				for (Type type = form.GetType(); method == null; type = type.BaseType)
-					method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-				method.Invoke(form, new object[] { null, EventArgs.Empty });
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
-			return closed;
+			MethodInfo method = null;
+			for (Type type = form.GetType(); method == null; type = type.BaseType)
+				method = type.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+			return TestHelpers.WithModals(() => method.Invoke(form, new object[] { null, EventArgs.Empty }));
 		}
 
 		/// <summary>
-		/// MainForm cannot be built yet (its designer part is being written); the position dialogs
-		/// read only the array size from it until they place something.
+		/// The design the position and slide dialogs work on, with an array of the given size.
 		/// </summary>
-		private static MainForm Parent(int width, int height)
+		private MainForm Parent(int width, int height)
 		{
-			MainForm main = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
-			GC.SuppressFinalize(main);
+			MainForm main = new MainForm(utilities.InstallConfigurationFile());
+			forms.Add(main);
 			main.ArrayWidth = width;
 			main.ArrayHeight = height;
 			return main;
@@ -163,7 +129,7 @@ namespace ValnoNo.Tests
 			Click(dlg, "numCell_Leave");
 			Assert.True(ok.Enabled);
 			// Overlapping slide 1, over the frame spot, past the bottom edge: each is refused and
-			// OK places nothing (placing would reach the unbuilt MainForm and throw).
+			// OK places nothing.
 			foreach (string[] cell in new[] { new[] { "2", "3" }, new[] { "1", "5" }, new[] { "7", "1" } })
 			{
 				SetCell1(dlg, cell[0], cell[1]);
@@ -201,12 +167,13 @@ namespace ValnoNo.Tests
 			// The copy still carries its source's name: Apply refuses it (with a message) and
 			// places nothing.
 			Assert.Equal("Marker", Control<TextBox>(dlg, "txtName").Text);
-			Assert.Equal(1, Click(dlg, "butApply_Click"));
+			Assert.Single(Click(dlg, "butApply_Click"));
 		}
 
 		[Fact]
 		public void ControlSequenceConfiguration_IsSavedAndReadBackByTheControlSequenceDialog()
 		{
+			string configurationFile = ConfigurationCopy();
 			frmConfigureControlSequence config = new frmConfigureControlSequence();
 			config.ConfigurationFile = configurationFile;
 			Show(config);
@@ -215,18 +182,18 @@ namespace ValnoNo.Tests
 			Assert.Equal(2, list.Items.Count);
 
 			text.Text = "000wwwdykddddk";
-			Assert.Equal(0, Click(config, "butAdd_Click"));
+			Assert.Empty(Click(config, "butAdd_Click"));
 			text.Text = "0000GGBJK"; // B and J are no amino acids of the configuration
-			Assert.Equal(1, Click(config, "butAdd_Click"));
+			Assert.Single(Click(config, "butAdd_Click"));
 			Assert.Equal(3, list.Items.Count);
 			// Removing works down to the last entry, which the control sequence dialog needs.
 			list.SelectedIndex = 0;
 			Click(config, "butRemove_Click");
 			Assert.Equal(2, list.Items.Count);
 			list.SelectedIndex = 0;
-			Assert.Equal(0, Click(config, "butRemove_Click"));
+			Assert.Empty(Click(config, "butRemove_Click"));
 			list.SelectedIndex = 0;
-			Assert.Equal(1, Click(config, "butRemove_Click"));
+			Assert.Single(Click(config, "butRemove_Click"));
 			config.Close();
 
 			frmControlSequence reader = new frmControlSequence();
@@ -238,22 +205,25 @@ namespace ValnoNo.Tests
 			Show(reader);
 			ComboBox combo = Control<ComboBox>(reader, "cboControlSequence1");
 			Assert.Equal(new object[] { "000WWWDYKDDDDK" }, new ArrayList(combo.Items).ToArray());
-			// The rest of the file is kept: the amino acids still load.
-			Assert.Equal(20, new utilities().getNumberOfAminoAcids());
+			// The rest of the file is kept.
+			XmlDocument document = new XmlDocument();
+			document.Load(configurationFile);
+			Assert.Equal(20, document.GetElementsByTagName("amino_acid").Count);
 		}
 
 		[Fact]
 		public void MicroscopeSlideConfigured_ThenChosen_GivesItsSize_CancelGivesNone()
 		{
+			string configurationFile = ConfigurationCopy();
 			frmSlideConfiguration config = new frmSlideConfiguration();
 			config.ConfigurationFile = configurationFile;
 			Show(config);
 			Control<TextBox>(config, "txtName").Text = "Half slide";
 			Control<TextBox>(config, "numWidth").Text = "1"; // smaller than a slide may be
 			Control<TextBox>(config, "numHeight").Text = "30";
-			Assert.Equal(1, Click(config, "butAdd_Click"));
+			Assert.Single(Click(config, "butAdd_Click"));
 			Control<TextBox>(config, "numWidth").Text = "20";
-			Assert.Equal(0, Click(config, "butAdd_Click"));
+			Assert.Empty(Click(config, "butAdd_Click"));
 			config.Close();
 
 			frmChooseSlide choose = new frmChooseSlide();
@@ -287,7 +257,7 @@ namespace ValnoNo.Tests
 			slide2.ID = 2;
 			slide2.ControlSequence1 = "00000YPYDVPDYAG";
 			frmEditSlideProperties dlg = new frmEditSlideProperties();
-			dlg.ConfigurationFile = configurationFile;
+			dlg.ConfigurationFile = utilities.InstallConfigurationFile();
 			dlg.SlideIndex = 1;
 			dlg.ListSlides = new ArrayList { slide1, slide2 };
 			dlg.CurrentSlide = slide2;
@@ -303,7 +273,7 @@ namespace ValnoNo.Tests
 
 			Control<TextBox>(dlg, "txtName").Text = "Slide 1";
 			sequence1.SelectedIndex = 0;
-			Assert.Equal(1, Click(dlg, "butOK_Click"));
+			Assert.Single(Click(dlg, "butOK_Click"));
 			Assert.True(dlg.Visible);
 			Assert.Equal("Slide 2", slide2.Name);
 			Assert.Equal("00000YPYDVPDYAG", slide2.ControlSequence1);

@@ -15,31 +15,17 @@ namespace ValnoNo.Tests
     /// </summary>
     public class StochasticAndTemplateTests : IDisposable
     {
-        private const string Configuration = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>" +
-            "<listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>" +
-            "<borderPattern><pattern>XY</pattern></borderPattern><dynamic_length minimum=\"5\" maximum=\"30\" /></configuration>";
-        private readonly string configFile = Path.Combine(Path.GetTempPath(), "valnono-h4-" + Guid.NewGuid().ToString("N") + ".xml");
-        // utilities, which the wizard creates, reads the installed configuration file.
-        private static readonly string installedFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-            Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName, Parameters.ConfigurationFileName);
-        private readonly bool installedHere;
+        // The template dialog writes the configuration: it gets its own copy of the shipped file.
+        private readonly string configFile = Path.GetTempFileName();
 
         public StochasticAndTemplateTests()
         {
-            File.WriteAllText(configFile, Configuration);
-            if (!File.Exists(installedFile))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(installedFile));
-                File.WriteAllText(installedFile, Configuration);
-                installedHere = true;
-            }
+            File.Copy(utilities.InstallConfigurationFile(), configFile, true);
         }
 
         public void Dispose()
         {
             File.Delete(configFile);
-            if (installedHere)
-                File.Delete(installedFile);
         }
 
         private static object Field(object o, string name)
@@ -54,66 +40,47 @@ namespace ValnoNo.Tests
             Application.DoEvents();
         }
 
-        /// <summary>
-        /// Runs a handler that shows a message box, closing every other open form while it waits.
-        /// Returns how many windows were closed.
-        /// </summary>
-        private static int ClickExpectingMessage(Form form, string handler)
-        {
-            int closed = 0;
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
-                {
-                    f.Close();
-                    closed++;
-                }
-            };
-            timer.Start();
-            try { Click(form, handler); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return closed;
-        }
-
-        private frmStochasticWizard ShowStochasticWizard()
+        [Fact]
+        public void StochasticWizardNeedsSequences_ThenGeneratesThemFromTheChosenAminoAcidsOnly()
         {
             // What MainForm.addStochasticPeptidesToolStripMenuItem_Click sets before ShowDialog.
             const int rows = 60, columns = 40;
-            var grid = new char[rows, columns];
+            var table = new char[rows, columns];
             for (int i = 0; i < rows; i++)
                 for (int j = 0; j < columns; j++)
-                    grid[i, j] = ' ';
+                    table[i, j] = ' ';
             var wizard = new frmStochasticWizard
             {
-                ConfigurationFile = configFile,
+                ConfigurationFile = utilities.InstallConfigurationFile(),
                 NumberFrame = 0,
                 ListFrames = new ArrayList(),
-                GridTable = grid,
+                GridTable = table,
                 ListSlides = new ArrayList(),
                 ArrayWidth = columns,
                 ArrayHeight = rows,
             };
             wizard.Show();
             Application.DoEvents();
-            return wizard;
-        }
-
-        [Fact]
-        public void StochasticWizardGeneratesSequencesFromTheChosenAminoAcidsOnly()
-        {
-            var wizard = ShowStochasticWizard();
             try
             {
                 var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
                 Assert.Equal("Spot family 1", define.FrameName);
-                define.NumSequences = 12;
                 define.FrameWidth = 10;
                 define.PeptideLength = 9;
+
+                // Without sequences Next stays on the first page.
+                define.NumSequences = 0;
+                Assert.Single(TestHelpers.WithModals(() => Click(wizard, "butNext_Click")));
+                var configure = (ucConfigureStochastic)Field(wizard, "ucConfigure");
+                Assert.True(define.Visible);
+                Assert.False(configure.Visible);
+                Assert.Equal(0, (int)Field(wizard, "countNext"));
+                Assert.Equal(0, wizard.frame.Number);
+
+                define.NumSequences = 12;
                 Click(wizard, "butNext_Click");
 
                 // The user gives A, K and W a share; every other letter keeps an empty cell.
-                var configure = (ucConfigureStochastic)Field(wizard, "ucConfigure");
                 Assert.True(configure.Visible);
                 var grid = (DataGridView)Field(configure, "dgGrid");
                 foreach (var share in new[] { Tuple.Create(0, "50"), Tuple.Create(8, "30"), Tuple.Create(18, "20") })
@@ -142,28 +109,6 @@ namespace ValnoNo.Tests
             }
         }
 
-        [Fact]
-        public void StochasticWizardStaysOnTheFirstPageWithoutSequences()
-        {
-            var wizard = ShowStochasticWizard();
-            try
-            {
-                var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
-                define.FrameWidth = 10;
-                define.NumSequences = 0;
-                Assert.Equal(1, ClickExpectingMessage(wizard, "butNext_Click"));
-
-                Assert.True(define.Visible);
-                Assert.False(((Control)Field(wizard, "ucConfigure")).Visible);
-                Assert.Equal(0, (int)Field(wizard, "countNext"));
-                Assert.Equal(0, wizard.frame.Number);
-            }
-            finally
-            {
-                wizard.Dispose();
-            }
-        }
-
         private frmArrayTemplateConfiguration ShowTemplateDialog()
         {
             // What MainForm.ConfigurationArrayTemplate sets before ShowDialog.
@@ -173,29 +118,34 @@ namespace ValnoNo.Tests
             return dialog;
         }
 
-        private static void FillSpotTemplate(ucArrayTemplateSpot spot)
-        {
-            spot.ArrayName = "Slide 25x75";
-            spot.ArrayWidth = 25000;
-            spot.ArrayHeight = 75000;
-            spot.WorkingAreaX = 1000;
-            spot.WorkingAreaY = 2000;
-            spot.WorkingAreaWidth = 18000;
-            spot.WorkingAreaHeight = 60000;
-            spot.X0 = 1500;
-            spot.Y0 = 2500;
-            spot.DistantX = 1500;
-            spot.DistantY = 1200;
-            spot.SpotDiameter = 800;
-        }
-
         [Fact]
-        public void SpotArrayTemplateIsSavedAndReadBackFromTheConfigurationFile()
+        public void SpotArrayTemplateNeedsAllFields_ThenIsSavedAndReadBackFromTheConfigurationFile()
         {
+            string before = File.ReadAllText(configFile);
             var dialog = ShowTemplateDialog();
             try
             {
-                FillSpotTemplate((ucArrayTemplateSpot)Field(dialog, "ucSpotTemplate"));
+                var spot = (ucArrayTemplateSpot)Field(dialog, "ucSpotTemplate");
+                spot.ArrayName = "Slide 25x75";
+                spot.ArrayWidth = 25000;
+                spot.ArrayHeight = 75000;
+                spot.WorkingAreaX = 1000;
+                spot.WorkingAreaY = 2000;
+                spot.WorkingAreaWidth = 18000;
+                spot.WorkingAreaHeight = 60000;
+                spot.X0 = 1500;
+                spot.Y0 = 2500;
+                spot.DistantX = 1500;
+                spot.DistantY = 1200;
+
+                // With the spot diameter empty nothing is added, and the fields stay.
+                ((TextBox)Field(spot, "numSpotDiameter")).Text = "";
+                Assert.Single(TestHelpers.WithModals(() => Click(dialog, "butAdd_Click")));
+                Assert.Equal(2, dialog.ListArrayTemplate.Count);
+                Assert.Equal(before, File.ReadAllText(configFile));
+                Assert.Equal("Slide 25x75", spot.ArrayName);
+
+                spot.SpotDiameter = 800;
                 Click(dialog, "butAdd_Click");
                 dialog.Close();
             }
@@ -207,10 +157,11 @@ namespace ValnoNo.Tests
             var reopened = ShowTemplateDialog();
             try
             {
-                Assert.Single(reopened.ListArrayTemplate);
+                // After the two shipped templates.
+                Assert.Equal(3, reopened.ListArrayTemplate.Count);
                 var list = (ListBox)Field(reopened, "listBox1");
-                Assert.Equal("Slide 25x75", list.Items[0]);
-                list.SelectedIndex = 0;
+                Assert.Equal("Slide 25x75", list.Items[2]);
+                list.SelectedIndex = 2;
                 Application.DoEvents();
 
                 var spot = (ucArrayTemplateSpot)Field(reopened, "ucSpotTemplate");
@@ -220,33 +171,11 @@ namespace ValnoNo.Tests
                         spot.WorkingAreaHeight, spot.X0, spot.Y0, spot.DistantX, spot.DistantY, spot.SpotDiameter });
                 Assert.Equal(12f, spot.WorkingAreaColumns);
                 Assert.Equal(50f, spot.WorkingAreaRows);
-                Assert.False(spot.checkChanged((ArrayTemplate)reopened.ListArrayTemplate[0]));
+                Assert.False(spot.checkChanged((ArrayTemplate)reopened.ListArrayTemplate[2]));
             }
             finally
             {
                 reopened.Dispose();
-            }
-        }
-
-        [Fact]
-        public void SpotArrayTemplateWithAnEmptyFieldIsNotAdded()
-        {
-            string before = File.ReadAllText(configFile);
-            var dialog = ShowTemplateDialog();
-            try
-            {
-                var spot = (ucArrayTemplateSpot)Field(dialog, "ucSpotTemplate");
-                FillSpotTemplate(spot);
-                ((TextBox)Field(spot, "numSpotDiameter")).Text = "";
-                Assert.Equal(1, ClickExpectingMessage(dialog, "butAdd_Click"));
-
-                Assert.Empty(dialog.ListArrayTemplate);
-                Assert.Equal(before, File.ReadAllText(configFile));
-                Assert.Equal("Slide 25x75", spot.ArrayName);
-            }
-            finally
-            {
-                dialog.Dispose();
             }
         }
     }

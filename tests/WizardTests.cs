@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,11 +15,6 @@ namespace ValnoNo.Tests
     public class WizardTests
     {
         const int ArrayHeight = 40, ArrayWidth = 60;
-
-        public WizardTests()
-        {
-            EnsureConfiguration();
-        }
 
         [Fact]
         public void OverlappingWizard_BuildsTheFrameOfASequenceAtTheChosenPosition()
@@ -75,9 +69,7 @@ namespace ValnoNo.Tests
                 SetText(page, "txtSequence", new string('G', 40));
                 SetText(page, "numColumns", "5");
                 SetText(page, "numPeptideLength", "99");
-                int messages = WithMessageBoxesClosed(wizard, () => Leave(page, "numPeptideLength"));
-
-                Assert.Equal(1, messages);
+                Assert.Single(TestHelpers.WithModals(() => Leave(page, "numPeptideLength")));
                 int max = new utilities().dynamic_length_max;
                 Assert.Equal(max.ToString(), Get<TextBox>(page, "numPeptideLength").Text);
                 Get<Button>(wizard, "butNext").PerformClick();
@@ -87,7 +79,7 @@ namespace ValnoNo.Tests
         }
 
         [Fact]
-        public void PermutationWizard_FullSubstitutionFillsTheFrameWidth()
+        public void PermutationWizard_RefusesAnEmptySequence_FullSubstitutionFillsTheFrameWidth()
         {
             frmPermutationWizard wizard = NewWizard<frmPermutationWizard>();
             try
@@ -96,6 +88,17 @@ namespace ValnoNo.Tests
                 Application.DoEvents();
                 object page = Get(wizard, "ucPermu");
                 SetText(page, "txtPermutationName", "Sub A");
+                // A first, valid entry enables OK; the user then clears the sequence.
+                SetText(page, "txtSequence", "ACDEFGHIKLMNPQR");
+                Leave(page, "txtSequence");
+                SetText(page, "txtSequence", "  ");
+                Button ok = Get<Button>(wizard, "butNext");
+                Assert.True(ok.Enabled);
+                Assert.Single(TestHelpers.WithModals(() => ok.PerformClick()));
+                Assert.True(wizard.Visible);
+                Assert.Equal(0, wizard.frame.Number);
+                Assert.Empty(wizard.frame.ListPermutations);
+
                 SetText(page, "txtSequence", "ACDEFGHIKLMNPQR");
                 Get<ComboBox>(page, "cboReplicationMode").SelectedIndex = 0;
                 Get<ComboBox>(page, "cboOrder").SelectedIndex = 1;
@@ -108,7 +111,7 @@ namespace ValnoNo.Tests
                 int height = (numAA * 15 + 9) / 10;
                 object pos = Get(wizard, "ucPosFrame");
                 Assert.True(Get<RadioButton>(pos, "radCell1").Checked);
-                Get<Button>(wizard, "butNext").PerformClick();
+                ok.PerformClick();
 
                 PFrame frame = wizard.frame;
                 Assert.Equal(1, frame.Number);
@@ -124,34 +127,9 @@ namespace ValnoNo.Tests
         }
 
         [Fact]
-        public void PermutationWizard_EmptySequenceIsRefused()
+        public void ImportWizard_RefusesAForeignLetter_LaysOutTheProteinListAndTakesTheEditedHeight()
         {
-            frmPermutationWizard wizard = NewWizard<frmPermutationWizard>();
-            try
-            {
-                wizard.Show();
-                Application.DoEvents();
-                object page = Get(wizard, "ucPermu");
-                // A first, valid entry enables OK; the user then clears the sequence.
-                SetText(page, "txtSequence", "ACDEFGHIKLMNPQR");
-                Leave(page, "txtSequence");
-                SetText(page, "txtSequence", "  ");
-                Button ok = Get<Button>(wizard, "butNext");
-                Assert.True(ok.Enabled);
-
-                int messages = WithMessageBoxesClosed(wizard, () => ok.PerformClick());
-
-                Assert.Equal(1, messages);
-                Assert.True(wizard.Visible);
-                Assert.Equal(0, wizard.frame.Number);
-                Assert.Empty(wizard.frame.ListPermutations);
-            }
-            finally { wizard.Dispose(); }
-        }
-
-        [Fact]
-        public void ImportWizard_LaysOutTheProteinListAndTakesTheEditedHeight()
-        {
+            string bad = WriteProteinList("P1,bad,ACDE1FGH");
             string file = WriteProteinList("P1,kinase, human," + new string('K', 30), "P2,short,ACDEFGHIKL");
             frmImportWizard wizard = NewWizard<frmImportWizard>();
             try
@@ -159,10 +137,18 @@ namespace ValnoNo.Tests
                 wizard.Show();
                 Application.DoEvents();
                 ucImportProtein import = Get<ucImportProtein>(wizard, "ucImport");
-                import.ProteinFile = file;
+                import.ProteinFile = bad;
                 import.FrameName = "Imported";
                 import.FrameWidth = 10;
                 Button next = Get<Button>(wizard, "butNext");
+                // A list with a letter that is no amino acid stays on the first page.
+                Assert.Single(TestHelpers.WithModals(() => next.PerformClick()));
+                Assert.True(import.Visible);
+                Assert.False(Get<Control>(wizard, "ucPosFrame").Visible);
+                Assert.False(Get<Button>(wizard, "butBack").Enabled);
+                Assert.Empty(wizard.frame.ListImportSequences);
+
+                import.ProteinFile = file;
                 next.PerformClick();
 
                 // P1 has 30 - 15 + 1 = 16 peptides of 2 replica rows: 10 in rows 0-1, 6 in rows
@@ -188,31 +174,7 @@ namespace ValnoNo.Tests
                 Assert.Equal("ACDEFGHIKL", p2.Sequence);
                 Assert.Equal(new[] { 2, 6 }, new[] { p2.StartSpot.Row, p2.StartSpot.Column });
             }
-            finally { wizard.Dispose(); File.Delete(file); }
-        }
-
-        [Fact]
-        public void ImportWizard_ListWithAForeignLetterStaysOnTheFirstPage()
-        {
-            string file = WriteProteinList("P1,bad,ACDE1FGH");
-            frmImportWizard wizard = NewWizard<frmImportWizard>();
-            try
-            {
-                wizard.Show();
-                Application.DoEvents();
-                ucImportProtein import = Get<ucImportProtein>(wizard, "ucImport");
-                import.ProteinFile = file;
-                import.FrameWidth = 10;
-
-                int messages = WithMessageBoxesClosed(wizard, () => Get<Button>(wizard, "butNext").PerformClick());
-
-                Assert.Equal(1, messages);
-                Assert.True(import.Visible);
-                Assert.False(Get<Control>(wizard, "ucPosFrame").Visible);
-                Assert.False(Get<Button>(wizard, "butBack").Enabled);
-                Assert.Empty(wizard.frame.ListImportSequences);
-            }
-            finally { wizard.Dispose(); File.Delete(file); }
+            finally { wizard.Dispose(); File.Delete(bad); File.Delete(file); }
         }
 
         #region helpers
@@ -228,7 +190,7 @@ namespace ValnoNo.Tests
                     grid[i, j] = (i < 10 && j < 30) ? '1' : ' ';
             T wizard = new T();
             Type t = typeof(T);
-            t.GetField("ConfigurationFile").SetValue(wizard, ConfigurationPath());
+            t.GetField("ConfigurationFile").SetValue(wizard, utilities.InstallConfigurationFile());
             t.GetField("NumberFrame").SetValue(wizard, 0);
             t.GetField("ListFrames").SetValue(wizard, new ArrayList());
             t.GetField("GridTable").SetValue(wizard, grid);
@@ -262,32 +224,6 @@ namespace ValnoNo.Tests
                 .Invoke(Get(owner, field), new object[] { EventArgs.Empty });
         }
 
-        /// <summary>
-        /// Runs action while a timer closes every other window that opens (MessageBox is modal),
-        /// and returns how many it closed.
-        /// </summary>
-        static int WithMessageBoxesClosed(Form keep, Action action)
-        {
-            int closed = 0;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                {
-                    if (f != keep)
-                    {
-                        f.Close();
-                        closed++;
-                    }
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return closed;
-        }
-
         static string WriteProteinList(params string[] lines)
         {
             string file = Path.GetTempFileName();
@@ -296,33 +232,6 @@ namespace ValnoNo.Tests
             return file;
         }
 
-        /// <summary>
-        /// The path utilities reads the configuration from.
-        /// </summary>
-        static string ConfigurationPath()
-        {
-            return Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\" + Parameters.CompanyName + @"\" + Parameters.ProductName + @"\" + Parameters.ApplicationName + @"\" + Parameters.ConfigurationFileName;
-        }
-
-        /// <summary>
-        /// Writes the elements the wizards read (the 20 amino acids, control sequences, border
-        /// pattern and peptide length range) when no configuration file is installed yet.
-        /// </summary>
-        static void EnsureConfiguration()
-        {
-            string path = ConfigurationPath();
-            if (File.Exists(path))
-                return;
-            string appData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-            Directory.CreateDirectory(Path.Combine(appData, Parameters.CompanyName, Parameters.ProductName, Parameters.ApplicationName));
-            StringBuilder xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n<amino_acid_codes>\n");
-            string olc = "ACDEFGHIKLMNPQRSTVWY";
-            for (int i = 0; i < olc.Length; i++)
-                xml.AppendFormat("<amino_acid priority=\"{0}\" olc=\"{1}\" weight=\"100\" deriv_weight=\"200\" name=\"{1}\" synthesizer_code=\"{0}\" />\n", i + 1, olc[i]);
-            xml.Append("</amino_acid_codes>\n<listControlSequence><controlSequence>0000GGGDYKDDDDK</controlSequence><controlSequence>00000YPYDVPDYAG</controlSequence></listControlSequence>\n");
-            xml.Append("<borderPattern><pattern>XY</pattern></borderPattern>\n<dynamic_length minimum=\"15\" maximum=\"20\" />\n</configuration>\n");
-            File.WriteAllText(path, xml.ToString());
-        }
         #endregion
     }
 }
