@@ -212,8 +212,8 @@ namespace ValnoNo
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
         {
             PSTreeNode node = (PSTreeNode)treeView1.SelectedNode;
-            
-            if (node.Type == (int)EnumType.SLIDE)
+            // Node types as AddToTree sets them: 0 slide, 1 frame, 2 imported sequence, 3 control.
+            if (node.Type == 0)
             {
                 for (int i = 0; i < ListObjects.ListSlides.Count; i++)
                 {
@@ -235,7 +235,7 @@ namespace ValnoNo
                     }
                 }
             }
-            if (node.Type == (int)EnumType.FRAME)
+            if (node.Type == 1)
             {
                 for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                 {
@@ -264,7 +264,7 @@ namespace ValnoNo
                     }
                 }
             }
-            if (node.Type == (int)EnumType.SEQUENCE)
+            if (node.Type == 2)
             {
                 for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                 {
@@ -304,7 +304,7 @@ namespace ValnoNo
                     }
                 }
             }
-            if (node.Type == (int)EnumType.CONTROL_SEQ)
+            if (node.Type == 3)
             {
                 for (int i = 0; i < ListObjects.ListSequences.Count; i++)
                 {

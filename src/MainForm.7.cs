@@ -23,8 +23,9 @@ namespace ValnoNo
 
                     // The tree has two shapes. A top node whose first child has no children of its
                     // own is a frame whose children are its sequences. Otherwise the top node is a
-                    // slide whose children are frames. The frame node whose ID equals the frame
-                    // Number is selected so that updateTreeView later renames the right node.
+                    // slide whose children are frames. AddToTree gives frames no sequence nodes, so
+                    // SelectNodeOnTree below then selects the frame node, at the top or under its
+                    // slide, so that updateTreeView later renames the right node.
                     if (treeView1.Nodes.Count > 0)
                     {
                         for (int k = 0; k < treeView1.Nodes.Count; k++)
@@ -52,6 +53,8 @@ namespace ValnoNo
                             }
                         }
                     }
+
+                    SelectNodeOnTree(sframe);
 
                     // The undo snapshot is a clone taken before any dialog opens. The dialogs edit
                     // the live frame, so without the copy there would be nothing to restore.

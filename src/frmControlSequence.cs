@@ -296,6 +296,7 @@ namespace ValnoNo
 				label5.Visible = false;
 				label11.Visible = false;
 				label8.Visible = false;
+				label12.Visible = label13.Visible = label14.Visible = label15.Visible = false;
 				lblInform.Location = new Point(13, 121);
 				groupBox1.Location = new Point(13, 133);
 				panel1.Size = new Size(396, 210);

@@ -69,12 +69,19 @@ namespace ValnoNo.Tests
 		public void FrameFromTheOverlappingWizardIsAddedToTheDesign()
 		{
 			MainForm form = window.CurrentForm;
-			AddFrame("Pep1", 2, 3);
+			PFrame frame = AddFrame("Pep1", 2, 3);
 
-			Assert.Single(Frames(form));
+			Assert.Same(frame, Assert.Single(Frames(form)));
+			// 20 residues give 6 peptides of 15; over 4 columns, twice (double spot), 4 rows.
+			Assert.Equal(new[] { 1, 2, 3, 4, 4, 15, 2 },
+			             new[] { frame.Number, frame.StartRow, frame.StartColumn, frame.Width, frame.Height, frame.PeptideLength, frame.NumReplicas });
+			Assert.Equal("ACDEFGHIKLMNPQRSTVWY", ((Sequence)Assert.Single(frame.ListSequences)).Text);
 			Assert.False(form.isEmpty);
 			Assert.Equal("Pep1", Tree(form).Nodes[0].Text);
-			Assert.NotEqual("", Sheet(form)[2, 3].Trim());
+			// The general sheet and one sheet per residue of the longest peptide.
+			Assert.Equal(16, form.MySheets.Count);
+			Assert.Equal("ACDEFGHIKLMNPQR", Sheet(form)[2, 3].Trim());
+			Assert.Equal("", Sheet(form)[2, 2].Trim());
 			Assert.True(Item("copyToolStripMenuItem").Enabled);
 			Assert.True(Item("exportCSVToolStripMenuItem").Enabled);
 			// The array template can no longer change.
@@ -82,10 +89,116 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void NewSlideIsPlacedOnTheArrayAndNamed()
+		{
+			MainForm form = window.CurrentForm;
+			Slide slide = AddSlide("Slide A");
+
+			Assert.Same(slide, Assert.Single(Slides(form)));
+			// The configuration's standard slide, at the top left of the view.
+			Assert.Equal(new object[] { 0, 0, 20, 60 }, new object[] { slide.StartRow, slide.StartColumn, slide.Width, slide.Height });
+			Assert.Equal("Slide A", Tree(form).Nodes[0].Text);
+			Assert.False(form.isEmpty);
+		}
+
+		[Fact]
+		public void MarkerControlIsInsertedAtTheFirstFreeCell()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 0, 0);
+			AddMarker("Marker", 6);
+
+			ControlSequence control = (ControlSequence)Assert.Single(Controls(form));
+			// A horizontal bar beside the frame, with the default pattern of the six control peptides.
+			Assert.Equal(new object[] { "Marker", 0, 4, 6, 1, "XYZOUW" },
+			             new object[] { control.Name, control.StartRow, control.StartColumn, control.Width, control.Height, control.BorderPattern });
+			Assert.Equal(new[] { "Pep1", "Marker" }, new[] { Tree(form).Nodes[0].Text, Tree(form).Nodes[1].Text });
+			Assert.NotEqual("", Sheet(form)[0, 9].Trim());
+			Assert.Equal("", Sheet(form)[0, 10].Trim());
+		}
+
+		[Fact]
+		public void SequencePropertiesRenameTheFrameNodeUnderItsSlide()
+		{
+			MainForm form = window.CurrentForm;
+			PFrame frame = AddFrame("Pep1", 2, 3);
+			AddSlide("Slide A");
+			// The user picks the frame in the tree, then View > Properties.
+			TreeNode slideNode = Tree(form).Nodes[0];
+			Tree(form).SelectedNode = slideNode.Nodes[0];
+			Pump();
+			using (new Modals(f =>
+			{
+				((TextBox)Field(f, "txtName")).Text = "Kinase";
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				Click("propertiesToolStripMenuItem");
+			}
+
+			Assert.Equal("Kinase", ((Sequence)frame.ListSequences[0]).Name);
+			Assert.Equal(new[] { "Slide A", "Kinase" }, new[] { slideNode.Text, slideNode.Nodes[0].Text });
+		}
+
+		[Fact]
+		public void SlideHoldingAFrameIsExportedAsAGALFile()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			AddSlide("Slide A");
+			string file = Path.Combine(folder, "slide.gal");
+			Modals answers = new Modals(f =>
+			{
+				if (f is frmExportGALFile)
+					((Button)Field(f, "butOK")).PerformClick();
+				else if (f.Text == "Save As")
+					FileDialog(f, file);
+				else
+					Answer(f, "OK");
+			});
+			using (answers)
+				Click("exportGALToolStripMenuItem");
+
+			Assert.Equal(new[] { "Exporting to GAL file", "Save As", "Exporting to GAL file" }, answers.Seen);
+			string[] lines = File.ReadAllLines(file);
+			Assert.Contains("\"BlockCount=1\"", lines);
+			// Block 1 is the frame; its first spot is the first peptide.
+			Assert.Contains("1\t1\t1\t\"\"\t\"" + Sheet(form)[2, 3].Trim() + "\"", lines);
+		}
+
+		[Fact]
+		public void ChosenArrayTemplateSetsTheArraySize()
+		{
+			MainForm form = window.CurrentForm;
+			// The user's configuration holds one more template: 2 x 1.5 mm of spots 50 µm apart.
+			string configuration = Path.Combine(folder, "configuration.xml");
+			string text = File.ReadAllText(window.ConfigurationFile);
+			File.WriteAllText(configuration, text.Replace("</template>",
+				"<array name=\"Small\" width=\"25000\" height=\"75000\" default=\"0\" type=\"0\" work_x=\"2500\" work_y=\"8000\" work_width=\"2000\" work_height=\"1500\" spot_x=\"0\" spot_y=\"0\" distant_x=\"50\" distant_y=\"50\" spot_diameter=\"40\" unit=\"1\" /></template>"));
+			window.ConfigurationFile = configuration;
+			using (new Modals(f =>
+			{
+				((ListBox)Field(f, "listBox1")).SelectedIndex = 2;
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				Click("arrayTemplateToolStripMenuItem");
+			}
+
+			Assert.Equal(new[] { 40, 30 }, new[] { form.ArrayWidth, form.ArrayHeight });
+			Assert.Equal(new[] { 30, 40 }, new[] { Sheet(form).GetLength(0), Sheet(form).GetLength(1) });
+			// So small an array is shown at the largest zoom only.
+			Assert.Equal(Parameters.Zoom2, form.zoom);
+			Assert.False(Item("zoomInToolStripMenuItem").Enabled);
+		}
+
+		[Fact]
 		public void SavedDesignOpensAgainAsTheSameDesign()
 		{
 			MainForm saved = window.CurrentForm;
 			AddFrame("Pep1", 2, 3);
+			AddSlide("Slide A");
+			AddMarker("Marker", 6);
 			string file = Path.Combine(folder, "design.vnn");
 			using (new Modals(f => FileDialog(f, file)))
 				Click("saveAsToolStripMenuItem");
@@ -103,6 +216,14 @@ namespace ValnoNo.Tests
 			Assert.Equal(new object[] { a.Name, a.StartRow, a.StartColumn, a.Width, a.Height, a.PeptideLength },
 			             new object[] { b.Name, b.StartRow, b.StartColumn, b.Width, b.Height, b.PeptideLength });
 			Assert.Equal(((Sequence)a.ListSequences[0]).Text, ((Sequence)b.ListSequences[0]).Text);
+			Slide sa = (Slide)Slides(saved)[0];
+			Slide sb = (Slide)Assert.Single(Slides(opened));
+			Assert.Equal(new object[] { sa.Name, sa.StartRow, sa.StartColumn, sa.Width, sa.Height },
+			             new object[] { sb.Name, sb.StartRow, sb.StartColumn, sb.Width, sb.Height });
+			ControlSequence ca = (ControlSequence)Controls(saved)[0];
+			ControlSequence cb = (ControlSequence)Assert.Single(Controls(opened));
+			Assert.Equal(new object[] { ca.Name, ca.StartRow, ca.StartColumn, ca.Width, ca.Height, ca.BorderPattern, ca.Sequence2 },
+			             new object[] { cb.Name, cb.StartRow, cb.StartColumn, cb.Width, cb.Height, cb.BorderPattern, cb.Sequence2 });
 			Assert.Equal(Sheet(saved), Sheet(opened));
 		}
 
@@ -265,38 +386,85 @@ namespace ValnoNo.Tests
 		#region helpers
 
 		/// <summary>
-		/// Adds a frame through Insert > Overlapping peptides. The wizard's pages are filled by the
-		/// user; here the timer hands the wizard the frame its pages would build (one sequence at
-		/// the frame's origin, placed at row, column) and closes it, and MainForm adds it as after
-		/// any wizard run.
+		/// Adds a frame through Insert > Overlapping peptides as a user fills the wizard: a name,
+		/// 20 residues, 4 columns, and the start cell typed over the first one the wizard offers
+		/// (the boxes count from 1).
 		/// </summary>
 		private PFrame AddFrame(string name, int row, int column)
 		{
-			PFrame frame = new PFrame();
-			Sequence seq = new Sequence();
-			seq.Name = name;
-			seq.Text = "ACDEFGHIKLMNPQRSTVWY";
-			seq.NumRows = 2;
-			seq.NumColumns = 4;
-			seq.PeptideLength = 8;
-			seq.NumShift = 1;
-			frame.Name = name;
-			frame.Width = seq.NumColumns;
-			frame.Height = seq.NumRows;
-			frame.PeptideLength = seq.PeptideLength;
-			frame.NumReplicas = 1;
-			frame.Number = Frames(window.CurrentForm).Count + 1;
-			frame.ListSequences.Add(seq);
-			frame.SetFramePosition(row, column);
 			using (new Modals(f =>
 			{
-				((frmWizard)f).frame = frame;
-				f.Close();
+				object page = Field(f, "ucSequence");
+				((TextBox)Field(page, "txtSequenceName")).Text = name;
+				((TextBox)Field(page, "txtSequence")).Text = "ACDEFGHIKLMNPQRSTVWY";
+				((TextBox)Field(page, "numColumns")).Text = "4";
+				Leave(Field(page, "numColumns"));
+				object position = Field(f, "ucPosFrame");
+				((TextBox)Field(position, "txtRow1")).Text = (row + 1).ToString();
+				((TextBox)Field(position, "txtColumn1")).Text = (column + 1).ToString();
+				Leave(Field(position, "txtRow1"));
+				((Button)Field(f, "butNext")).PerformClick();
 			}))
 			{
 				Click("overlappingToolStripMenuItem");
 			}
-			return frame;
+			ArrayList frames = Frames(window.CurrentForm);
+			return (PFrame)frames[frames.Count - 1];
+		}
+
+		/// <summary>
+		/// Adds a slide as a user does: the Slide tab of the information panel offers Insert > New
+		/// slide, the size is the configuration's first slide, a click on the view puts it in
+		/// place, and the properties dialog that follows names it.
+		/// </summary>
+		private Slide AddSlide(string name)
+		{
+			MainForm form = window.CurrentForm;
+			TabControl information = (TabControl)Field(form, "tabInformation");
+			information.SelectedTab = (TabPage)Field(form, "tabPageSlide");
+			Pump();
+			using (new Modals(f => ((Button)Field(f, "butOK")).PerformClick()))
+				Click("newSlideToolStripMenuItem");
+			using (new Modals(f =>
+			{
+				((TextBox)Field(f, "txtName")).Text = name;
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				object view = Field(form, "ucSlide");
+				MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+				Invoke(view, "panel1_MouseDown", null, press);
+				Invoke(view, "panel1_MouseUp", null, press);
+				Pump();
+			}
+			ArrayList slides = Slides(form);
+			return (Slide)slides[slides.Count - 1];
+		}
+
+		/// <summary>
+		/// Inserts a marker control through Insert > Control sequence: a horizontal bar of the
+		/// given width at the first free cell the dialog offers.
+		/// </summary>
+		private void AddMarker(string name, int width)
+		{
+			using (new Modals(f =>
+			{
+				((TextBox)Field(f, "txtName")).Text = name;
+				((TextBox)Field(f, "numWidth")).Text = width.ToString();
+				Leave(Field(f, "numWidth"));
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				Click("controlSequenceToolStripMenuItem");
+			}
+		}
+
+		/// <summary>
+		/// The user leaving a box: raises its Leave event.
+		/// </summary>
+		private static void Leave(object control)
+		{
+			typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		private void Click(string item)
@@ -355,6 +523,16 @@ namespace ValnoNo.Tests
 			return ((DataObjects)Field(form, "ListObjects")).ListFrames;
 		}
 
+		private static ArrayList Controls(MainForm form)
+		{
+			return ((DataObjects)Field(form, "ListObjects")).ListSequences;
+		}
+
+		private static ArrayList Slides(MainForm form)
+		{
+			return ((DataObjects)Field(form, "ListObjects")).ListSlides;
+		}
+
 		private static TreeView Tree(MainForm form)
 		{
 			return (TreeView)Field(form, "treeView1");
@@ -401,7 +579,7 @@ namespace ValnoNo.Tests
 			public readonly List<string> Seen = new List<string>();
 			private readonly Timer timer = new Timer();
 			private readonly Action<Form> answer;
-			private readonly HashSet<Form> handled = new HashSet<Form>();
+			private readonly Dictionary<Form, int> handled = new Dictionary<Form, int>();
 			private Exception failure;
 
 			public Modals(Action<Form> answer)
@@ -416,9 +594,19 @@ namespace ValnoNo.Tests
 			{
 				foreach (Form f in new ArrayList(Application.OpenForms))
 				{
-					if (f is DesignerForm || !f.Visible || handled.Contains(f))
+					if (f is DesignerForm || !f.Visible)
 						continue;
-					handled.Add(f);
+					if (handled.ContainsKey(f))
+					{
+						// An answer the window refused (a disabled OK) would leave the test waiting.
+						if (++handled[f] == 40)
+						{
+							failure = failure ?? new Exception("'" + f.Text + "' stayed open after its answer");
+							f.Close();
+						}
+						continue;
+					}
+					handled.Add(f, 0);
 					Seen.Add(f.Text);
 					try
 					{
