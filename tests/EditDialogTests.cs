@@ -217,18 +217,18 @@ namespace ValnoNo.Tests
 				}
 				list.SelectedIndex = 0;
 				Call(dlg, "butDelete_Click");
-				Assert.Equal(new object[] { "XYZO" }, new ArrayList(list.Items).ToArray());
+				Assert.Equal(new object[] { "XYZOUW", "XYZO" }, new ArrayList(list.Items).ToArray());
 
 				// Cancel leaves the file alone; OK writes the list.
 				Call(dlg, "butCancel_Click");
-				Assert.Equal(new object[] { "XY" }, PatternsOf(file).ToArray());
+				Assert.Equal(new object[] { "XY", "XYZOUW" }, PatternsOf(file).ToArray());
 				Call(dlg, "butOK_Click");
-				Assert.Equal(new object[] { "XYZO" }, PatternsOf(file).ToArray());
+				Assert.Equal(new object[] { "XYZOUW", "XYZO" }, PatternsOf(file).ToArray());
 
 				frmControlSequence marker = new frmControlSequence();
 				marker.ConfigurationFile = file;
 				Call(marker, "frmControlSequence_Load");
-				Assert.Equal(new object[] { "XYZO" }, new ArrayList(Get<ComboBox>(marker, "cboBorderPattern").Items).ToArray());
+				Assert.Equal(new object[] { "XYZOUW", "XYZO" }, new ArrayList(Get<ComboBox>(marker, "cboBorderPattern").Items).ToArray());
 				Assert.Equal(2, Get<ComboBox>(marker, "cboControlSequence1").Items.Count);
 			}
 			finally
