@@ -24,6 +24,8 @@ namespace ValnoNo.Tests
 			utilities.InstallConfigurationFile();
 			folder = Path.Combine(Path.GetTempPath(), "valnono-mainwindow-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
+			// Mono's file dialogs open in the desktop folder, and stop on a message when it is missing.
+			Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", folder);
 			window = new DesignerForm("");
 			window.Show();
 			Pump();
