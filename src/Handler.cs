@@ -1425,7 +1425,7 @@ namespace ValnoNo
                 }
 
                 // drag sequence
-                if (this.userOperator == EnumOperator.SELECT_SEQUENCE &&
+                else if (this.userOperator == EnumOperator.SELECT_SEQUENCE &&
                     this.currentObject != null && this.copyObject != null &&
                     this.currentObject as ControlSequence != null)
                 {

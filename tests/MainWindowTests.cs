@@ -270,6 +270,27 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void UndoPutsADraggedFrameBackWhereItWas()
+		{
+			MainForm form = window.CurrentForm;
+			PFrame frame = AddFrame("Pep1", 2, 3);
+			AddMarker("Marker", 6);
+			// The user drags the frame 5 columns (10 pixels each at zoom 100) to the right.
+			object view = Field(form, "ucSlide");
+			Invoke(view, "panel1_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 50, 40, 0));
+			Invoke(view, "panel1_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 100, 40, 0));
+			Invoke(view, "panel1_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 100, 40, 0));
+			Pump();
+			Assert.Equal(new[] { 2, 8 }, new[] { frame.StartRow, frame.StartColumn });
+
+			Click("undoToolStripMenuItem");
+
+			frame = (PFrame)Assert.Single(Frames(form));
+			Assert.Equal(new[] { 2, 3 }, new[] { frame.StartRow, frame.StartColumn });
+			Assert.NotEqual("", Sheet(form)[2, 3].Trim());
+		}
+
+		[Fact]
 		public void ZoomStepsInAndBackOut()
 		{
 			MainForm form = window.CurrentForm;
