@@ -44,6 +44,7 @@ namespace ValnoNo
 
 			CopyFrame = null;
 			undoObject = null;
+			EnableUndo(false);
 
 			((ucGeneralGrid)MySheets[0]).ClearSheet();
 			for (int i = 1; i < MySheets.Count; i++)

@@ -818,6 +818,7 @@ namespace ValnoNo {
             // back data from the previous project.
             CopyFrame = null;
             undoObject = null;
+            EnableUndo(false);
 
             ((DesignerForm)parent).EnableCopyMenu(false);
             ((DesignerForm)parent).EnableCutMenu(false);

@@ -373,13 +373,17 @@ namespace ValnoNo.Tests
 			Assert.Equal(new[] { "ValnoNo Designer" }, cancel.Seen);
 			Assert.True(window.Visible);
 			Assert.Single(Frames(form));
+			// A delete that Undo could bring back.
+			Invoke(form, "maintabControl_KeyDown", null, new KeyEventArgs(Keys.Delete));
+			Assert.True(Item("undoToolStripMenuItem").Enabled);
 
 			using (new Modals(f => Answer(f, "No")))
 				Click("closeToolStripMenuItem");
-			// The only design is kept and emptied.
+			// The only design is kept and emptied, with nothing left to undo.
 			Assert.Same(form, window.CurrentForm);
 			Assert.Empty(Frames(form));
 			Assert.True(form.isEmpty);
+			Assert.False(Item("undoToolStripMenuItem").Enabled);
 		}
 
 		[Fact]
