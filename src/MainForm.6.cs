@@ -295,9 +295,7 @@ namespace ValnoNo
                         UpdateSequenceInformation(frame.Name, frame.StartRow, frame.StartColumn,
                             frame.Width, frame.Height);
                         MoveArrayView(frame.StartRow, frame.StartColumn);
-                        // This uses frame.ID, while the FRAME branch uses frame.Number, to get the
-                        // selection index.
-                        selectedFrameIdx = frame.ID - 1;
+                        selectedFrameIdx = frame.Number - 1;
                         selectedSequenceIdx = -1;
                         selectedSlideIdx = -1;
                         selectedControlSequenceIdx = -1;

@@ -414,11 +414,13 @@ namespace ValnoNo
 			if (this.applyFlag == false) 
 			{
 				// The name is trimmed before the uniqueness check, so "A " and "A" count as the
-				// same name.
+				// same name. A refused name gives the frame its old name back.
+				string oldName = CurrentFrame.Name;
 				CurrentFrame.Name = this.txtFrameName.Text.Trim();
 				// Check if name is unique 
 				if (this.isSameName(CurrentFrame))
 				{
+					CurrentFrame.Name = oldName;
 					MessageBox.Show("Please enter a unique frame name!", "Warning");
 					return;
 				}
@@ -442,10 +444,12 @@ namespace ValnoNo
 			// The flag is set before validation, so OK will not push a second update for this
 			// Apply.
 			this.applyFlag = true;
+			string oldName = CurrentFrame.Name;
 			CurrentFrame.Name = this.txtFrameName.Text.Trim();
 			// Check if name is unique 
 			if (this.isSameName(CurrentFrame))
 			{
+				CurrentFrame.Name = oldName;
 				MessageBox.Show("Please enter a unique frame name!", "Warning");
 				return;
 			}

@@ -143,6 +143,52 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void ImportedFramePropertiesOpenFromAFamilyNodeAndKeepTheNameWhenARenameIsRefused()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			string list = Path.Combine(folder, "proteins.csv");
+			File.WriteAllLines(list, new[] { "Sequence identifier,Sequence description,Sequence", "P1,kinase," + new string('K', 30) });
+			using (new Modals(f =>
+			{
+				ucImportProtein import = (ucImportProtein)Field(f, "ucImport");
+				import.ProteinFile = list;
+				import.FrameName = "Imported";
+				import.FrameWidth = 10;
+				((Button)Field(f, "butNext")).PerformClick();
+				((Button)Field(f, "butNext")).PerformClick();
+			}))
+			{
+				Click("importedToolStripMenuItem");
+			}
+			PFrame imported = (PFrame)Frames(form)[1];
+			// The user picks the protein's family node under the imported frame, then View >
+			// Properties, and tries the other frame's name.
+			Tree(form).SelectedNode = Tree(form).Nodes[1].Nodes[0];
+			Pump();
+			Modals answers = new Modals(f =>
+			{
+				if (f is frmEditFrame == false)
+				{
+					Answer(f, "OK");
+					return;
+				}
+				((TextBox)Field(f, "txtFrameName")).Text = "Pep1";
+				// After this tick, so that the timer answers the warning that OK shows.
+				f.BeginInvoke((Action)(() =>
+				{
+					((Button)Field(f, "butOK")).PerformClick();
+					((Button)Field(f, "butCancel")).PerformClick();
+				}));
+			});
+			using (answers)
+				Click("propertiesToolStripMenuItem");
+
+			Assert.Equal(new[] { "Imported properties", "Warning" }, answers.Seen);
+			Assert.Equal("Imported", imported.Name);
+		}
+
+		[Fact]
 		public void SlideHoldingAFrameIsExportedAsAGALFile()
 		{
 			MainForm form = window.CurrentForm;
