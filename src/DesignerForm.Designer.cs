@@ -75,7 +75,6 @@ namespace ValnoNo
 			this.configArrayTemplatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.configAminoAcidsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.configMicroscopeSlideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.configSpotSizeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.configControlSequencesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.configBorderPatternToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -440,7 +439,6 @@ namespace ValnoNo
 			this.configArrayTemplatesToolStripMenuItem,
 			this.configAminoAcidsToolStripMenuItem,
 			this.configMicroscopeSlideToolStripMenuItem,
-			this.configSpotSizeToolStripMenuItem,
 			this.configControlSequencesToolStripMenuItem,
 			this.configBorderPatternToolStripMenuItem});
 			this.configurationToolStripMenuItem.Name = "configurationToolStripMenuItem";
@@ -467,13 +465,6 @@ namespace ValnoNo
 			this.configMicroscopeSlideToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
 			this.configMicroscopeSlideToolStripMenuItem.Text = "Microscope &slide...";
 			this.configMicroscopeSlideToolStripMenuItem.Click += new System.EventHandler(this.configMicroscopeSlideToolStripMenuItem_Click);
-			// 
-			// configSpotSizeToolStripMenuItem
-			// 
-			this.configSpotSizeToolStripMenuItem.Name = "configSpotSizeToolStripMenuItem";
-			this.configSpotSizeToolStripMenuItem.Size = new System.Drawing.Size(230, 22);
-			this.configSpotSizeToolStripMenuItem.Text = "Spot si&ze and distance...";
-			this.configSpotSizeToolStripMenuItem.Click += new System.EventHandler(this.configSpotSizeToolStripMenuItem_Click);
 			// 
 			// configControlSequencesToolStripMenuItem
 			// 
@@ -762,7 +753,6 @@ namespace ValnoNo
 		private System.Windows.Forms.ToolStripMenuItem configArrayTemplatesToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem configAminoAcidsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem configMicroscopeSlideToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem configSpotSizeToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem configControlSequencesToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem configBorderPatternToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;

@@ -569,11 +569,6 @@ namespace ValnoNo
 			RunOnCurrent(form => form.ConfigurationMicroscopeSlide());
 		}
 
-		private void configSpotSizeToolStripMenuItem_Click(object sender, EventArgs e)
-		{
-			RunOnCurrent(form => form.SpotSizeDistantConfiguration());
-		}
-
 		private void configControlSequencesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			RunOnCurrent(form => form.ConfigurationControlSequence());

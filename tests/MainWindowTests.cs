@@ -215,6 +215,21 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void EveryConfigurationEntryOpensItsDialog()
+		{
+			foreach (ToolStripItem entry in ((ToolStripMenuItem)Item("configurationToolStripMenuItem")).DropDownItems)
+			{
+				Modals closer = new Modals(f => f.Close());
+				using (closer)
+				{
+					entry.PerformClick();
+					Pump();
+				}
+				Assert.True(closer.Seen.Count > 0, entry.Text + " opened nothing");
+			}
+		}
+
+		[Fact]
 		public void ChosenArrayTemplateSetsTheArraySize()
 		{
 			MainForm form = window.CurrentForm;
