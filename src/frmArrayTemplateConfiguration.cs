@@ -75,12 +75,12 @@ namespace ValnoNo
 			}
 			ucSpotTemplate = new ucArrayTemplateSpot();
 			ucSpotTemplate.Location = new Point(2, 2);
-			ucSpotTemplate.Size = new Size(420, 281);
+			ucSpotTemplate.Size = Scaled(420, 281);
 			panel1.Controls.Add(ucSpotTemplate);
 
 			ucPixelTemplate = new ucArrayTemplatePixel();
 			ucPixelTemplate.Location = new Point(2, 2);
-			ucPixelTemplate.Size = new Size(420, 388);
+			ucPixelTemplate.Size = Scaled(420, 388);
 			panel1.Controls.Add(ucPixelTemplate);
 			ucPixelTemplate.Visible = false;
 			butPrintingUnits.Visible = false;
@@ -791,10 +791,10 @@ namespace ValnoNo
 			ucPixelTemplate.Visible = false;
 			butPrintingUnits.Visible = false;
 			ucSpotTemplate.Visible = true;
-			panel1.Size = new Size(424, 295);
-			label2.Location = new Point(15, 334);
-			listBox1.Location = new Point(12, 350);
-			this.Size = new Size(531, 521);
+			panel1.Size = Scaled(424, 295);
+			label2.Location = (Point)Scaled(15, 334);
+			listBox1.Location = (Point)Scaled(12, 350);
+			this.Size = Scaled(531, 521);
 		}
 
 		private void ShowPixelBasedTemplate()
@@ -802,10 +802,19 @@ namespace ValnoNo
 			ucPixelTemplate.Visible = true;
 			butPrintingUnits.Visible = true;
 			ucSpotTemplate.Visible = false;
-			panel1.Size = new Size(424, 400);
-			label2.Location = new Point(15, 435);
-			listBox1.Location = new Point(12, 451);
-			this.Size = new Size(531, 622);
+			panel1.Size = Scaled(424, 400);
+			label2.Location = (Point)Scaled(15, 435);
+			listBox1.Location = (Point)Scaled(12, 451);
+			this.Size = Scaled(531, 622);
+		}
+
+		/// <summary>
+		/// The sizes above are given for the designer's font (AutoScaleDimensions 6x13); they grow
+		/// as the font scaling already grew the controls.
+		/// </summary>
+		private Size Scaled(int width, int height)
+		{
+			return Size.Round(new SizeF(width * CurrentAutoScaleDimensions.Width / 6F, height * CurrentAutoScaleDimensions.Height / 13F));
 		}
 
         private void butPrintingUnits_Click(object sender, EventArgs e)

@@ -119,6 +119,37 @@ namespace ValnoNo.Tests
         }
 
         [Fact]
+        public void TemplateDialogKeepsEveryButtonAndBoxInsideTheWindow_ForSpotAndPixelTemplates()
+        {
+            var dialog = ShowTemplateDialog();
+            try
+            {
+                // Every shown control lies inside its parent: the buttons and the panel inside the
+                // window, the template inside the panel, its boxes inside the template.
+                Action<Control> inside = null;
+                inside = parent =>
+                {
+                    foreach (Control c in parent.Controls.Cast<Control>().Where(c => c.Visible))
+                    {
+                        Assert.True(parent.ClientRectangle.Contains(c.Bounds), c.Name + " " + c.Bounds + " outside " + parent.Name + " " + parent.ClientSize);
+                        inside(c);
+                    }
+                };
+                var type = (ComboBox)Field(dialog, "cboSynthesizerType");
+                foreach (int kind in new[] { 0, 1 })
+                {
+                    type.SelectedIndex = kind;
+                    Application.DoEvents();
+                    inside(dialog);
+                }
+            }
+            finally
+            {
+                dialog.Dispose();
+            }
+        }
+
+        [Fact]
         public void SpotArrayTemplateNeedsAllFields_ThenIsSavedAndReadBackFromTheConfigurationFile()
         {
             string before = File.ReadAllText(configFile);
