@@ -720,9 +720,10 @@ namespace ValnoNo
         {
             // The tree fills the panel above the spot information box and leaves a 30 px gap. For
             // example, with a panel height of 600 and a box height of 150, the tree is 420 high
-            // and the box starts at y 450.
-            treeView1.Size = new System.Drawing.Size(326, splitContainer2.Panel1.Height - groupBoxSpotInformation.Height - 30);
-            groupBoxSpotInformation.Location = new System.Drawing.Point(5, (splitContainer2.Panel1.Height - groupBoxSpotInformation.Height));
+            // and the box starts at y 450. The height is read from Size: Mono's SplitterPanel.Height
+            // is 0 while the panel is hidden, as in a design whose tab is not selected.
+            treeView1.Size = new System.Drawing.Size(326, splitContainer2.Panel1.Size.Height - groupBoxSpotInformation.Height - 30);
+            groupBoxSpotInformation.Location = new System.Drawing.Point(5, (splitContainer2.Panel1.Size.Height - groupBoxSpotInformation.Height));
         }
 
         private void splitContainer2_Resize(object sender, EventArgs e)

@@ -68,6 +68,18 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void NewDesignShowsItsTreeAndInformationBoxAsTheFirstDoes()
+		{
+			MainForm first = window.CurrentForm;
+			Click("newToolStripMenuItem");
+			MainForm second = window.CurrentForm;
+
+			Assert.True(Tree(first).Height > 100);
+			Assert.Equal(Tree(first).Bounds, Tree(second).Bounds);
+			Assert.Equal(((Control)Field(first, "groupBoxSpotInformation")).Bounds, ((Control)Field(second, "groupBoxSpotInformation")).Bounds);
+		}
+
+		[Fact]
 		public void FrameFromTheOverlappingWizardIsAddedToTheDesign()
 		{
 			MainForm form = window.CurrentForm;
