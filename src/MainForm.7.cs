@@ -506,13 +506,16 @@ namespace ValnoNo
 			if(!tabControl1.TabPages.Contains(tp1) || !tabControl1.TabPages.Contains(tp2))
 				throw new ArgumentException("TabPages must be in the TabControls TabPageCollection.");
 
-			// Both indices are read before either assignment. After the first assignment, IndexOf
-			// would give a different position.
+			// Both indices are read before either move. After the first move, IndexOf would give
+			// a different position. Each page is removed and inserted at the other's index: Mono's
+			// TabControl drops pages when the indexer is given a page already in the collection.
 			int Index1 = tabControl1.TabPages.IndexOf(tp1);
 			int Index2 = tabControl1.TabPages.IndexOf(tp2);
 
-			tabControl1.TabPages[Index1] = tp2;
-			tabControl1.TabPages[Index2] = tp1;
+			tabControl1.TabPages.Remove(tp1);
+			tabControl1.TabPages.Insert(Index2, tp1);
+			tabControl1.TabPages.Remove(tp2);
+			tabControl1.TabPages.Insert(Index1, tp2);
 		}
 
 		/// <summary>

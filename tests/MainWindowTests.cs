@@ -103,6 +103,23 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void LongerPeptidesInsertASheetTabForEachNewSheet()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			AddFrame("Pep2", 10, 0, 18);
+
+			TabControl tabs = (TabControl)Field(form, "tabSheets");
+			Assert.Equal(19, form.MySheets.Count);
+			Assert.Equal(19, tabs.TabCount);
+			for (int i = 0; i < tabs.TabCount; i++)
+			{
+				Assert.Same(form.MySheets[i], tabs.TabPages[i].Controls[0]);
+				Assert.Equal(i == 0 ? "General" : "Sheet " + (19 - i), tabs.TabPages[i].Text);
+			}
+		}
+
+		[Fact]
 		public void NewSlideIsPlacedOnTheArrayAndNamed()
 		{
 			MainForm form = window.CurrentForm;
@@ -401,16 +418,17 @@ namespace ValnoNo.Tests
 
 		/// <summary>
 		/// Adds a frame through Insert > Overlapping peptides as a user fills the wizard: a name,
-		/// 20 residues, 4 columns, and the start cell typed over the first one the wizard offers
-		/// (the boxes count from 1).
+		/// 20 residues, the peptide length (the wizard's 15 by default), 4 columns, and the start
+		/// cell typed over the first one the wizard offers (the boxes count from 1).
 		/// </summary>
-		private PFrame AddFrame(string name, int row, int column)
+		private PFrame AddFrame(string name, int row, int column, int length = 15)
 		{
 			using (new Modals(f =>
 			{
 				object page = Field(f, "ucSequence");
 				((TextBox)Field(page, "txtSequenceName")).Text = name;
 				((TextBox)Field(page, "txtSequence")).Text = "ACDEFGHIKLMNPQRSTVWY";
+				((TextBox)Field(page, "numPeptideLength")).Text = length.ToString();
 				((TextBox)Field(page, "numColumns")).Text = "4";
 				Leave(Field(page, "numColumns"));
 				object position = Field(f, "ucPosFrame");
