@@ -1572,7 +1572,7 @@ namespace ValnoNo
 				ucSlide.DrawPaint();
 				// The tab title is the file name without folder and extension, so "C:\d\a.b.psf"
 				// becomes "a.b". A name with no dot throws here and is reported as unsupported.
-				string tempFilename = filename.Substring(filename.LastIndexOf(@"\") + 1);
+				string tempFilename = Path.GetFileName(filename);
 				this.Text = tempFilename.Remove(tempFilename.LastIndexOf("."));
 				setTabPageText(tabPag, this.Text);
 				file = filename;
@@ -1601,7 +1601,7 @@ namespace ValnoNo
 				ReGenerateBarcode();
 				((DesignerForm)this.parent).PerformStep();
 
-				string tempFilename1 = file.Substring(file.LastIndexOf(@"\") + 1);
+				string tempFilename1 = Path.GetFileName(file);
 				ProjectName = tempFilename1.Remove(tempFilename1.LastIndexOf("."));
 				ucSlide.DrawPaint();
 				ucSlide.Refresh();

@@ -371,10 +371,10 @@ namespace ValnoNo
                     // branch above.
                     isSaved = true;
 
-                    // This takes the file name after the last backslash, then removes everything
+                    // This takes the file name without its folder, then removes everything
                     // from the last dot onward. For example, "C:\\Data\\my slide.txt" becomes "my
                     // slide". If the name has no dot, LastIndexOf returns -1 and Remove throws.
-                    String stri2 = fil.Substring(fil.LastIndexOf("\\") + 1);
+                    String stri2 = Path.GetFileName(fil);
                     this.Text = stri2.Remove(stri2.LastIndexOf("."));
 
                     // Need to change the title of Tab Page.
@@ -406,7 +406,7 @@ namespace ValnoNo
                     this.saveToFile(fil);
                     // Title and tab text come from the file name without its extension. The name
                     // must contain a dot, or Remove(-1) throws.
-                    String stri2 = fil.Substring(fil.LastIndexOf("\\") + 1);
+                    String stri2 = Path.GetFileName(fil);
                     this.Text = stri2.Remove(stri2.LastIndexOf("."));
 
                     // Need to change the title of Tab Page.
@@ -416,7 +416,7 @@ namespace ValnoNo
                     file = fil;
                     // ProjectName is derived the same way as the title, so the two stay equal
                     // after a save.
-                    String tempProj = fil.Substring(fil.LastIndexOf("\\") + 1);
+                    String tempProj = Path.GetFileName(fil);
                     this.ProjectName = tempProj.Remove(tempProj.LastIndexOf("."));
                 }
             }
@@ -428,10 +428,10 @@ namespace ValnoNo
         public void SaveFileAs()
         {
             SaveFileDialog sav = new SaveFileDialog();
-            // When no path is set yet, LastIndexOf returns -1 and Substring(0) gives the empty
-            // string. The dialog then opens with no name filled in. For "C:\\a\\b.txt", the name
+            // When no path is set yet, the name is the empty string. The dialog then opens with
+            // no name filled in. For "C:\\a\\b.txt", the name
             // offered is "b.txt".
-            sav.FileName = file.Substring(file.LastIndexOf("\\") + 1);
+            sav.FileName = Path.GetFileName(file);
             sav.Filter = Parameters.VALNONO_FILES;
             if (sav.ShowDialog() == DialogResult.OK)
             {
@@ -439,14 +439,14 @@ namespace ValnoNo
                 // The file is written before the title, tab text, path and project name change. If
                 // the write throws, they keep their old values.
                 this.saveToFile(fil);
-                String stri2 = fil.Substring(fil.LastIndexOf("\\") + 1);
+                String stri2 = Path.GetFileName(fil);
                 this.Text = stri2.Remove(stri2.LastIndexOf("."));
                 // Need to change the title of Tab Page.
                 this.setTabPageText(this.tabPag, this.Text);
 
                 
                 file = fil;
-                String tempProj = fil.Substring(fil.LastIndexOf("\\") + 1);
+                String tempProj = Path.GetFileName(fil);
                 this.ProjectName = tempProj.Remove(tempProj.LastIndexOf("."));
             }
 

@@ -68,7 +68,7 @@ namespace ValnoNo
 			{
 				// The path and the last extension are removed, e.g. "D:\x\run.v2.txt" becomes
 				// "run.v2".
-				filename = filename.Substring(filename.LastIndexOf("\\")+1);
+				filename = Path.GetFileName(filename);
 				if(filename.Contains("."))
 				{
 					filename = filename.Substring(0,filename.LastIndexOf("."));

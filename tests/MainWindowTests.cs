@@ -303,6 +303,7 @@ namespace ValnoNo.Tests
 			MainForm opened = window.CurrentForm;
 			Assert.NotSame(saved, opened);
 			Assert.Equal(file, opened.OpenFileName);
+			Assert.Equal("design", opened.Text);
 			PFrame a = (PFrame)Frames(saved)[0];
 			PFrame b = (PFrame)Assert.Single(Frames(opened));
 			Assert.Equal(new object[] { a.Name, a.StartRow, a.StartColumn, a.Width, a.Height, a.PeptideLength },
@@ -317,6 +318,31 @@ namespace ValnoNo.Tests
 			Assert.Equal(new object[] { ca.Name, ca.StartRow, ca.StartColumn, ca.Width, ca.Height, ca.BorderPattern, ca.Sequence2 },
 			             new object[] { cb.Name, cb.StartRow, cb.StartColumn, cb.Width, cb.Height, cb.BorderPattern, cb.Sequence2 });
 			Assert.Equal(Sheet(saved), Sheet(opened));
+		}
+
+		[Fact]
+		public void SavedDesignIsNamedAfterItsFileAndExportsAsCSVUnderThatName()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			using (new Modals(f => FileDialog(f, Path.Combine(folder, "run1.psf"))))
+				Click("saveAsToolStripMenuItem");
+			Assert.Equal(new[] { "run1", "run1", "run1" }, new[] { form.Text, form.TabPag.Text.Trim(), (string)Field(form, "ProjectName") });
+
+			// The whole design: the Sheets tab, its General sheet.
+			((TabControl)Field(form, "maintabControl")).SelectedTab = (TabPage)Field(form, "tabSequence");
+			((TabControl)Field(form, "tabSheets")).SelectedIndex = 0;
+			Pump();
+			using (new Modals(f =>
+			{
+				Assert.Equal("run1", ((TextBox)Field(f, "txtFileName")).Text);
+				((TextBox)Field(f, "txtFolder")).Text = folder;
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				Click("exportCSVToolStripMenuItem");
+			}
+			Assert.Contains(Sheet(form)[2, 3], File.ReadAllText(Path.Combine(folder, "run1.csv")));
 		}
 
 		[Fact]
