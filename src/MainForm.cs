@@ -336,6 +336,8 @@ namespace ValnoNo {
             for (int i = 0; i < dynamic_length_min + 1; i++) {
                 AddGrid(i);
             }
+            // Mono's TabControl, unlike Windows', selects no page it is given: General is selected here.
+            tabSheets.SelectedIndex = 0;
             // The buffer is given the sheet list only after the list has been filled.
             cellbuffer.Sheets = MySheets;
 
@@ -837,6 +839,8 @@ namespace ValnoNo {
             for (int i = 0; i < dynamic_length_min + 1; i++) {
                 AddGrid(i);
             }
+            // Mono's TabControl, unlike Windows', selects no page it is given: General is selected here.
+            tabSheets.SelectedIndex = 0;
             // maxPeptideLength goes back to 0 so the next frame's length decides how many sheets
             // to add.
             maxPeptideLength = 0;

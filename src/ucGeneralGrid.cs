@@ -156,6 +156,8 @@ namespace ValnoNo
 			dgGrid.AllowUserToOrderColumns = false;
 			dgGrid.ColumnHeadersHeight = 17;
 			dgGrid.RowHeadersWidth =70;
+			// 7.5 pt: Mono draws no cell text whose line does not fit the 17-pixel row whole.
+			dgGrid.DefaultCellStyle.Font = new Font(dgGrid.Font.FontFamily, 7.5f);
 			dgGrid.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
 			dgGrid.ShowEditingIcon = false;
 			dgGrid.ShowCellToolTips = false;

@@ -331,7 +331,6 @@ namespace ValnoNo.Tests
 
 			// The whole design: the Sheets tab, its General sheet.
 			((TabControl)Field(form, "maintabControl")).SelectedTab = (TabPage)Field(form, "tabSequence");
-			((TabControl)Field(form, "tabSheets")).SelectedIndex = 0;
 			Pump();
 			using (new Modals(f =>
 			{
@@ -343,6 +342,49 @@ namespace ValnoNo.Tests
 				Click("exportCSVToolStripMenuItem");
 			}
 			Assert.Contains(Sheet(form)[2, 3], File.ReadAllText(Path.Combine(folder, "run1.csv")));
+		}
+
+		[Fact]
+		public void SheetsTabOpensOnGeneralAndAPositionSheetTakesItsPlace()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			((TabControl)Field(form, "maintabControl")).SelectedTab = (TabPage)Field(form, "tabSequence");
+			Pump();
+			Assert.True(Item("exportCSVToolStripMenuItem").Enabled);
+
+			TabControl tabs = (TabControl)Field(form, "tabSheets");
+			tabs.SelectedIndex = 1;
+			Pump();
+			Assert.True(tabs.TabPages[1].Visible);
+			Assert.False(tabs.TabPages[0].Visible);
+		}
+
+		[Fact]
+		public void SheetGridsDrawThePeptidesAndResiduesInTheirRows()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			((TabControl)Field(form, "maintabControl")).SelectedTab = (TabPage)Field(form, "tabSequence");
+			// The peptide on General, its first residue on Sheet 15; neither cell is selected.
+			for (int sheet = 0; sheet < 2; sheet++)
+			{
+				((TabControl)Field(form, "tabSheets")).SelectedIndex = sheet;
+				Pump();
+				DataGridView grid = (DataGridView)Field(form.MySheets[sheet], "dgGrid");
+				Assert.False(grid[3, 2].Selected);
+				System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(3, 2, false);
+				using (System.Drawing.Bitmap drawn = new System.Drawing.Bitmap(grid.Width, grid.Height))
+				{
+					grid.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, drawn.Width, drawn.Height));
+					int dark = 0;
+					for (int x = cell.Left; x < cell.Right; x++)
+						for (int y = cell.Top; y < cell.Bottom; y++)
+							if (drawn.GetPixel(x, y).GetBrightness() < 0.4)
+								dark++;
+					Assert.True(dark > 10, "no text drawn in sheet " + sheet);
+				}
+			}
 		}
 
 		[Fact]
