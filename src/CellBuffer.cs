@@ -87,13 +87,11 @@ namespace ValnoNo
             }
 		}
         /// <summary>
-        /// setArraySize already allocates and fills the grid and sets the pitches. The lines after
-        /// it repeat that work with the same values.
+        /// The lines before setArraySize set the defaults. setArraySize runs last, so it allocates
+        /// and fills the grid and its overview pitch is the one kept.
         /// </summary>
         public CellBuffer(int width, int height)
         {
-            setArraySize(width, height);
-
             util = new utilities();
             celldata = new BufferGeneralGrid[ArrayHeight, ArrayWidth];
             oldColumn = -1;
@@ -116,6 +114,7 @@ namespace ValnoNo
                     celldata[i, j] = new BufferGeneralGrid();
                 }
             }
+            setArraySize(width, height);
         }
 
         /// <summary>
@@ -2169,8 +2168,8 @@ namespace ValnoNo
         /// <summary>
         /// Draws or erases (in white) a thick line through every 40th spot centre, plus the outer
         /// border of the main view. The column or row under each line is repainted first, so
-        /// erasing leaves the spots intact. Sizes come from Parameters, not ArrayWidth and
-        /// ArrayHeight.
+        /// erasing leaves the spots intact. Line extents come from Parameters, not ArrayWidth and
+        /// ArrayHeight; repainting stays within celldata.
         /// </summary>
         public void DrawGrid(bool isDraw)
         {
@@ -2199,7 +2198,7 @@ namespace ValnoNo
                     // Converts the line's pixel position back to the column it crosses, so that
                     // column can be repainted.
                     col = (int)(Convert.ToInt32(numcol / (2 * Parameters.SlideView_XDistant)));
-                    for (int i = 0; i < Parameters.NUM_ROWS; i++)
+                    for (int i = 0; i < celldata.GetLength(0) && col < celldata.GetLength(1); i++)
                     {
                         DrawCell(i, col, util.getColor(celldata[i, col].CellDrawingColour));
                     }
@@ -2221,7 +2220,7 @@ namespace ValnoNo
                 if (num % 40 == 0 && num != 0)
                 {
                     row = (int)(Convert.ToInt32(numrow / (2 * Parameters.SlideView_YDistant)));
-                    for (int j = 0; j < Parameters.NUM_COLUMNS; j++)
+                    for (int j = 0; j < celldata.GetLength(1) && row < celldata.GetLength(0); j++)
                     {
                         DrawCell(row, j, util.getColor(celldata[row, j].CellDrawingColour));
                     }
