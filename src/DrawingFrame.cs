@@ -33,7 +33,7 @@ namespace ValnoNo
             this.listPermutation = new DrawingPermutation[1];
             this.probe = new DrawingProbe();
             // The base constructor has already run the virtual InitPopupMenu, which resolves to
-            // this override, so this call adds the four items a second time.
+            // this override, so this call rebuilds the four items.
             this.InitPopupMenu();
         }
 
@@ -64,6 +64,7 @@ namespace ValnoNo
 
         public override void InitPopupMenu()
         {
+            this.Menu.MenuItems.Clear();
             this.Menu.MenuItems.Add("View Details", new EventHandler(this.PopUp_Clicked));
             this.Menu.MenuItems.Add("Delete", new EventHandler(this.PopUp_Clicked));
             this.Menu.MenuItems.Add("-");
