@@ -269,7 +269,7 @@ namespace ValnoNo
 		{	
             // The corner markers index spot Width*2-1, which only exists once the full ring was
             // built. Thin strips have too few spots for this.
-            if (this.listSpot.Length > 4)
+            if (this.listSpot.Length > 4 && Width * 2 - 1 < this.listSpot.Length)
             {
                 gp.FillEllipse(new SolidBrush(Color.Orange), listSpot[0].X1-listSpot[0].RX-3, listSpot[0].Y1-listSpot[0].RY-3, 5, 5);
                 gp.FillEllipse(new SolidBrush(Color.Orange), listSpot[0].X1-listSpot[0].RX-3, listSpot[Width * 2-1].Y1+listSpot[Width * 2 - 1].RY - 3, 5, 5);
