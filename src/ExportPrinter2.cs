@@ -174,12 +174,15 @@ namespace ValnoNo
 				end=begin+aa_pixel_columns; //for memContent
 
 				// Output is row-major: for each layout row, each of the aa_pixel_rows pixel lines
-				// is written across all columns, aa_pixel_columns bytes per cell. The buffer must
-				// hold rows*aa_pixel_rows*cols*aa_pixel_columns bytes or CopyToMem overruns it.
+				// is written across all columns, aa_pixel_columns bytes per cell. Each pixel line
+				// starts at a multiple of wa_width, so the layout must fit the work area or
+				// CopyToMem overruns it.
 				for(int j=0;j<rows;j++)
 				{
 					for(int k=0;k<aa_pixel_rows;k++)
 					{
+						begin=(j*aa_pixel_rows+k)*(int)wa_width;
+						end=begin+aa_pixel_columns;
 						for(int m=0;m<cols;m++)
 						{
 							byte[] aaPoints=new byte[aa_pixel_columns];
