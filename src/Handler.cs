@@ -706,10 +706,11 @@ namespace ValnoNo
                         {
                             if (this.currentObject.IsInsideObject(x, y, this.zoom) == true)
                             {
-                                // Pressing again inside the selected slide reuses the clone from
-                                // its earlier selection instead of making a new one.
+                                // Pressing again inside the selected slide takes a fresh clone of
+                                // it, so the outline and checks use its current size and ID.
                                 if (copyObject != null)
                                 {
+                                    copyObject = ((Slide)this.currentObject).Clone();
                                     oldX = ((Slide)this.currentObject).X;
                                     oldY = ((Slide)this.currentObject).Y;
 
@@ -2420,11 +2421,11 @@ namespace ValnoNo
 
         /// <summary>
         /// Removes the first slide whose ID matches. The range test compares the ID with the list
-        /// count, so only IDs below the count are looked for.
+        /// count, so only IDs up to the count are looked for.
         /// </summary>
         public void DeleteSlide(int ID)
         {
-            if (ID >= 0 && ID < this.ListObjects.ListSlides.Count)
+            if (ID >= 0 && ID <= this.ListObjects.ListSlides.Count)
             {
                 for (int i = 0; i < this.ListObjects.ListSlides.Count; i++)
                 {
@@ -2443,17 +2444,16 @@ namespace ValnoNo
         /// </summary>
         public DrawingObject GetObject(int x, int y)
         {
-            // Convert.ToInt32 rounds to the nearest integer, with halves going to the even
-            // neighbour, instead of truncating. For example, with XDistant 10, x = 35 gives column
-            // 2, where the spot click in LMouseDown would give 1.
-            int col = Convert.ToInt32(x / (2 * Parameters.SlideView_XDistant));
-            int row = Convert.ToInt32(y / (2 * Parameters.SlideView_YDistant));
+            // Pixels are truncated to cell indices, as in the spot click in LMouseDown. For
+            // example, with XDistant 10, x = 35 gives column 1.
+            int col = (int)(x / (2 * Parameters.SlideView_XDistant));
+            int row = (int)(y / (2 * Parameters.SlideView_YDistant));
             // At the base zoom the buffer's own cell pitch is used instead of the fixed view
             // pitch.
             if (zoom == Parameters.Zoom0)
             {
-                col = Convert.ToInt32(x / (2 * cBuffer.xDistant0));
-                row = Convert.ToInt32(y / (2 * cBuffer.yDistant0));
+                col = (int)(x / (2 * cBuffer.xDistant0));
+                row = (int)(y / (2 * cBuffer.yDistant0));
             }
 
             if (this.userOperator == EnumOperator.SELECT_SLIDE)
@@ -2488,9 +2488,9 @@ namespace ValnoNo
         public void SetScrollValue(HScrollBar hScroll, VScrollBar vScroll, Panel p, SlideView img, int x, int y)
         {
             if (x > p.Width && x < img.Width)
-                hScroll.Value = hScroll.Value + 20;
+                hScroll.Value = Math.Min(hScroll.Value + 20, hScroll.Maximum);
             if (y > p.Height && y < img.Height)
-                vScroll.Value = vScroll.Value + 20;
+                vScroll.Value = Math.Min(vScroll.Value + 20, vScroll.Maximum);
         }
         #endregion
 
