@@ -787,7 +787,7 @@ namespace ValnoNo
 				MessageBox.Show("Supported row and column is started from 1!");
 				return;
 			}
-			if(row > this.ArrayHeight || column > this.ArrayWidth)
+			if(row >= this.ArrayHeight || column >= this.ArrayWidth)
 			{
 				MessageBox.Show("Supported row and column is smaller than 395!");
 				return;
@@ -826,7 +826,7 @@ namespace ValnoNo
 				MessageBox.Show("This (x, y) position cannot be found in the project!");  
 				return;
 			}
-			if(row > this.ArrayHeight || column > this.ArrayWidth)
+			if(row >= this.ArrayHeight || column >= this.ArrayWidth)
 			{
 				MessageBox.Show("This (x, y) position cannot be found in the project!");  
 				return;
