@@ -285,11 +285,10 @@ namespace ValnoNo
 														else
 														{
 															permWidth = blocksPerRow * blockWidth;
-															// The row count rounds to the nearest whole number
-															// rather than rounding up. For example, 5 blocks at
-															// 2 per row give 2.5 + 0.5, which is 3 rows, but 7
-															// at 3 per row give 2.83, which is 2 rows.
-															permHeight = (int)(1f * numBlocks / blocksPerRow + 0.5f) * blockHeight;
+															// The row count rounds up to the next whole number.
+															// For example, 5 blocks at 2 per row give 3 rows,
+															// and 7 at 3 per row give 3 rows.
+															permHeight = ((numBlocks + blocksPerRow - 1) / blocksPerRow) * blockHeight;
 														}
 													}
 												}
@@ -313,7 +312,7 @@ namespace ValnoNo
 													else
 													{
 														permWidth = blocksPerRow * util.getNumberOfAminoAcids();
-														permHeight = (int)(1f * numBlocks / blocksPerRow + 0.5f) * permFrame.PeptideLength * permFrame.NumReplicas;
+														permHeight = ((numBlocks + blocksPerRow - 1) / blocksPerRow) * permFrame.PeptideLength * permFrame.NumReplicas;
 													}
 												}
 											}
@@ -934,7 +933,7 @@ namespace ValnoNo
 														else
 														{
 															permWidth = blocksPerRow * blockWidth;
-															permHeight = (int)(1f * numBlocks / blocksPerRow + 0.5f) * blockHeight;
+															permHeight = ((numBlocks + blocksPerRow - 1) / blocksPerRow) * blockHeight;
 														}
 													}
 												}
@@ -955,7 +954,7 @@ namespace ValnoNo
 													else
 													{
 														permWidth = blocksPerRow * util.getNumberOfAminoAcids();
-														permHeight = (int)(1f * numBlocks / blocksPerRow + 0.5f) * permFrame.PeptideLength * permFrame.NumReplicas;
+														permHeight = ((numBlocks + blocksPerRow - 1) / blocksPerRow) * permFrame.PeptideLength * permFrame.NumReplicas;
 													}
 												}
 											}
