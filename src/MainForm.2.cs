@@ -55,8 +55,8 @@ namespace ValnoNo
 
 			try
 			{
-				// Decrypted content goes to a side file next to the input. It is deleted only on
-				// the success path further down.
+				// Decrypted content goes to a side file next to the input. It is deleted on the
+				// success path further down and in the error handler.
 				string filename_tmp = filename + "tmp";
 
 				// A true result means the file was encrypted and the plain XML is now in
@@ -1193,6 +1193,8 @@ namespace ValnoNo
 								tmpControlSeq.Width = int.Parse(tmp1[8]);
 								tmpControlSeq.Sequence1 = tmp1[9];
 								tmpControlSeq.Sequence2 = tmp1[10];
+								numImportSequences = 0;
+								numStochasticSequences = 0;
 
 								// Optional fields are chosen by token count alone: 11 gives the
 								// default border "XY", 12 adds a border, 13 adds an import count,
@@ -1205,9 +1207,9 @@ namespace ValnoNo
 								if (tmp1.Length == 13)
 								{
 									tmpControlSeq.BorderPattern = tmp1[11];
-									// These counters are fields, not locals. A value set by one
-									// frame line carries over to later lines that do not set it
-									// again.
+									// These counters are fields, not locals. They are reset for
+									// each frame line above, so a value does not carry over to
+									// later lines.
 									numImportSequences = int.Parse(tmp1[12]);
 								}
 
@@ -1463,6 +1465,9 @@ namespace ValnoNo
 								}
 								else
 								{
+									if (numImportSequences != 0 && numStochasticSequences != 0)
+										throw new InvalidDataException("A frame line cannot hold both import and stochastic sequences.");
+
 									if (numImportSequences != 0 && numStochasticSequences == 0)
 									{
 										int j = 0;
@@ -1612,6 +1617,8 @@ namespace ValnoNo
 			{
 				// Any exception lands here, including missing attributes, bad numbers or a short
 				// text line. The status bar is returned to idle.
+				if (File.Exists(filename + "tmp"))
+					File.Delete(filename + "tmp");
 				MessageBox.Show("This file format is not supported!");
 				((DesignerForm)this.parent).UpdateStatusLabel("Ready");
 				((DesignerForm)this.parent).EnableStatusProgressBar(false);
