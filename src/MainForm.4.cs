@@ -345,7 +345,10 @@ namespace ValnoNo
 
                         xml.WriteEndElement();
                         ///---Add this frame to listIDFrames
-                        listIDFrames.Add(j);
+                        if (!listIDFrames.Contains(j))
+                        {
+                            listIDFrames.Add(j);
+                        }
                     }
                 }
                 ///--- For control sequences 
@@ -413,7 +416,10 @@ namespace ValnoNo
                         // wrongly.
                         xml.WriteEndElement();
                         xml.WriteEndElement();
-                        listIDCSEqs.Add(j);
+                        if (!listIDCSEqs.Contains(j))
+                        {
+                            listIDCSEqs.Add(j);
+                        }
                     }
                 }
                 // The per-cell spot block with barcodes is written only for a 16 by 24 slide whose
