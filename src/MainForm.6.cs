@@ -474,6 +474,7 @@ namespace ValnoNo
                     selectedFrameIdx = e.FrameIndex;
                     selectedSequenceIdx = e.SeqIndex;
                     selectedSlideIdx = -1;
+                    selectedControlSequenceIdx = -1;
                     UpdateSequenceInformation(seq.Name, seq.StartRow, seq.StartColumn,
                         seq.NumColumns, seq.NumRows);
                     startZoomRow = seq.StartRow;
@@ -499,6 +500,7 @@ namespace ValnoNo
                     // gives 5.
                     selectedSequenceIdx = frame.ListSequences.Count + e.SeqIndex;
                     selectedSlideIdx = -1;
+                    selectedControlSequenceIdx = -1;
                     UpdateSequenceInformation(seq.Name, seq.StartRow, seq.StartColumn,
                         seq.Width, seq.Height);
                     startZoomRow = seq.StartRow;
@@ -608,6 +610,7 @@ namespace ValnoNo
                 }
                 
                 isSaved = false;
+                selectedFrameIdx = -1;
                 AddToTree();
             }
         }
