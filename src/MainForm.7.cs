@@ -903,7 +903,7 @@ namespace ValnoNo
                     }
                 }
 
-                copyframe.Number = ListObjects.ListFrames.Count;
+                copyframe.Number = ListObjects.ListFrames.Count + 1;
                 
             }
             
