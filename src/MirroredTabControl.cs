@@ -61,9 +61,9 @@ namespace ValnoNo
                 if (this.m_Mirror != value)
                 {
                     this.m_Mirror = value;
-                    // CreateParams is only read when the window's styles are rebuilt, so this call
+                    // CreateParams is only read when the window handle is created, so recreating it
                     // is what makes a changed Mirror value take effect.
-                    this.UpdateStyles();
+                    this.RecreateHandle();
                 }
             }
         }
