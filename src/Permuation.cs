@@ -65,6 +65,8 @@ namespace ValnoNo
 			p.isPartialPermutation = this.isPartialPermutation;
 			p.listPermutatedAminoAcids = this.listPermutatedAminoAcids;
 			p.FrameIdx = FrameIdx;
+			p.flexibleOrder = flexibleOrder;
+			p.FillEmptySpot = FillEmptySpot;
 			p.cBuffer = cBuffer;
 			p.isSelect = false;
 			return p;
@@ -266,7 +268,6 @@ namespace ValnoNo
 		public DrawingPermutation()
 		{
 			listSpot = new DrawingSpot[1];
-			InitPopupMenu();
 		}
 
 		public DrawingPermutation(int startColumn, int startRow, int width, int height)
@@ -276,7 +277,6 @@ namespace ValnoNo
 			Width = width;
 			Height = height;
 			listSpot = new DrawingSpot[1];
-			InitPopupMenu();
 		}
 		public DrawingPermutation Clone()
 		{
@@ -651,8 +651,8 @@ namespace ValnoNo
 		}
 
 		/// <summary>
-		/// Must keep the same pair ordering as LoadBorder. In this method X2 and Y2 become absolute
-		/// far-edge coordinates, not the width and height that LoadBorder stores.
+		/// Must keep the same pair ordering as LoadBorder. X2 and Y2 are stored as the width and
+		/// height, the same as in LoadBorder.
 		/// </summary>
 		public void SetPosition(int row, int column)
 		{
@@ -690,8 +690,8 @@ namespace ValnoNo
 			}
             X = listSpot[0].X1 - listSpot[0].RX;
             Y = listSpot[0].Y1 - listSpot[0].RY;
-			X2 = listSpot[Width*2 - 1].X1 + listSpot[Width*2 - 1].RX;
-			Y2 = listSpot[Width*2 - 1].Y1 + listSpot[Width*2 - 1].RY;	
+			X2 = listSpot[Width*2 - 1].X1 + listSpot[Width*2 - 1].RX - X;
+			Y2 = listSpot[Width*2 - 1].Y1 + listSpot[Width*2 - 1].RY - Y;	
 		}
 	}
 }
