@@ -120,11 +120,11 @@ namespace ValnoNo
         private void this_StartupNextInstance(object sender, StartupNextInstanceEventArgs e)
         {
             DesignerForm fd = this.MainForm as DesignerForm;  
-            // A command line of exactly two entries opens that second entry as a file; any other
+            // A command line of exactly one entry opens that entry as a file; any other
             // count only repaints the existing window.
-            if (e.CommandLine.Count == 2)
+            if (e.CommandLine.Count == 1)
             {
-                fd.LoadFile(e.CommandLine[1]);
+                fd.LoadFile(e.CommandLine[0]);
             }
             else
             {
