@@ -65,9 +65,9 @@ namespace ValnoNo
 			iWidth = 0;
 			iHeight = 0;
 
-			// A zero-sized Bitmap raises an ArgumentException, so this constructor fails as
-			// written.
-			image = new Bitmap(iWidth, iHeight);
+			// A zero-sized Bitmap raises an ArgumentException, so the image is at least one
+			// pixel in each direction.
+			image = new Bitmap(Math.Max(iWidth, 1), Math.Max(iHeight, 1));
 			graphic = Graphics.FromImage(image);
 			graphic.Clear(Color.White);
 
@@ -109,8 +109,11 @@ namespace ValnoNo
 
 		public void setSize(Int32 width, Int32 height)
 		{
-			// This changes the DPI metadata, not the pixel size of the image.
-			image.SetResolution(width * 1.0f, height * 1.0f);
+			// This scales the image to the new pixel size.
+			image = new Bitmap(image, width, height);
+			graphic = Graphics.FromImage(image);
+			iWidth = width;
+			iHeight = height;
 		}
 
 
