@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Security;
 using System.Xml;
 
 namespace ValnoNo
@@ -59,9 +60,9 @@ namespace ValnoNo
 		/// </summary>
 		public void WriteAttribute(String att, String value)
 		{
-			// Values are not escaped, so quotes, angle brackets or ampersands in them break the
-			// output.
-			string att_value = " " + att + "=\"" + value + "\"";
+			// Values are escaped so quotes, angle brackets or ampersands in them keep the
+			// output well formed.
+			string att_value = " " + att + "=\"" + SecurityElement.Escape(value) + "\"";
 
 
 			// The last character is taken to be the '>' of a start tag, so this is only valid
@@ -79,7 +80,7 @@ namespace ValnoNo
 		public void WriteElementString(String ele, String value)
 		{
 			result = result + "<" + ele + ">";
-			result += value;
+			result += SecurityElement.Escape(value);
 			result = result + "</" + ele + ">";
 		}
 
