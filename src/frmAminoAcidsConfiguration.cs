@@ -67,16 +67,9 @@ namespace ValnoNo
                 // writing.
                 System.IO.Stream reader = new System.IO.FileStream(openFileDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                 System.IO.StreamReader reader2 = new System.IO.StreamReader(reader);
-                // The import replaces the whole list. Entries and edit fields are cleared before
-                // any line is read.
-                ListAminoAcidCodes.Clear();
-                listViewAminoAcids.Items.Clear();
-                this.numPriority.Text = "";
-                this.numWeight.Text = "";
-                this.numDerivWeight.Text = "";
-                this.txtOLC.Text = "";
-                this.txtAcidName.Text = "";
-                this.txtSynthesizerCode.Text = "";
+                // The import replaces the whole list. Lines are read into a separate list first,
+                // and entries and edit fields are cleared only after every line has been read.
+                System.Collections.ArrayList importedAcids = new System.Collections.ArrayList();
 
                 string str = "";
                 int i = 0;
@@ -94,17 +87,36 @@ namespace ValnoNo
                         {
                             AminoAcids acid = new AminoAcids();
                             // A non-numeric field throws FormatException here. That stops the
-                            // import after the list has already been cleared.
-                            acid.Priority = Convert.ToInt32(words[0]);
-                            acid.OLC = words[1];
-                            acid.Weight = Convert.ToDouble(words[2]);
-                            acid.Deriv_Weight = Convert.ToDouble(words[3]);
-                            acid.Name = words[4];
-                            acid.Synthesizer_Code = Convert.ToInt32(words[5]);
-                            ListAminoAcidCodes.Add(acid);
+                            // import and the current list is kept.
+                            try
+                            {
+                                acid.Priority = Convert.ToInt32(words[0]);
+                                acid.OLC = words[1];
+                                acid.Weight = Convert.ToDouble(words[2]);
+                                acid.Deriv_Weight = Convert.ToDouble(words[3]);
+                                acid.Name = words[4];
+                                acid.Synthesizer_Code = Convert.ToInt32(words[5]);
+                            }
+                            catch (FormatException)
+                            {
+                                reader2.Close();
+                                MessageBox.Show("The file contains a non-numeric value where a number is expected. Nothing was imported.", "Warning");
+                                return;
+                            }
+                            importedAcids.Add(acid);
                         }
                     }
                 }
+
+                ListAminoAcidCodes.Clear();
+                ListAminoAcidCodes.AddRange(importedAcids);
+                listViewAminoAcids.Items.Clear();
+                this.numPriority.Text = "";
+                this.numWeight.Text = "";
+                this.numDerivWeight.Text = "";
+                this.txtOLC.Text = "";
+                this.txtAcidName.Text = "";
+                this.txtSynthesizerCode.Text = "";
 
                 // The imported list goes into the configuration file before it is shown.
                 SaveToConfigureFile(ListAminoAcidCodes);
@@ -436,10 +448,10 @@ namespace ValnoNo
                     this.listViewAminoAcids.Items.Insert(selIndex, new ListViewItem (new string[] { Convert.ToString(selIndex + 1), this.txtOLC.Text.Trim(), this.txtAcidName.Text.Trim(), this.txtSynthesizerCode.Text.Trim() }));
                 }
                 this.listViewAminoAcids.Items.RemoveAt(selIndex + 1);
-                this.listViewAminoAcids.Select();
-                this.listViewAminoAcids.Items[selIndex].Selected = true;
                 ListAminoAcidCodes.Insert(selIndex, acid);
                 ListAminoAcidCodes.RemoveAt(selIndex + 1);
+                this.listViewAminoAcids.Select();
+                this.listViewAminoAcids.Items[selIndex].Selected = true;
             }
             else
             {
