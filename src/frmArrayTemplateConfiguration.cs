@@ -1014,7 +1014,9 @@ namespace ValnoNo
                     at.ListPrintingUnits = old.ListPrintingUnits;
                     if (itemName == "")
                     {
-                        itemName = listBox1.SelectedItem.ToString();
+                        itemName = old.Name;
+                        if (old.Default == 1)
+                            itemName += " - Default";
                     }
                     else
                     {
