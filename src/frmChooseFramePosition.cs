@@ -166,6 +166,19 @@ namespace ValnoNo
                 this.numCell2Column.Visible = false;
             }
 
+            if (this.cell1 == null && this.radioCell1.Checked)
+            {
+                if (this.cell2 != null)
+                {
+                    this.radioCell2.Checked = true;
+                }
+                else
+                {
+                    this.butOK.Enabled = false;
+                    this.butApply.Enabled = false;
+                }
+            }
+
             // With neither suggestion found, the only choice left is the current cell, and only if
             // it fits.
             if (cell1 == null && cell2 == null)
