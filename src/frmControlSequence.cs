@@ -216,9 +216,9 @@ namespace ValnoNo
 					cboBorderPattern.Items.Add("XY");
 				}
 			}
-			// Setting index 0 needs at least one controlSequence entry. A missing file or an empty
-			// list leaves no item to select.
-			cboControlSequence1.SelectedIndex = 0;
+			// Index 0 is set only when there is at least one controlSequence entry. A missing file
+			// or an empty list leaves no item selected.
+			cboControlSequence1.SelectedIndex = cboControlSequence1.Items.Count > 0 ? 0 : -1;
 			// Gives each slot a different peptide while there are enough entries; otherwise the
 			// slot falls back to the first one.
 			if (cboControlSequence2.Items.Count > 1)
@@ -227,7 +227,7 @@ namespace ValnoNo
 			}
 			else
 			{
-				cboControlSequence2.SelectedIndex = 0;
+				cboControlSequence2.SelectedIndex = cboControlSequence2.Items.Count > 0 ? 0 : -1;
 			}
 			if (cboControlSequence3.Items.Count > 2)
 			{
@@ -235,7 +235,7 @@ namespace ValnoNo
 			}
 			else
 			{
-				cboControlSequence3.SelectedIndex = 0;
+				cboControlSequence3.SelectedIndex = cboControlSequence3.Items.Count > 0 ? 0 : -1;
 			}
 			if (cboControlSequence4.Items.Count > 3)
 			{
@@ -243,7 +243,7 @@ namespace ValnoNo
 			}
 			else
 			{
-				cboControlSequence4.SelectedIndex = 0;
+				cboControlSequence4.SelectedIndex = cboControlSequence4.Items.Count > 0 ? 0 : -1;
 			}
 			if (cboControlSequence5.Items.Count > 4)
 			{
@@ -251,7 +251,7 @@ namespace ValnoNo
 			}
 			else
 			{
-				cboControlSequence5.SelectedIndex = 0;
+				cboControlSequence5.SelectedIndex = cboControlSequence5.Items.Count > 0 ? 0 : -1;
 			}
 			if (cboControlSequence6.Items.Count > 5)
 			{
@@ -259,7 +259,7 @@ namespace ValnoNo
 			}
 			else
 			{
-				cboControlSequence6.SelectedIndex = 0;
+				cboControlSequence6.SelectedIndex = cboControlSequence6.Items.Count > 0 ? 0 : -1;
 			}
 			cboBorderPattern.Text = "XYZOUW";
 			if (Type == 0)
@@ -586,6 +586,7 @@ namespace ValnoNo
 		private void butApply_Click(object sender, EventArgs e)
 		{
 			conSequence = new ControlSequence();
+			conSequence.ControlType = Type;
 			conSequence.Type = cboType.SelectedIndex;
 			conSequence.Width = Convert.ToInt32(numWidth.Text.Trim());
 			conSequence.Height = Convert.ToInt32(numHeight.Text.Trim());
