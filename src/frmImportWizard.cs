@@ -263,7 +263,7 @@ namespace ValnoNo
                 // The first line is treated as a header only if its three trimmed fields are
                 // exactly "Sequence identifier", "Sequence description" and "Sequence". Parsing
                 // then starts at index 1.
-                if (texts[0].ToString().Trim() != "")
+                if (texts.Count > 0 && texts[0].ToString().Trim() != "" && texts[0].ToString().IndexOf(',') >= 0)
                 {
                     string[] arr1 = new string[3];
                     // The first field runs up to the first comma and the third starts after the
@@ -280,7 +280,7 @@ namespace ValnoNo
                 }
                 for (; count < texts.Count; count++)
                 {
-                    if (texts[count].ToString().Trim() != "" && texts[count].ToString().IndexOf(',') != 0 && texts[count].ToString().LastIndexOf(',') != texts[count].ToString().Length)
+                    if (texts[count].ToString().Trim() != "" && texts[count].ToString().IndexOf(',') > 0 && texts[count].ToString().LastIndexOf(',') != texts[count].ToString().Length)
                     {
                         string[] arr = new string[3];
                         arr[0] = texts[count].ToString().Substring(0, texts[count].ToString().IndexOf(','));
@@ -326,7 +326,7 @@ namespace ValnoNo
                             // frameGrid is still blank, so every sequence is checked alone against
                             // an empty frame, not against the total of all sequences.
                             int avaiSpotNumber = 0;
-                            for (int ns = 0; ns < Parameters.NUM_ROWS - 1; ns += frame.NumReplicas)
+                            for (int ns = 0; ns < Parameters.NUM_ROWS - 1 && ns + frame.NumReplicas <= Parameters.NUM_ROWS; ns += frame.NumReplicas)
                             {
                                 for (int ms = 0; ms < frame.Width; ms++)
                                 {
