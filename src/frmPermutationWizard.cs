@@ -498,6 +498,7 @@ namespace ValnoNo
 								
 				if(ucPermu.isPartialPermutation)
 				{
+					int totalNumAA = 0;
 					int numPermutable = 0;
 					int maxPermuNumAA = 0;
 					for(int i = 0; i < ucPermu.Permutable.Count; i++)
@@ -505,6 +506,7 @@ namespace ValnoNo
 						if((bool)(ucPermu.Permutable[i]))
 						{								
 							numPermutable += 1;
+							totalNumAA += ucPermu.listPermutatedAminoAcids[i].ToString().Length;
 							if(maxPermuNumAA < ucPermu.listPermutatedAminoAcids[i].ToString().Length)
 							{
 								maxPermuNumAA = ucPermu.listPermutatedAminoAcids[i].ToString().Length;
@@ -560,13 +562,13 @@ namespace ValnoNo
 					}
 
 					frame.Width = ucPermu.FlexibleWidth;
-					// Unlike the leave handler, this sizes the frame from width × height, rounded
-					// up to whole rows of FlexibleWidth.
-					frame.Height = width * height / frame.Width;
+					// As in the leave handler, this sizes the frame from totalNumAA, rounded up to
+					// whole rows of FlexibleWidth, repeated once per replica.
+					frame.Height = totalNumAA / frame.Width * frame.NumReplicas;
 
-					if(width * height % frame.Width != 0)
+					if(totalNumAA % frame.Width != 0)
 					{
-						frame.Height += 1;
+						frame.Height += frame.NumReplicas;
 					}
 						
 					cell1 = util.FindReadyCell_FromLtoR(frame.Height, frame.Width, GridTable, 0, 0, ArrayHeight, ArrayWidth, this.ListSlides);
@@ -604,6 +606,10 @@ namespace ValnoNo
 						this.ucPosFrame.LabelText = "There is no available space for this sequence!";
 					}
 
+					if(savedPermu == null)
+					{
+						savedPermu = new Permuation();
+					}
 					savedPermu.createListAminoAcids(ucPermu.peptideLength);
 					savedPermu.Name = ucPermu.PermutationName;
 					savedPermu.Sequence = ucPermu.PermutationConstant.Replace(" ", "");
