@@ -259,10 +259,11 @@ namespace ValnoNo
         {
             if (numWorkingAreaWithP.Text != "")
             {
-                if (numPixelWidth.Text != "")
+                double pw;
+                if (double.TryParse(numPixelWidth.Text.Trim(), out pw))
                 {
                     // Width in µm is the pixel count times the pixel width: 400 × 2.5 gives 1000.
-                    double d = Convert.ToInt32(numWorkingAreaWithP.Text.Trim()) * Convert.ToDouble(numPixelWidth.Text.Trim());
+                    double d = Convert.ToInt32(numWorkingAreaWithP.Text.Trim()) * pw;
                     numWorkAreaWidth.Text = d.ToString();
                 }
                 //update number of columns in working area
@@ -284,9 +285,10 @@ namespace ValnoNo
         /// </summary>
         private void numPixelWidth_Leave(object sender, System.EventArgs e)
         {
-            if ((numWorkingAreaWithP.Text != "") && (numPixelWidth.Text != ""))
+            double pw;
+            if ((numWorkingAreaWithP.Text != "") && double.TryParse(numPixelWidth.Text.Trim(), out pw))
             {
-                double d = Convert.ToInt32(numWorkingAreaWithP.Text.Trim()) * Convert.ToDouble(numPixelWidth.Text.Trim());
+                double d = Convert.ToInt32(numWorkingAreaWithP.Text.Trim()) * pw;
                 numWorkAreaWidth.Text = d.ToString();
                 configurationChanged = true;
             }
@@ -297,10 +299,11 @@ namespace ValnoNo
             if (numWorkingAreaHeightP.Text != "")
             {
                 //cal for working height
-                if (numPixelHeight.Text != "")
+                double ph;
+                if (double.TryParse(numPixelHeight.Text.Trim(), out ph))
                 {
                     // Height in µm is the pixel count times the pixel height: 300 × 2.5 gives 750.
-                    double d = Convert.ToInt32(numWorkingAreaHeightP.Text.Trim()) * Convert.ToDouble(numPixelHeight.Text.Trim());
+                    double d = Convert.ToInt32(numWorkingAreaHeightP.Text.Trim()) * ph;
                     numWorkAreaHeight.Text = d.ToString();
                 }
                 //update number of rows in working area
@@ -318,9 +321,10 @@ namespace ValnoNo
 
         private void numPixelHeight_Leave(object sender, System.EventArgs e)
         {
-            if ((numWorkingAreaHeightP.Text != "") && (numPixelHeight.Text != ""))
+            double ph;
+            if ((numWorkingAreaHeightP.Text != "") && double.TryParse(numPixelHeight.Text.Trim(), out ph))
             {
-                double d = Convert.ToInt32(numWorkingAreaHeightP.Text.Trim()) * Convert.ToDouble(numPixelHeight.Text.Trim());
+                double d = Convert.ToInt32(numWorkingAreaHeightP.Text.Trim()) * ph;
                 numWorkAreaHeight.Text = d.ToString();
                 configurationChanged = true;
             }
