@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -381,11 +382,11 @@ namespace ValnoNo
         private float ToNumber(string str)
         {
             float result = 0;
-            // Only "" and " " count as 0. These are the two blank values this control writes into
-            // probability cells. Any other text goes straight to float.Parse.
-            if (str != "" && str != " ")
+            // Empty or all-whitespace text counts as 0, which covers the blank values this control
+            // writes into probability cells. Any other text goes straight to float.Parse.
+            if (str.Trim() != "")
             {
-                result = float.Parse(str);
+                result = float.Parse(str, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -604,6 +605,11 @@ namespace ValnoNo
                 {
                     result = true;
                 }
+            }
+            if (result && value.Trim() != "")
+            {
+                float parsed;
+                result = float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out parsed);
             }
             return result;
         }
