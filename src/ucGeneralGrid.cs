@@ -397,7 +397,7 @@ namespace ValnoNo
 			RowIndex = update;
 			if(RowIndex + dgGrid.Rows.Count>=NumRows)
 			{
-				RowIndex = NumRows - dgGrid.Rows.Count -1;
+				RowIndex = NumRows - dgGrid.Rows.Count;
 			}
 			if (RowIndex <0)
 				RowIndex =0;
@@ -419,7 +419,7 @@ namespace ValnoNo
 			ColumnIndex = updatehor;
 			if(ColumnIndex + dgGrid.Columns.Count>=NumColumns)
 			{
-				ColumnIndex = NumColumns - dgGrid.Columns.Count -1;
+				ColumnIndex = NumColumns - dgGrid.Columns.Count;
 			}
 			if (ColumnIndex <0)
 				ColumnIndex =0;
@@ -474,15 +474,17 @@ namespace ValnoNo
 
 
 				// Ctrl+C copies the selection as tab-separated text, one line per sheet row, with
-				// a tab after every cell including the last. The loops run only for positive
-				// extents, so a selection dragged left or up contributes no cell values.
+				// a tab after every cell including the last. A negative extent is read from the
+				// cell it reaches back to, as in SetSelectedCells.
 				if (e.KeyCode == Keys.C)
 				{
 					StringBuilder strBuilder = new StringBuilder();
+					int copyRow = selectedHeight < 0 ? selectedRow + selectedHeight + 1 : selectedRow;
+					int copyCol = selectedWidth < 0 ? selectedColumn + selectedWidth + 1 : selectedColumn;
 
-					for(int rowIdx = selectedRow; rowIdx < selectedRow + selectedHeight  ;rowIdx++)
+					for(int rowIdx = copyRow; rowIdx < copyRow + Math.Abs(selectedHeight)  ;rowIdx++)
 					{
-						for(int colIdx = selectedColumn;  colIdx < selectedColumn + selectedWidth;colIdx++ )
+						for(int colIdx = copyCol;  colIdx < copyCol + Math.Abs(selectedWidth);colIdx++ )
 						{
 							strBuilder.Append(bufferCell[rowIdx, colIdx].CellValue);
 								strBuilder.Append("\t");
@@ -678,7 +680,7 @@ namespace ValnoNo
 			{
 				if (e.KeyCode == Keys.Right)
 				{
-					if (selectedColumn < NumColumns)
+					if (selectedColumn < NumColumns - 1)
 						selectedColumn++;
 
 					if (dgGrid.CurrentCell.ColumnIndex == COLUMNS -1 )	
@@ -900,7 +902,7 @@ namespace ValnoNo
 				}
 				if (e.KeyCode == Keys.Down)
 				{
-					if (selectedRow < NumRows)
+					if (selectedRow < NumRows - 1)
 						selectedRow++;
 
 					if (dgGrid.CurrentCell.RowIndex == ROWS -1 )	
@@ -1002,8 +1004,8 @@ namespace ValnoNo
 				this.mouseLeftDown = true;
 
 				// Get the row and column index of the cell clicked on
-				this.selectedRow = this.RowIndex + dgGrid.HitTest(e.X, e.Y).RowIndex;
-				this.selectedColumn = this.ColumnIndex + dgGrid.HitTest(e.X, e.Y).ColumnIndex;
+				this.selectedRow = Math.Max(0, this.RowIndex + dgGrid.HitTest(e.X, e.Y).RowIndex);
+				this.selectedColumn = Math.Max(0, this.ColumnIndex + dgGrid.HitTest(e.X, e.Y).ColumnIndex);
 				this.selectedHeight =1;
 				this.selectedWidth =1;
 
@@ -1013,7 +1015,7 @@ namespace ValnoNo
 				mouseLeftDownX =e.X;
 				mouseLeftDownY = e.Y;
 
-				if (selectedColumn < NumColumns && selectedColumn >= 0 && selectedRow < NumRows && selectedRow >= 0)
+				if (mouseColumnIndex < NumColumns && mouseColumnIndex >= 0 && mouseRowIndex < NumRows && mouseRowIndex >= 0)
 				{
 					SpotEventArgs args = new SpotEventArgs(selectedRow ,selectedColumn);
 					this.OnSelectSpotEvent(args);
@@ -1099,7 +1101,7 @@ namespace ValnoNo
 			{
 				if (this.mouseX >= dgGrid.Left +dgGrid.Width-20)
 				{
-						if ( dgGrid.CurrentCell.ColumnIndex < COLUMNS-1)
+						if ( dgGrid.CurrentCell.ColumnIndex < dgGrid.Columns.Count-1)
 						{
 
 							int getColumn = dgGrid.CurrentCell.ColumnIndex;
@@ -1177,7 +1179,7 @@ namespace ValnoNo
 				if (this.mouseY >= dgGrid.Top +dgGrid.Height-17)
 				{
 					
-					if (dgGrid.CurrentCell.RowIndex < ROWS-1)
+					if (dgGrid.CurrentCell.RowIndex < dgGrid.Rows.Count-1)
 					{
 
 						int getColumn = dgGrid.CurrentCell.ColumnIndex;
