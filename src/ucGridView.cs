@@ -381,7 +381,7 @@ namespace ValnoNo
 			RowIndex = newValue;
 			if(RowIndex+dgGrid.Rows.Count >= NumRows)
 			{
-				RowIndex = NumRows - dgGrid.Rows.Count - 1;
+				RowIndex = NumRows - dgGrid.Rows.Count;
 			}
 			if(RowIndex<0)
 			{
@@ -402,7 +402,7 @@ namespace ValnoNo
 			ColumnIndex = newHorizValue;
 			if(ColumnIndex+dgGrid.Columns.Count >= NumColumns)
 			{
-				ColumnIndex = NumColumns - dgGrid.Columns.Count - 1;
+				ColumnIndex = NumColumns - dgGrid.Columns.Count;
 			}
 			if(ColumnIndex<0)
 			{
@@ -654,7 +654,7 @@ namespace ValnoNo
 				// grid's own handling of the key then moves the current cell.
 				if (e.KeyCode == Keys.Right)	//Right arrow
 				{
-					if (selectedColumn < NumColumns)
+					if (selectedColumn < NumColumns - 1)
 					{
 						selectedColumn ++;
 					}
@@ -866,7 +866,7 @@ namespace ValnoNo
 
 				if (e.KeyCode == Keys.Down)	//Down arrow
 				{
-					if (selectedRow < NumRows)
+					if (selectedRow < NumRows - 1)
 					{
 						selectedRow ++;
 					}
@@ -959,9 +959,9 @@ namespace ValnoNo
 				mouseLeftDown = true;
 
 				// HitTest reports -1 for headers and empty space. A click there puts the anchor
-				// one before the offset.
-				selectedRow = RowIndex + dgGrid.HitTest(e.X, e.Y).RowIndex;
-				selectedColumn = ColumnIndex + dgGrid.HitTest(e.X, e.Y).ColumnIndex;
+				// one before the offset, or at 0 when the offset is 0.
+				selectedRow = Math.Max(0, RowIndex + dgGrid.HitTest(e.X, e.Y).RowIndex);
+				selectedColumn = Math.Max(0, ColumnIndex + dgGrid.HitTest(e.X, e.Y).ColumnIndex);
 				selectedHeight = 1;
 				selectedWidth = 1;
 				mouseRowIndex = RowIndex + dgGrid.HitTest(e.X, e.Y).RowIndex;
@@ -1045,7 +1045,7 @@ namespace ValnoNo
 			{
 				if (mouseX >= dgGrid.Left + dgGrid.Width - 20)
 				{
-					if(dgGrid.CurrentCell.ColumnIndex<COLUMNS-1)
+					if(dgGrid.CurrentCell.ColumnIndex<dgGrid.Columns.Count-1)
 					{
 						int currCol = dgGrid.CurrentCell.ColumnIndex;
 						int currRow = dgGrid.CurrentCell.RowIndex;
@@ -1109,7 +1109,7 @@ namespace ValnoNo
 				}
 				if (mouseY >= dgGrid.Top + dgGrid.Height - 17)
 				{
-					if(dgGrid.CurrentCell.RowIndex<ROWS-1)
+					if(dgGrid.CurrentCell.RowIndex<dgGrid.Rows.Count-1)
 					{
 						int currCol = dgGrid.CurrentCell.ColumnIndex;
 						int currRow = dgGrid.CurrentCell.RowIndex;
