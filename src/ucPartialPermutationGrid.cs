@@ -211,7 +211,11 @@ namespace ValnoNo
                         frmPermutatedAminoAcid permutedDlg = new frmPermutatedAminoAcid();
                         // Passes this row's residue so the dialog can treat it as the excluded
                         // amino acid. listAminoAcids must hold an entry for every row index.
-                        permutedDlg.ExceptAminoAcid = dgGrid.Rows[e.RowIndex].Cells[1].Value.ToString()[0];
+                        string rowAminoAcid = dgGrid.Rows[e.RowIndex].Cells[1].Value.ToString();
+                        if (rowAminoAcid.Length > 0)
+                        {
+                            permutedDlg.ExceptAminoAcid = rowAminoAcid[0];
+                        }
                         permutedDlg.PermutatedAminoAcid = listAminoAcids[e.RowIndex].ToString();
                         permutedDlg.flagDisableAll = flagDisableAll;
                         permutedDlg.ShowDialog();
