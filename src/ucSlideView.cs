@@ -1434,11 +1434,10 @@ namespace ValnoNo
 		{
 			ArrayWidth = width;
 			ArrayHeight = height;
-			// zoom / 100 is integer division, so zoom 400 gives 4 and zoom 150 gives 1.
-			int ratio = zoom / 100;
-			// The full image is two spot pitches wider and taller than the array.
-			image = new SlideView((int)((ArrayWidth + 2) * (2 * Parameters.SlideView_XDistant)) * ratio,
-				(int)((ArrayHeight + 2) * (2 * Parameters.SlideView_YDistant)) * ratio);
+			// The full image is two spot pitches wider and taller than the array, at full scale
+			// whatever the zoom; the zoom is applied when it is drawn.
+			image = new SlideView((int)((ArrayWidth + 2) * (2 * Parameters.SlideView_XDistant)),
+				(int)((ArrayHeight + 2) * (2 * Parameters.SlideView_YDistant)));
 			uOperator.image = image;
 			xDistant0 = Parameters.SlideView_XDistant0;
 			yDistant0 = Parameters.SlideView_YDistant0;
