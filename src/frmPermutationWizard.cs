@@ -271,10 +271,10 @@ namespace ValnoNo
 						{
 							width = x * util.getNumberOfAminoAcids();
 							// y windows do not fit in one row of x, so they wrap onto several rows
-							// of peptide blocks. The row count is y/x rounded to the nearest whole
-							// number. For example, y=5 and x=2 give 2.5+0.5=3 rows, times
-							// PeptideLength 8 and 2 replicas, which is 48.
-							height = (int)((float)y/x + 0.5f) * frame.PeptideLength * frame.NumReplicas;
+							// of peptide blocks. The row count is y/x rounded up to the next whole
+							// number. For example, y=5 and x=2 give 3 rows, times PeptideLength 8
+							// and 2 replicas, which is 48.
+							height = ((y + x - 1) / x) * frame.PeptideLength * frame.NumReplicas;
 						}				
 					}
 
@@ -382,7 +382,7 @@ namespace ValnoNo
 								else
 								{
 									width = x * width1;
-									height = (int)((float)y/x + 0.5f) * height1;
+									height = ((y + x - 1) / x) * height1;
 								}				
 							}
 						}
@@ -542,7 +542,7 @@ namespace ValnoNo
 							else
 							{
 								width = x * width1;
-								height = (int)((float)y/x + 0.5f) * height1;
+								height = ((y + x - 1) / x) * height1;
 							}				
 						}
 					}
@@ -970,7 +970,7 @@ namespace ValnoNo
 						else
 						{
 							p.Width = x * util.getNumberOfAminoAcids();
-							p.Height = (int)((float)y/x + 0.5f) * frame.PeptideLength;
+							p.Height = ((y + x - 1) / x) * frame.PeptideLength;
 						}				
 					}
 
@@ -1172,7 +1172,7 @@ namespace ValnoNo
 								else
 								{
 									p.Width = x * util.getNumberOfAminoAcids();
-									p.Height = (int)((float)y/x + 0.5f) * frame.PeptideLength;
+									p.Height = ((y + x - 1) / x) * frame.PeptideLength;
 								}				
 							}
 
@@ -1477,7 +1477,7 @@ namespace ValnoNo
 						else
 						{
 							p.Width = x * width1;
-							p.Height = (int)((float)y/x + 0.5f) * height1;
+							p.Height = ((y + x - 1) / x) * height1;
 						}				
 					}
 				}
@@ -1512,7 +1512,7 @@ namespace ValnoNo
 					else
 					{
 						p.Width = x * util.getNumberOfAminoAcids();
-						p.Height = (int)((float)y/x + 0.5f) * ucPermu.peptideLength * frame.NumReplicas;
+						p.Height = ((y + x - 1) / x) * ucPermu.peptideLength * frame.NumReplicas;
 					}				
 				}
 
