@@ -209,6 +209,24 @@ namespace ValnoNo.Tests
 			Assert.Contains("PrintHeads=20", dataset);
 			Assert.Contains("PHDataFileNameFormat=DS%sL%02dP%02d.CPHD", dataset);
 			Assert.Contains("PH03DataFileIsCompressed=1", dataset);
+
+			// On a work area wider than the spots, each pixel row still starts a line of the bitmap.
+			string wide = Directory.CreateDirectory(Path.Combine(dir, "wide")).FullName;
+			dlg = new frmExportToPrinter2
+			{
+				MySheets = Sheets(buffer, 3, 2, 2), ArrayWidth = 3, ArrayHeight = 2, SynthesizerType = 1,
+				WorkingAreaWidthP = 8, WorkingAreaHeightP = 4, SpotWidth = 2, SpotHeight = 2,
+				SpotHorizontalStart = 1, SpotHorizontalPixels = 1, SpotVerticalStart = 2, SpotVerticalPixels = 1,
+				ListPrintingUnits = new ArrayList { unitD },
+			};
+			dlg.Show();
+			((TextBox)Get(dlg, "txtFolder")).Text = wide;
+			((TextBox)Get(dlg, "txtDatasetName")).Text = "run";
+			((CheckBox)Get(dlg, "chkCompressed")).Checked = true;
+			Click(dlg, "butOK_Click");
+			var wideA1 = new byte[32];
+			wideA1[3 * 8 + 4] = 0xff;
+			Assert.Equal(wideA1, Inflate(Path.Combine(wide, "DSrunL01P01.CPHD")));
 		}
 
 		// ---- barcode racks ----

@@ -568,6 +568,33 @@ namespace ValnoNo.Tests
 			Assert.Single(Frames(form));
 		}
 
+		[Fact]
+		public void TextDesignOpensAFrameOfSequencesAfterAFrameOfImportedOnes()
+		{
+			// The older text format: a frame header of 13 tokens with one imported sequence, then a
+			// header of 11 tokens that counts one sequence line and no imported ones.
+			string file = Path.Combine(folder, "old.txt");
+			File.WriteAllLines(file, new[] {
+				"0 0 Imp 10 10 0 0 6 10 A C XY 1",
+				"Prot1 ACDEFGHIKLMNPQRSTV 0 0 0 0 0 0 0",
+				"1 0 Seq 40 40 0 0 6 10 A C",
+				"Pep2 ACDEFGHIKLMNPQRS 41 41 4 8 1" });
+			Modals answers = new Modals(f =>
+			{
+				if (f is DesignerForm == false && f.Text == "Open")
+					FileDialog(f, file);
+				else
+					Answer(f, "OK");
+			});
+			using (answers)
+				Click("openToolStripMenuItem");
+
+			Assert.Single(answers.Seen);
+			PFrame seq = (PFrame)Assert.Single(Frames(window.CurrentForm).ToArray(), f => ((PFrame)f).Name == "Pep2");
+			Assert.Equal("ACDEFGHIKLMNPQRS", ((Sequence)seq.ListSequences[0]).Text);
+			Assert.Equal(2, Controls(window.CurrentForm).Count);
+		}
+
 		#region helpers
 
 		/// <summary>
