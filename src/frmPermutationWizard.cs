@@ -271,10 +271,10 @@ namespace ValnoNo
 						{
 							width = x * util.getNumberOfAminoAcids();
 							// y windows do not fit in one row of x, so they wrap onto several rows
-							// of peptide blocks. The row count is y/x rounded to the nearest whole
-							// number. For example, y=5 and x=2 give 2.5+0.5=3 rows, times
-							// PeptideLength 8 and 2 replicas, which is 48.
-							height = (int)((float)y/x + 0.5f) * frame.PeptideLength * frame.NumReplicas;
+							// of peptide blocks. The row count is y/x rounded up to the next whole
+							// number. For example, y=5 and x=2 give 3 rows, times PeptideLength 8
+							// and 2 replicas, which is 48.
+							height = ((y + x - 1) / x) * frame.PeptideLength * frame.NumReplicas;
 						}				
 					}
 
@@ -382,7 +382,7 @@ namespace ValnoNo
 								else
 								{
 									width = x * width1;
-									height = (int)((float)y/x + 0.5f) * height1;
+									height = ((y + x - 1) / x) * height1;
 								}				
 							}
 						}
@@ -498,6 +498,7 @@ namespace ValnoNo
 								
 				if(ucPermu.isPartialPermutation)
 				{
+					int totalNumAA = 0;
 					int numPermutable = 0;
 					int maxPermuNumAA = 0;
 					for(int i = 0; i < ucPermu.Permutable.Count; i++)
@@ -505,6 +506,7 @@ namespace ValnoNo
 						if((bool)(ucPermu.Permutable[i]))
 						{								
 							numPermutable += 1;
+							totalNumAA += ucPermu.listPermutatedAminoAcids[i].ToString().Length;
 							if(maxPermuNumAA < ucPermu.listPermutatedAminoAcids[i].ToString().Length)
 							{
 								maxPermuNumAA = ucPermu.listPermutatedAminoAcids[i].ToString().Length;
@@ -540,7 +542,7 @@ namespace ValnoNo
 							else
 							{
 								width = x * width1;
-								height = (int)((float)y/x + 0.5f) * height1;
+								height = ((y + x - 1) / x) * height1;
 							}				
 						}
 					}
@@ -560,13 +562,13 @@ namespace ValnoNo
 					}
 
 					frame.Width = ucPermu.FlexibleWidth;
-					// Unlike the leave handler, this sizes the frame from width × height, rounded
-					// up to whole rows of FlexibleWidth.
-					frame.Height = width * height / frame.Width;
+					// As in the leave handler, this sizes the frame from totalNumAA, rounded up to
+					// whole rows of FlexibleWidth, repeated once per replica.
+					frame.Height = totalNumAA / frame.Width * frame.NumReplicas;
 
-					if(width * height % frame.Width != 0)
+					if(totalNumAA % frame.Width != 0)
 					{
-						frame.Height += 1;
+						frame.Height += frame.NumReplicas;
 					}
 						
 					cell1 = util.FindReadyCell_FromLtoR(frame.Height, frame.Width, GridTable, 0, 0, ArrayHeight, ArrayWidth, this.ListSlides);
@@ -604,6 +606,10 @@ namespace ValnoNo
 						this.ucPosFrame.LabelText = "There is no available space for this sequence!";
 					}
 
+					if(savedPermu == null)
+					{
+						savedPermu = new Permuation();
+					}
 					savedPermu.createListAminoAcids(ucPermu.peptideLength);
 					savedPermu.Name = ucPermu.PermutationName;
 					savedPermu.Sequence = ucPermu.PermutationConstant.Replace(" ", "");
@@ -964,7 +970,7 @@ namespace ValnoNo
 						else
 						{
 							p.Width = x * util.getNumberOfAminoAcids();
-							p.Height = (int)((float)y/x + 0.5f) * frame.PeptideLength;
+							p.Height = ((y + x - 1) / x) * frame.PeptideLength;
 						}				
 					}
 
@@ -1166,7 +1172,7 @@ namespace ValnoNo
 								else
 								{
 									p.Width = x * util.getNumberOfAminoAcids();
-									p.Height = (int)((float)y/x + 0.5f) * frame.PeptideLength;
+									p.Height = ((y + x - 1) / x) * frame.PeptideLength;
 								}				
 							}
 
@@ -1471,7 +1477,7 @@ namespace ValnoNo
 						else
 						{
 							p.Width = x * width1;
-							p.Height = (int)((float)y/x + 0.5f) * height1;
+							p.Height = ((y + x - 1) / x) * height1;
 						}				
 					}
 				}
@@ -1506,7 +1512,7 @@ namespace ValnoNo
 					else
 					{
 						p.Width = x * util.getNumberOfAminoAcids();
-						p.Height = (int)((float)y/x + 0.5f) * ucPermu.peptideLength * frame.NumReplicas;
+						p.Height = ((y + x - 1) / x) * ucPermu.peptideLength * frame.NumReplicas;
 					}				
 				}
 
