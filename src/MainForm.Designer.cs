@@ -7,7 +7,7 @@ namespace ValnoNo
 		/// <summary>
 		/// Builds the controls declared at the top of MainForm.cs: the project tree with its context
 		/// menu and the information tabs on the left, the slide view and the sheets on the right.
-		/// Dispose is in MainForm.13.cs.
+		/// Dispose is in MainForm.LayoutAndStatus.cs.
 		/// </summary>
 		private void InitializeComponent()
 		{
