@@ -46,7 +46,7 @@ namespace ValnoNo
 				aa_pixel_columns=value;
 			}
 		}
-		public int Vetical_Pixels
+		public int Vertical_Pixels
 		{
 			set
 			{
@@ -60,7 +60,7 @@ namespace ValnoNo
 				char_pixel_columns=value;
 			}
 		}
-		public int Vetical_Start
+		public int Vertical_Start
 		{
 			set
 			{
@@ -74,14 +74,14 @@ namespace ValnoNo
 				char_column_start=value;
 			}
 		}
-		public uint WrokAreaHeight
+		public uint WorkAreaHeight
 		{
 			set
 			{
 				wa_height=value;
 			}
 		}
-		public uint WrokAreaWidth
+		public uint WorkAreaWidth
 		{
 			set
 			{
@@ -112,7 +112,7 @@ namespace ValnoNo
 				if(pu.Name==olc)
 				{
 					// A printing unit whose Name equals the one-letter code overrides the default
-					// dot window; otherwise the values set through the Vetical_/Horizontal_
+					// dot window; otherwise the values set through the Vertical_/Horizontal_
 					// properties apply.
 					charLeft=pu.SpotVerticalStart;
 					charRight=pu.SpotVerticalPixels;

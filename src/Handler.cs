@@ -150,7 +150,7 @@ namespace ValnoNo
         /// CheckNewSlidePosition skips them in its overlap test.
         /// </summary>
         private ArrayList listMovingFrames;
-        private ArrayList listMovinegSequences;
+        private ArrayList listMovingSequences;
         public int ArrayWidth, ArrayHeight;
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace ValnoNo
             this.timer.Interval = 200; //0.2s
 
             this.listMovingFrames = new ArrayList();
-            this.listMovinegSequences = new ArrayList();
+            this.listMovingSequences = new ArrayList();
 
             this.objects = new ArrayList();
             this.slides = new ArrayList();
@@ -728,7 +728,7 @@ namespace ValnoNo
                                     // right now, so they can be moved with it and left out of its
                                     // overlap checks.
                                     this.listMovingFrames.Clear();
-                                    this.listMovinegSequences.Clear();
+                                    this.listMovingSequences.Clear();
                                     Slide slide = (Slide)this.currentObject;
                                     for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                                     {
@@ -740,7 +740,7 @@ namespace ValnoNo
                                     {
                                         ControlSequence cseq = (ControlSequence)ListObjects.ListSequences[i];
                                         if (slide.Contain(cseq) == true)
-                                            listMovinegSequences.Add(cseq.Clone());
+                                            listMovingSequences.Add(cseq.Clone());
                                     }
                                 }
                             }
@@ -799,7 +799,7 @@ namespace ValnoNo
                                         copySlideMode = true;
 
                                     this.listMovingFrames.Clear();
-                                    this.listMovinegSequences.Clear();
+                                    this.listMovingSequences.Clear();
                                     Slide slide = (Slide)this.currentObject;
                                     for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                                      {
@@ -811,7 +811,7 @@ namespace ValnoNo
                                     {
                                         ControlSequence cseq = (ControlSequence)ListObjects.ListSequences[i];
                                         if (slide.Contain(cseq) == true)
-                                            listMovinegSequences.Add(cseq.Clone());
+                                            listMovingSequences.Add(cseq.Clone());
                                     }
 
                                     MyEventArgs e = new MyEventArgs();
@@ -935,7 +935,7 @@ namespace ValnoNo
                                 copySlideMode = true;
 
                             this.listMovingFrames.Clear();
-                            this.listMovinegSequences.Clear();
+                            this.listMovingSequences.Clear();
                             Slide slide = (Slide)this.currentObject;
                             for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                             {
@@ -947,7 +947,7 @@ namespace ValnoNo
                             {
                                 ControlSequence cseq = (ControlSequence)ListObjects.ListSequences[i];
                                 if (slide.Contain(cseq) == true)
-                                    listMovinegSequences.Add(cseq.Clone());
+                                    listMovingSequences.Add(cseq.Clone());
                             }
 
                             MyEventArgs e = new MyEventArgs();
@@ -1598,7 +1598,7 @@ namespace ValnoNo
 
                                                 ((Slide)this.currentObject).ClearData();
 
-                                                this.updataPositionOfFrames(0, (Slide)this.currentObject, ((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
+                                                this.updatePositionOfFrames(0, (Slide)this.currentObject, ((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
 
                                                 ((Slide)this.currentObject).SetSlidePosition(((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
                                                 ((Slide)this.currentObject).UpdateData(zoom);
@@ -1614,7 +1614,7 @@ namespace ValnoNo
                                                     // Handlers get the contents as they were at
                                                     // mouse-down, cloned before the move.
                                                     eve.listMovingFrames = listMovingFrames;
-                                                    eve.listMovingSequences = listMovinegSequences;
+                                                    eve.listMovingSequences = listMovingSequences;
                                                     SlideChangePos(this, eve);
                                                 }
                                             }
@@ -1688,7 +1688,7 @@ namespace ValnoNo
 
                                             ((Slide)this.currentObject).ClearData();
 
-                                            this.updataPositionOfFrames(0, (Slide)this.currentObject, ((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
+                                            this.updatePositionOfFrames(0, (Slide)this.currentObject, ((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
 
                                             ((Slide)this.currentObject).SetSlidePosition(((Slide)this.copyObject).StartRow, ((Slide)this.copyObject).StartColumn);
                                             ((Slide)this.currentObject).UpdateData(zoom);
@@ -1702,7 +1702,7 @@ namespace ValnoNo
                                                 eve.Row = oldY;
 
                                                 eve.listMovingFrames = listMovingFrames;
-                                                eve.listMovingSequences = listMovinegSequences;
+                                                eve.listMovingSequences = listMovingSequences;
                                                 SlideChangePos(this, eve);
                                             }
                                         }
@@ -1890,7 +1890,7 @@ namespace ValnoNo
         /// the slide moved to row 10, goes to row 12. Only `type` 0 does anything. Each item is
         /// matched by frame Number or sequence ID; items no longer in the lists are skipped.
         /// </summary>
-        private void updataPositionOfFrames(int type, Slide oldSlide, int newSlideRow, int newSlideColumn)
+        private void updatePositionOfFrames(int type, Slide oldSlide, int newSlideRow, int newSlideColumn)
         {
             int rowUpdate, columnUpdate;
             for (int idx = 0; idx < this.listMovingFrames.Count; idx++)
@@ -1917,14 +1917,14 @@ namespace ValnoNo
             // All items are cleared and repositioned before any is written back (next two loops).
             // Clearing one item's old cells after another had been written could erase cells they
             // share.
-            for (int idx = 0; idx < this.listMovinegSequences.Count; idx++)
+            for (int idx = 0; idx < this.listMovingSequences.Count; idx++)
             {
                 if (type == 0)
                 {
                     int j = 0;
                     for (j = 0; j < this.ListObjects.ListSequences.Count; j++)
                     {
-                        if (((ControlSequence)this.ListObjects.ListSequences[j]).ID == ((ControlSequence)this.listMovinegSequences[idx]).ID)
+                        if (((ControlSequence)this.ListObjects.ListSequences[j]).ID == ((ControlSequence)this.listMovingSequences[idx]).ID)
                             break;
                     }
                     if (j < ListObjects.ListSequences.Count)
@@ -1955,14 +1955,14 @@ namespace ValnoNo
                     }
                 }
             }
-            for (int i = 0; i < this.listMovinegSequences.Count; i++)
+            for (int i = 0; i < this.listMovingSequences.Count; i++)
             {
                 if (type == 0)
                 {
                     int j = 0;
                     for (j = 0; j < this.ListObjects.ListSequences.Count; j++)
                     {
-                        if (((ControlSequence)this.ListObjects.ListSequences[j]).ID == ((ControlSequence)this.listMovinegSequences[i]).ID)
+                        if (((ControlSequence)this.ListObjects.ListSequences[j]).ID == ((ControlSequence)this.listMovingSequences[i]).ID)
                             break;
                     }
                     if (j < ListObjects.ListSequences.Count)
@@ -2138,13 +2138,13 @@ namespace ValnoNo
             {
                 ControlSequence s = (ControlSequence)this.ListObjects.ListSequences[j1];
                 int i2 = 0;
-                for (i2 = 0; i2 < this.listMovinegSequences.Count; i2++)
+                for (i2 = 0; i2 < this.listMovingSequences.Count; i2++)
                 {
-                    if (s.ID == ((ControlSequence)this.listMovinegSequences[i2]).ID)
+                    if (s.ID == ((ControlSequence)this.listMovingSequences[i2]).ID)
                         break;
                 }
 
-                if (i2 >= this.listMovinegSequences.Count)
+                if (i2 >= this.listMovingSequences.Count)
                 {
                     if ((newSlide.isInside(s.StartRow, s.StartColumn) == false ||
                         newSlide.isInside(s.StartRow, s.StartColumn + s.Width - 1) == false ||

@@ -367,7 +367,7 @@ namespace ValnoNo
 					((Slide) ListObjects.ListSlides[undoIndex+1]).ClearData();
 					
 					// update position of frames that are in two slides
-					updataPositionOfFrames((Slide)ListObjects.ListSlides[undoIndex+1], ((Slide)undoObject).StartRow, ((Slide)undoObject).StartColumn);
+					updatePositionOfFrames((Slide)ListObjects.ListSlides[undoIndex+1], ((Slide)undoObject).StartRow, ((Slide)undoObject).StartColumn);
 					ListObjects.ListSlides.RemoveAt(undoIndex+1);
 					ucSlide.ClearCurrentObject();
 					ucSlide.DrawPaint();
@@ -393,7 +393,7 @@ namespace ValnoNo
 		/// at the new row and column. A frame at row 12 in a slide starting at row 10 goes to row
 		/// newSlideRow+2.
 		/// </summary>
-		private void updataPositionOfFrames(Slide oldSlide, int newSlideRow, int newSlideColumn)
+		private void updatePositionOfFrames(Slide oldSlide, int newSlideRow, int newSlideColumn)
 		{
 			// Items are matched by number or ID, not by reference, because listMovingFrames holds
 			// clones taken when the slide moved. Items no longer in the list are skipped.

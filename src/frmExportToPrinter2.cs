@@ -104,10 +104,10 @@ namespace ValnoNo
 			ep.SpotHeight = SpotHeight;
 			ep.Horizontal_Start = SpotHorizontalStart;
 			ep.Horizontal_Pixels = SpotHorizontalPixels;
-			ep.Vetical_Start = SpotVerticalStart;
-			ep.Vetical_Pixels = SpotVerticalPixels;
-			ep.WrokAreaWidth = (uint)WorkingAreaWidthP;
-			ep.WrokAreaHeight = (uint)WorkingAreaHeightP;
+			ep.Vertical_Start = SpotVerticalStart;
+			ep.Vertical_Pixels = SpotVerticalPixels;
+			ep.WorkAreaWidth = (uint)WorkingAreaWidthP;
+			ep.WorkAreaHeight = (uint)WorkingAreaHeightP;
 			ep.ListPrintingUnits = ListPrintingUnits;
 			ep.Compressed = chkCompressed.Checked;
 			ep.progressbar = statusProgressBar;
