@@ -169,8 +169,8 @@ namespace ValnoNo
 							// width is present, height must be present too, or the read throws.
 							if (doc.DocumentElement.Attributes["width"] == null)
 							{
-								ArrayWidth = 394;
-								ArrayHeight = 394;																
+								ArrayWidth = Parameters.NUM_COLUMNS;
+								ArrayHeight = Parameters.NUM_ROWS;																
 							}
 							else
 							{
@@ -766,8 +766,8 @@ namespace ValnoNo
 
 								if (doc.DocumentElement.Attributes["width"] == null)
 								{
-									ArrayWidth = 394;
-									ArrayHeight = 394;
+									ArrayWidth = Parameters.NUM_COLUMNS;
+									ArrayHeight = Parameters.NUM_ROWS;
 								}
 								else
 								{
