@@ -43,7 +43,7 @@ namespace ValnoNo
 			vruler			= new SlideView(17, 805);
 			scalerateX		= 1;
 			scalerateY		= 1;
-			zoom			= 50;
+			zoom			= Parameters.Zoom0;
 			uOperator		= new Handler();
 			uOperator.ParentControl = panel1;
 			uOperator.image = image;
@@ -120,7 +120,7 @@ namespace ValnoNo
 			button1.Height		= hScroll.Height;
 			
 			// Below zoom 100 both bars are disabled and their values are reset to 0 further down.
-			if (zoom < 100)
+			if (zoom < Parameters.Zoom1)
 			{
 				vScroll.Enabled = false;
 				hScroll.Enabled = false;
@@ -163,7 +163,7 @@ namespace ValnoNo
 			// Value is set only after Minimum and Maximum, because a ScrollBar rejects a Value
 			// outside that range with an ArgumentOutOfRangeException. Setting it also raises
 			// ValueChanged, which repaints the ruler and the view.
-			if (zoom < 100)
+			if (zoom < Parameters.Zoom1)
 			{
 				hScroll.Value = 0;
 				vScroll.Value = 0;
@@ -378,7 +378,7 @@ namespace ValnoNo
 			int height					= panelHeight;
 			// Below zoom 100 the view draws from image0 at one panel pixel per image pixel, so the
 			// source is the panel size cut to the size of image0.
-			if (zoom < 100)
+			if (zoom < Parameters.Zoom1)
 			{
 				panelWidth				= (int)(panel1.Width - vScroll.Width);
 				panelHeight				= (int)(panel1.Height - hScroll.Height);
@@ -508,7 +508,7 @@ namespace ValnoNo
 			g.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.Silver),
 				0, 0, hRulerPanel.Width, hRulerPanel.Height);
 			DrawHRuler(hruler, drawableWidth, zoom);
-			if (zoom == 100)
+			if (zoom == Parameters.Zoom1)
 			{
 				int ratio = Parameters.Zoom1 / 100;
 				if (rectangleRuler.Width > rectanglePaint.Width)
@@ -532,7 +532,7 @@ namespace ValnoNo
 				}
 				return;
 			}
-			if (zoom == 400)
+			if (zoom == Parameters.Zoom2)
 			{
 				int ratio = Parameters.Zoom2 / 100;
 				g.DrawImage(hruler.Image, 
@@ -617,7 +617,7 @@ namespace ValnoNo
 			{
 				DrawVRuler(vruler, drawableHeight, zoom);
 			}
-			if (zoom == 100)
+			if (zoom == Parameters.Zoom1)
 			{
 				int ratio = Parameters.Zoom1 / 100;
 				if (rectangleRuler.Height > rectanglePaint.Height)
@@ -641,7 +641,7 @@ namespace ValnoNo
 				}
 				return;
 			}
-			if (zoom == 400)
+			if (zoom == Parameters.Zoom2)
 			{
 				int ratio = Parameters.Zoom2 / 100;
 				g.DrawImage(vruler.Image, 
@@ -970,7 +970,7 @@ namespace ValnoNo
 			int panelHeight = (int)((panel1.Height - hScroll.Height) / (zoom * 0.01));
 			int width = panelWidth;
 			int height = panelHeight;
-			if (zoom < 100)
+			if (zoom < Parameters.Zoom1)
 			{
 				panelWidth	= (int)(panel1.Width - vScroll.Width);
 				panelHeight = (int)(panel1.Height - hScroll.Height);
@@ -1066,7 +1066,7 @@ namespace ValnoNo
 					scalerateY = 1;
 					// At zoom 50 the vertical position is always mapped proportionally, even when
 					// the image is taller than the visible area, and no scroll offset is added.
-					if (zoom == 50)
+					if (zoom == Parameters.Zoom0)
 					{
 						scalerateY = (float)((double)1 * (image.Height - 1) / (panelHeight - 1));
 						y = (int)((float)p.Y * scalerateY / (zoom * 0.01));
