@@ -395,6 +395,7 @@ namespace ValnoNo
                     {
                         if (treeView1.SelectedNode.Nodes.Count != 0 && treeView1.SelectedNode.FirstNode.Nodes.Count == 0)
                         {
+                            this.cutFlag = false;
                             for (int i = 0; i < this.ListObjects.ListFrames.Count; i++)
                             {
                                 PFrame frame = (PFrame)this.ListObjects.ListFrames[i];
@@ -411,6 +412,7 @@ namespace ValnoNo
                     {
                         if (treeView1.SelectedNode.Nodes.Count != 0)
                         {
+                            this.cutFlag = false;
                             for (int i = 0; i < this.ListObjects.ListFrames.Count; i++)
                             {
                                 PFrame frame = (PFrame)this.ListObjects.ListFrames[i];
@@ -495,6 +497,7 @@ namespace ValnoNo
                     {
                         if (treeView1.SelectedNode.Nodes.Count != 0 && treeView1.SelectedNode.FirstNode.Nodes.Count == 0)
                         {
+                            cutFlag = false;
                             for (int i = 0; i < ListObjects.ListFrames.Count; i++)
                             {
                                 PFrame frame = (PFrame)ListObjects.ListFrames[i];
@@ -511,6 +514,7 @@ namespace ValnoNo
                     {
                         if (treeView1.SelectedNode.Nodes.Count != 0)
                         {
+                            this.cutFlag = false;
                             for (int i = 0; i < this.ListObjects.ListFrames.Count; i++)
                             {
                                 PFrame frame = (PFrame)this.ListObjects.ListFrames[i];
@@ -668,6 +672,7 @@ namespace ValnoNo
             {
                 if (treeView1.SelectedNode.Nodes.Count != 0 && treeView1.SelectedNode.FirstNode.Nodes.Count == 0)
                 {
+                    this.cutFlag = false;
                     for (int i = 0; i < this.ListObjects.ListFrames.Count; i++)
                     {
                         PFrame frame = (PFrame)this.ListObjects.ListFrames[i];
@@ -684,6 +689,7 @@ namespace ValnoNo
             {
                 if (treeView1.SelectedNode.Nodes.Count != 0)
                 {
+                    this.cutFlag = false;
                     for (int i = 0; i < this.ListObjects.ListFrames.Count; i++)
                     {
                         PFrame frame = (PFrame)this.ListObjects.ListFrames[i];
@@ -700,8 +706,7 @@ namespace ValnoNo
         }
 
         /// <summary>
-        /// Context-menu paste from this form's own CopyFrame. Unlike PasteClick, it does not pass
-        /// the frame list to the dialog.
+        /// Context-menu paste from this form's own CopyFrame.
         /// </summary>
         private void pasteToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
@@ -721,6 +726,7 @@ namespace ValnoNo
                 {
                     obj.GridTable = ((ucGridView) this.MySheets[this.MySheets.Count - 1]).GetTableValue();
                     obj.ListSlides = ListObjects.ListSlides;
+                    obj.ListFrames = ListObjects.ListFrames;
                     obj.CurrentCell = currentCell;
                     obj.CopyFrame = this.CopyFrame.Clone();
                     obj.frmParent = this;
@@ -731,6 +737,7 @@ namespace ValnoNo
                     obj.cutMode = true;
                     obj.GridTable = ((ucGridView) this.MySheets[this.MySheets.Count - 1]).GetTableValue();
                     obj.ListSlides = ListObjects.ListSlides;
+                    obj.ListFrames = ListObjects.ListFrames;
                     obj.CurrentCell = currentCell;
                     obj.CopyFrame = this.CopyFrame.Clone();
                     obj.frmParent = this;

@@ -176,20 +176,7 @@ namespace ValnoNo.Tests
 		{
 			MainForm form = window.CurrentForm;
 			AddFrame("Pep1", 2, 3);
-			string list = Path.Combine(folder, "proteins.csv");
-			File.WriteAllLines(list, new[] { "Sequence identifier,Sequence description,Sequence", "P1,kinase," + new string('K', 30) });
-			using (new Modals(f =>
-			{
-				ucImportProtein import = (ucImportProtein)Field(f, "ucImport");
-				import.ProteinFile = list;
-				import.FrameName = "Imported";
-				import.FrameWidth = 10;
-				((Button)Field(f, "butNext")).PerformClick();
-				((Button)Field(f, "butNext")).PerformClick();
-			}))
-			{
-				Click("importedToolStripMenuItem");
-			}
+			AddImportedFrame("Imported");
 			PFrame imported = (PFrame)Frames(form)[1];
 			// The user picks the protein's family node under the imported frame, then View >
 			// Properties, and tries the other frame's name.
@@ -410,6 +397,30 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void CopyAfterACutPastesACopyAndKeepsEveryFrame()
+		{
+			MainForm form = window.CurrentForm;
+			AddImportedFrame("Pep1");
+			AddImportedFrame("Pep2");
+			// The tree's menu: Cut on Pep1, then Copy on Pep2, then Paste.
+			Tree(form).SelectedNode = Tree(form).Nodes[0];
+			((ToolStripMenuItem)Field(form, "cutToolStripMenuItem")).PerformClick();
+			Tree(form).SelectedNode = Tree(form).Nodes[1];
+			((ToolStripMenuItem)Field(form, "copyToolStripMenuItem")).PerformClick();
+			Modals answers = new Modals(f =>
+			{
+				((TextBox)Field(f, "txtFrameName")).Text = "Pep3";
+				Answer(f, "OK");
+			});
+			using (answers)
+				((ToolStripMenuItem)Field(form, "pasteToolStripMenuItem")).PerformClick();
+
+			Assert.Equal(new[] { "Pasting" }, answers.Seen);
+			Assert.Equal(3, Frames(form).Count);
+			Assert.Equal(new[] { "Pep1", "Pep2" }, new[] { ((PFrame)Frames(form)[0]).Name, ((PFrame)Frames(form)[1]).Name });
+		}
+
+		[Fact]
 		public void UndoBringsBackADeletedFrame()
 		{
 			MainForm form = window.CurrentForm;
@@ -623,6 +634,27 @@ namespace ValnoNo.Tests
 			}
 			ArrayList frames = Frames(window.CurrentForm);
 			return (PFrame)frames[frames.Count - 1];
+		}
+
+		/// <summary>
+		/// Adds a frame through Insert > Imported, from a list of one 30-residue protein.
+		/// </summary>
+		private void AddImportedFrame(string name)
+		{
+			string list = Path.Combine(folder, "proteins.csv");
+			File.WriteAllLines(list, new[] { "Sequence identifier,Sequence description,Sequence", "P1,kinase," + new string('K', 30) });
+			using (new Modals(f =>
+			{
+				ucImportProtein import = (ucImportProtein)Field(f, "ucImport");
+				import.ProteinFile = list;
+				import.FrameName = name;
+				import.FrameWidth = 10;
+				((Button)Field(f, "butNext")).PerformClick();
+				((Button)Field(f, "butNext")).PerformClick();
+			}))
+			{
+				Click("importedToolStripMenuItem");
+			}
 		}
 
 		/// <summary>
