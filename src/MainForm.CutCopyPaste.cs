@@ -14,13 +14,13 @@ namespace ValnoNo
 	{
 		#region Main Menu Operations
 		/// <summary>
-		/// Returns false only when the user cancels; the caller must then keep the form open. Any
-		/// other answer goes on to close or reset the tab.
+		/// Returns false only when the user cancels, here or in the save dialog; the caller must then
+		/// keep the form open. Any other answer goes on to close or reset the tab.
 		/// </summary>
 		public bool CloseForm ()
 		{
 			// Answering No sets isSaved, so the prompt is not shown again by a later check. Yes
-			// calls SaveFile and goes on whatever it did.
+			// calls SaveFile, and a save that leaves the design unsaved counts as Cancel.
 			if (!isSaved)
 			{
 				DialogResult ds = MessageBox.Show ("Do you want to save the changes you made?", "ValnoNo Designer",
@@ -28,6 +28,7 @@ namespace ValnoNo
 				if (ds == DialogResult.Yes)
 				{
 					SaveFile ();
+					if (!isSaved) ds = DialogResult.Cancel;
 				}
 				if (ds == DialogResult.No)
 				{

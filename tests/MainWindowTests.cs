@@ -542,6 +542,12 @@ namespace ValnoNo.Tests
 			Assert.Equal(new[] { "ValnoNo Designer" }, cancel.Seen);
 			Assert.True(window.Visible);
 			Assert.Single(Frames(form));
+			// Yes, then Cancel in the save dialog, keeps the design too.
+			Modals save = new Modals(f => Answer(f, f.Text == "ValnoNo Designer" ? "Yes" : "Cancel"));
+			using (save)
+				Click("closeToolStripMenuItem");
+			Assert.Equal(2, save.Seen.Count);
+			Assert.Single(Frames(form));
 			// A delete that Undo could bring back.
 			Invoke(form, "maintabControl_KeyDown", null, new KeyEventArgs(Keys.Delete));
 			Assert.True(Item("undoToolStripMenuItem").Enabled);
