@@ -21,9 +21,6 @@ namespace ValnoNo
             //If the file name is blank, it will run the save as command
             if (file != "")
             {
-                // This flag is set before any line is written, so it is already true if writing
-                // then fails.
-                isSaved = true;
                 //We will use the new() C# 2.0 code to create a new steam to create the file.txt document
                 StreamWriter stream = new StreamWriter(file, false);
 
@@ -207,6 +204,7 @@ namespace ValnoNo
                 }
                 //This will close the file.
                 stream.Close();
+                isSaved = true;
             }
             else
             {
@@ -367,8 +365,8 @@ namespace ValnoNo
                     }
                     //This will close the file.
                     stream.Close();
-                    // Here the flag is set only after the file is closed, unlike the known-path
-                    // branch above.
+                    // Here, as in the known-path branch above, the flag is set only after the file
+                    // is closed.
                     isSaved = true;
 
                     // This takes the file name without its folder, then removes everything
