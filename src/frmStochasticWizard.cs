@@ -312,10 +312,11 @@ namespace ValnoNo
                         frame.GridBorderPattern = ucGrid.BorderPattern;
 
                         // Estimates the rows the sequences need, at two cells each, with gridline
-                        // columns and gridline rows left out. For example Width 12 and GridWidth 3
-                        // give 4 gridline columns, 40 sequences give 80/8 = 10 rows, and
-                        // GridHeight 5 adds 2 more, for 12 rows.
-                        int widthOfFrame = frame.Width / frame.GridWidth;
+                        // columns and gridline rows left out. Every (GridWidth + 1)th column is a
+                        // gridline, as drawn below: Width 12 and GridWidth 3 give 3 gridline
+                        // columns, 40 sequences give 80/9 = 8 rows, and GridHeight 5 adds 1 more,
+                        // for 9 rows.
+                        int widthOfFrame = frame.Width / (frame.GridWidth + 1);
                         int numSpaceInFrame = numSeqs * 2 / (frame.Width - widthOfFrame);
                         numSpaceInFrame = numSpaceInFrame + numSpaceInFrame/frame.GridHeight;
 

@@ -40,8 +40,7 @@ namespace ValnoNo.Tests
             Application.DoEvents();
         }
 
-        [Fact]
-        public void StochasticWizardNeedsSequences_ThenGeneratesThemFromTheChosenAminoAcidsOnly()
+        private static frmStochasticWizard ShowStochasticWizard()
         {
             // What MainForm.addStochasticPeptidesToolStripMenuItem_Click sets before ShowDialog.
             const int rows = 60, columns = 40;
@@ -61,6 +60,13 @@ namespace ValnoNo.Tests
             };
             wizard.Show();
             Application.DoEvents();
+            return wizard;
+        }
+
+        [Fact]
+        public void StochasticWizardNeedsSequences_ThenGeneratesThemFromTheChosenAminoAcidsOnly()
+        {
+            var wizard = ShowStochasticWizard();
             try
             {
                 var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
@@ -116,6 +122,39 @@ namespace ValnoNo.Tests
             dialog.Show();
             Application.DoEvents();
             return dialog;
+        }
+
+        [Fact]
+        public void StochasticWizardTakesAGridOneSpotWide()
+        {
+            var wizard = ShowStochasticWizard();
+            try
+            {
+                var define = (ucDefiningStochastic)Field(wizard, "ucDefine");
+                define.FrameWidth = 10;
+                define.PeptideLength = 9;
+                define.NumSequences = 12;
+                ((CheckBox)Field(define, "chkApplyGrid")).Checked = true;
+                Click(wizard, "butNext_Click");
+                var grid = (ucApplyGrid)Field(wizard, "ucGrid");
+                Assert.True(grid.Visible);
+                grid.GridWidth = 1;
+                grid.GridHeight = 5;
+                Click(wizard, "butNext_Click");
+                var configure = (ucConfigureStochastic)Field(wizard, "ucConfigure");
+                Assert.True(configure.Visible);
+                var shares = (DataGridView)Field(configure, "dgGrid");
+                shares.Rows[0].Cells[1].Value = true;
+                shares.Rows[0].Cells[2].ReadOnly = false;
+                shares.Rows[0].Cells[2].Value = "100";
+                Click(wizard, "butNext_Click");
+                Click(wizard, "butNext_Click");
+                Assert.Equal(12, wizard.frame.ListStochastics.Count);
+            }
+            finally
+            {
+                wizard.Dispose();
+            }
         }
 
         [Fact]
