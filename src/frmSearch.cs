@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace ValnoNo
 {   
@@ -119,6 +120,8 @@ namespace ValnoNo
 
         private void rdXY_CheckedChanged(object sender, System.EventArgs e)
         {
+            // CheckedChanged also fires on the button being unchecked, which must not add its filter.
+            if (!rdXY.Checked) return;
             lblValue1.AutoSize = true;
             lblValue1.Location = new Point(21, 114);
             lblValue1.Text = "X (mm)";
@@ -174,6 +177,7 @@ namespace ValnoNo
 
         private void rdRowColumn_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!rdRowColumn.Checked) return;
             lblValue1.AutoSize = true;
             lblValue1.Location = new Point(21, 114);
             lblValue1.Text = "Row";
@@ -301,17 +305,17 @@ namespace ValnoNo
                 pressOK = true;
                 // Both boxes are re-checked here because TextBox_TextChanged enables OK from
                 // whichever single box changed. In XY mode, typing only in the second box enables
-                // OK.
-                if (txtValue1.Text.Trim() == "" || txtValue2.Text.Trim() == "")
+                // OK. The boxes take a '.' decimal point, so the values are read in the invariant
+                // culture; text that is no number, such as "1.2.3", is refused like an empty box.
+                if (txtValue1.Text.Trim() == "" || txtValue2.Text.Trim() == ""
+                    || !float.TryParse(txtValue1.Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out X)
+                    || !float.TryParse(txtValue2.Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out Y))
                 {
                     MessageBox.Show("Please input value to search!");
                     pressOK = false;
                 }
                 else
                 {
-                    // The conversion uses the current culture's number format.
-                    X = Convert.ToSingle(txtValue1.Text.Trim());
-                    Y = Convert.ToSingle(txtValue2.Text.Trim());
                     // Only the lower bound is enforced. X equal to X0 is accepted, and so is any
                     // larger value.
                     if (X < this.X0)
@@ -333,16 +337,15 @@ namespace ValnoNo
             if (type == 2)  // Row and Column search
             {
                 pressOK = true;
-                if (txtValue1.Text.Trim() == "" || txtValue2.Text.Trim() == "")
+                // Text that is no whole number that fits an int is refused like an empty box.
+                if (txtValue1.Text.Trim() == "" || txtValue2.Text.Trim() == ""
+                    || !int.TryParse(txtValue1.Text.Trim(), out Row) || !int.TryParse(txtValue2.Text.Trim(), out Column))
                 {
                     MessageBox.Show("Please input value to search!");
                     pressOK = false;
                 }
                 else
                 {
-                    Row = Convert.ToInt32(txtValue1.Text.Trim());
-                    Column = Convert.ToInt32(txtValue2.Text.Trim());
-
                     // The row must lie in 1..ArrayHeight. For example, with ArrayHeight 100, rows
                     // 0 and 101 are rejected and 1 and 100 pass.
                     if (Row < 1 || Row > this.ArrayHeight)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -501,6 +502,63 @@ namespace ValnoNo.Tests
 		}
 
 		[Fact]
+		public void SearchByPositionReadsAPointInAnyCulture_AndEachModeKeepsItsKeysAndRefusesWhatItCannotRead()
+		{
+			MainForm form = window.CurrentForm;
+			AddFrame("Pep1", 2, 3);
+			List<bool> accepted = new List<bool>();
+			Modals answers = new Modals(f =>
+			{
+				if (f is frmSearch == false)
+				{
+					Answer(f, "OK");
+					return;
+				}
+				TextBox value1 = (TextBox)Field(f, "txtValue1"), value2 = (TextBox)Field(f, "txtValue2");
+				// Barcode after XY takes letters; XY after Row/Column takes a point but no letter.
+				((RadioButton)Field(f, "rdXY")).Checked = true;
+				((RadioButton)Field(f, "rdBarcode")).Checked = true;
+				accepted.Add(Typed(value1, 'A'));
+				((RadioButton)Field(f, "rdRowColumn")).Checked = true;
+				((RadioButton)Field(f, "rdXY")).Checked = true;
+				accepted.Add(Typed(value1, '.'));
+				accepted.Add(Typed(value1, 'A'));
+				// After this tick, so that the timer answers the messages that OK shows.
+				f.BeginInvoke((Action)(() =>
+				{
+					// Letters left from barcode mode, then a row too long for a number.
+					value1.Text = "ABC";
+					value2.Text = "150.0";
+					((Button)Field(f, "butOK")).PerformClick();
+					((RadioButton)Field(f, "rdRowColumn")).Checked = true;
+					value1.Text = "99999999999";
+					value2.Text = "5";
+					((Button)Field(f, "butOK")).PerformClick();
+					// 100 and 150 µm from the first spot: row 4, column 3.
+					((RadioButton)Field(f, "rdXY")).Checked = true;
+					value1.Text = "100.0";
+					value2.Text = "150.0";
+					((Button)Field(f, "butOK")).PerformClick();
+				}));
+			});
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (answers)
+					Click("searchToolStripMenuItem");
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			Assert.Equal(new[] { true, true, false }, accepted);
+			Assert.Equal(3, answers.Seen.Count);
+			Assert.Equal(new[] { "4", "3" }, new[] { ((TextBox)Field(form, "txtSpotRow")).Text, ((TextBox)Field(form, "txtSpotColumn")).Text });
+		}
+
+		[Fact]
 		public void ExportWritesTheFrameAsCSVAndTheSlideAsAnImage()
 		{
 			MainForm form = window.CurrentForm;
@@ -787,6 +845,16 @@ namespace ValnoNo.Tests
 		private static TreeView Tree(MainForm form)
 		{
 			return (TreeView)Field(form, "treeView1");
+		}
+
+		/// <summary>
+		/// Types one key into a box and tells whether the box's key filters let it through.
+		/// </summary>
+		private static bool Typed(TextBox box, char key)
+		{
+			KeyPressEventArgs e = new KeyPressEventArgs(key);
+			typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+			return !e.Handled;
 		}
 
 		private static void Pump()
