@@ -23,16 +23,21 @@ namespace ValnoNo
 			
 		    // THE ARRAY DEFINES THE ZOOM
 		    
+		    // The larger band decides: an array wide or high enough for it keeps zoom level 0
+		    // even when its other side lies in the middle band.
 		    if(ArrayWidth > 160 || ArrayHeight > 130)
 		    {
+		        if(zoom == Parameters.Zoom0) // THERE WAS NO ZOOM
+		        {
+		            AddSpotInformationTab();
+		        }
 		        zoom = Parameters.Zoom1;
 		        zoomLevel = 0;
 
 		        ToolStripButZoomInEnabled = true;
 		        ToolStripButZoomOutEnabled = true;
 		    }
-		    
-		    if(ArrayWidth > 40 && ArrayWidth <= 160 || ArrayHeight > 32 && ArrayHeight <= 130)
+		    else if(ArrayWidth > 40 && ArrayWidth <= 160 || ArrayHeight > 32 && ArrayHeight <= 130)
 		    {
 		        // The spot tab is added only when the view leaves the unzoomed state, so a second
 		        // call does not add the same tab page twice.

@@ -266,17 +266,15 @@ namespace ValnoNo {
             ucSlide.ListObjects = ListObjects;
             ucSlide.ParentForm = this;
 
-            // Sets the starting zoom from the array size. The three checks below run in sequence,
-            // and when more than one matches, the last one wins. For example, a 100 x 200 array
-            // matches this check on height and the next check on width, so it ends at zoom level
-            // 1.
+            // Sets the starting zoom from the array size. The larger band decides, as in
+            // newProject: a 100 x 200 array matches this check on height and the next one on
+            // width, and stays at zoom level 0.
             if (ArrayWidth > 160 || ArrayHeight > 130)
             {
                 zoom = Parameters.Zoom1;
                 zoomLevel = 0;
             }
-
-            if (ArrayWidth > 40 && ArrayWidth <= 160 || ArrayHeight > 32 && ArrayHeight <= 130)
+            else if (ArrayWidth > 40 && ArrayWidth <= 160 || ArrayHeight > 32 && ArrayHeight <= 130)
             {
                 // The spot information tab is added only while the zoom still equals Zoom0. On
                 // first construction, zoom holds the field's default value.

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ValnoNo;
@@ -254,22 +255,48 @@ namespace ValnoNo.Tests
 			string configuration = Path.Combine(folder, "configuration.xml");
 			string text = File.ReadAllText(window.ConfigurationFile);
 			File.WriteAllText(configuration, text.Replace("</template>",
-				"<array name=\"Small\" width=\"25000\" height=\"75000\" default=\"0\" type=\"0\" work_x=\"2500\" work_y=\"8000\" work_width=\"2000\" work_height=\"1500\" spot_x=\"0\" spot_y=\"0\" distant_x=\"50\" distant_y=\"50\" spot_diameter=\"40\" unit=\"1\" /></template>"));
+				"<array name=\"Small\" width=\"25000\" height=\"75000\" default=\"0\" type=\"0\" work_x=\"2500\" work_y=\"8000\" work_width=\"2000\" work_height=\"1500\" spot_x=\"0\" spot_y=\"0\" distant_x=\"50\" distant_y=\"50\" spot_diameter=\"40\" unit=\"1\" />" +
+				"<array name=\"Wide\" width=\"25000\" height=\"75000\" default=\"0\" type=\"0\" work_x=\"2500\" work_y=\"8000\" work_width=\"10000\" work_height=\"5000\" spot_x=\"0\" spot_y=\"0\" distant_x=\"50\" distant_y=\"50\" spot_diameter=\"40\" unit=\"1\" /></template>"));
 			window.ConfigurationFile = configuration;
-			using (new Modals(f =>
-			{
-				((ListBox)Field(f, "listBox1")).SelectedIndex = 2;
-				((Button)Field(f, "butOK")).PerformClick();
-			}))
-			{
-				Click("arrayTemplateToolStripMenuItem");
-			}
+			ChooseArrayTemplate(2);
 
 			Assert.Equal(new[] { 40, 30 }, new[] { form.ArrayWidth, form.ArrayHeight });
 			Assert.Equal(new[] { 30, 40 }, new[] { Sheet(form).GetLength(0), Sheet(form).GetLength(1) });
 			// So small an array is shown at the largest zoom only.
 			Assert.Equal(Parameters.Zoom2, form.zoom);
 			Assert.False(Item("zoomInToolStripMenuItem").Enabled);
+
+			// 200 x 100 spots: wide enough for the overview, which the Spot tab leaves and comes
+			// back with.
+			ChooseArrayTemplate(3);
+			Assert.Equal(new[] { 200, 100 }, new[] { form.ArrayWidth, form.ArrayHeight });
+			Assert.Equal(Parameters.Zoom1, form.zoom);
+			Assert.True(Item("zoomOutToolStripMenuItem").Enabled);
+			Click("zoomOutToolStripMenuItem");
+			Assert.Equal(Parameters.Zoom0, form.zoom);
+			TabControl information = (TabControl)Field(form, "tabInformation");
+			Assert.DoesNotContain((TabPage)Field(form, "tabPageSpot"), information.TabPages.Cast<TabPage>());
+			ChooseArrayTemplate(3);
+			Assert.Equal(Parameters.Zoom1, form.zoom);
+			Assert.Contains((TabPage)Field(form, "tabPageSpot"), information.TabPages.Cast<TabPage>());
+
+			// A new design starts on the default template: Wide, here.
+			File.WriteAllText(configuration, File.ReadAllText(configuration).Replace("default=\"1\"", "default=\"0\"").Replace("\"Wide\" width=\"25000\" height=\"75000\" default=\"0\"", "\"Wide\" width=\"25000\" height=\"75000\" default=\"1\""));
+			Click("newToolStripMenuItem");
+			Assert.Equal(new[] { 200, 100 }, new[] { window.CurrentForm.ArrayWidth, window.CurrentForm.ArrayHeight });
+			Assert.Equal(0, window.CurrentForm.zoomLevel);
+		}
+
+		private void ChooseArrayTemplate(int index)
+		{
+			using (new Modals(f =>
+			{
+				((ListBox)Field(f, "listBox1")).SelectedIndex = index;
+				((Button)Field(f, "butOK")).PerformClick();
+			}))
+			{
+				Click("arrayTemplateToolStripMenuItem");
+			}
 		}
 
 		[Fact]
