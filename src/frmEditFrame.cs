@@ -441,9 +441,6 @@ namespace ValnoNo
 
 		private void butApply_Click(object sender, System.EventArgs e)
 		{
-			// The flag is set before validation, so OK will not push a second update for this
-			// Apply.
-			this.applyFlag = true;
 			string oldName = CurrentFrame.Name;
 			CurrentFrame.Name = this.txtFrameName.Text.Trim();
 			// Check if name is unique 
@@ -453,6 +450,9 @@ namespace ValnoNo
 				MessageBox.Show("Please enter a unique frame name!", "Warning");
 				return;
 			}
+			// The flag is set once the name is accepted, so OK will not push a second update for
+			// this Apply, yet checks again after a refused one.
+			this.applyFlag = true;
 			CurrentFrame.PeptideLength = Convert.ToInt32(this.numPeptideLength.Text.Trim());
 			
 			frmParent.updateStatus(CurrentFrame, this.FrameIndex);

@@ -191,10 +191,13 @@ namespace ValnoNo.Tests
 					Answer(f, "OK");
 					return;
 				}
-				((TextBox)Field(f, "txtFrameName")).Text = "Pep1";
-				// After this tick, so that the timer answers the warning that OK shows.
+				TextBox name = (TextBox)Field(f, "txtFrameName");
+				Typed(name, '1');
+				name.Text = "Pep1";
+				// After this tick, so that the timer answers the warnings that Apply and OK show.
 				f.BeginInvoke((Action)(() =>
 				{
+					((Button)Field(f, "butApply")).PerformClick();
 					((Button)Field(f, "butOK")).PerformClick();
 					((Button)Field(f, "butCancel")).PerformClick();
 				}));
@@ -202,7 +205,8 @@ namespace ValnoNo.Tests
 			using (answers)
 				Click("propertiesToolStripMenuItem");
 
-			Assert.Equal(new[] { "Imported properties", "Warning" }, answers.Seen);
+			// A refused Apply leaves OK to check the name again.
+			Assert.Equal(new[] { "Imported properties", "Warning", "Warning" }, answers.Seen);
 			Assert.Equal("Imported", imported.Name);
 		}
 
