@@ -589,7 +589,8 @@ namespace ValnoNo
             (numHStart.Text != arr.SpotHorizontalStart.ToString()) ||
             (numHPixels.Text != arr.SpotHorizontalPixels.ToString()) ||
             (numVStart.Text != arr.SpotVerticalStart.ToString()) ||
-            (numVPixels.Text != arr.SpotVerticalPixels.ToString())
+            (numVPixels.Text != arr.SpotVerticalPixels.ToString()) ||
+            (SpotShape != arr.SpotShape)
             ) flag = true;
 
             return flag;

@@ -189,6 +189,26 @@ namespace ValnoNo.Tests
         }
 
         [Fact]
+        public void PixelTemplateWithOnlyItsSpotShapeChangedIsOfferedForSaving()
+        {
+            var dialog = ShowTemplateDialog();
+            try
+            {
+                var list = (ListBox)Field(dialog, "listBox1");
+                list.SelectedIndex = 1;
+                Application.DoEvents();
+                var pixel = (ucArrayTemplatePixel)Field(dialog, "ucPixelTemplate");
+                pixel.SpotShape = 1 - pixel.SpotShape;
+                Assert.Equal(new[] { "Would you like to keep changes made to the configuraiton?" },
+                    TestHelpers.WithModals(() => list.SelectedIndex = 0));
+            }
+            finally
+            {
+                TestHelpers.WithModals(() => dialog.Dispose());
+            }
+        }
+
+        [Fact]
         public void SpotArrayTemplateNeedsAllFields_ThenIsSavedAndReadBackFromTheConfigurationFile()
         {
             string before = File.ReadAllText(configFile);
